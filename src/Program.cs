@@ -1,3 +1,4 @@
+global using DsoForm = MSO1800.frmDSO;
 using System;
 using System.Windows.Forms;
 

@@ -56,7 +56,7 @@ namespace MSO1800
                     TrigEdgeList.Visible = true;
                     tbTrigWord.Visible = labelSerialWord1.Visible = labelSerialWord2.Visible = labelSerialWord3.Visible = labelSerialWord4.Visible = tbSerialWd1.Visible = tbSerialWd2.Visible = tbSerialWd3.Visible = tbSerialWd4.Visible = cbSPIMode.Visible = lLSB.Visible = false;
 
-                    if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)SLOPE.Rising)
+                    if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)hwvarType.byteDefines.SLOPE_RISING)
                     {
                         TrigEdgeList.Image = global::MSO1800.Properties.Resources.R_EDGE;
                         TrigEdgeRising.Checked = true;
@@ -99,7 +99,7 @@ namespace MSO1800
                     TrigEdgeList.Visible = true;
                     tbTrigWord.Visible = labelSerialWord1.Visible = labelSerialWord2.Visible = labelSerialWord3.Visible = labelSerialWord4.Visible = tbSerialWd1.Visible = tbSerialWd2.Visible = tbSerialWd3.Visible = tbSerialWd4.Visible = cbSPIMode.Visible = lLSB.Visible = false;
 
-                    if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)SLOPE.Rising)
+                    if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)hwvarType.byteDefines.SLOPE_RISING)
                     {
                         TrigEdgeList.Image = global::MSO1800.Properties.Resources.btnWGE;
                         TrigEdgeRisingWGE.Checked = true;
@@ -141,7 +141,7 @@ namespace MSO1800
                     TrigEdgeList.Visible = true;
                     tbTrigWord.Visible = labelSerialWord1.Visible = labelSerialWord2.Visible = labelSerialWord3.Visible = labelSerialWord4.Visible = tbSerialWd1.Visible = tbSerialWd2.Visible = tbSerialWd3.Visible = tbSerialWd4.Visible = cbSPIMode.Visible = lLSB.Visible = false;
 
-                    if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)SLOPE.Rising)
+                    if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)hwvarType.byteDefines.SLOPE_RISING)
                     {
                         TrigEdgeList.Image = global::MSO1800.Properties.Resources.btnWLT;
                         TrigEdgeRisingWLT.Checked = true;
@@ -167,7 +167,7 @@ namespace MSO1800
                 tbTrigWord.Visible = true;
                 labelSerialWord1.Visible = labelSerialWord2.Visible = labelSerialWord3.Visible = labelSerialWord4.Visible = tbSerialWd1.Visible = tbSerialWd2.Visible = tbSerialWd3.Visible = tbSerialWd4.Visible = cbSPIMode.Visible = false;
                 lLSB.Visible = true;
-                if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)SLOPE.Rising)
+                if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)hwvarType.byteDefines.SLOPE_RISING)
                 {
                     TrigEdgeList.Image = Properties.Resources.btnFT;
                     TrigEdgeFT.Checked = true;
@@ -199,7 +199,7 @@ namespace MSO1800
                 // The SPI mode is stored as an index into cbSPIMode, so its list order has to
                 // match the stored values.
                 cbSPIMode.SelectedIndex = (int)Hardware.vars.DSOD[ActiveMSO].TrigSPIMode;
-                if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)SLOPE.Rising)
+                if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)hwvarType.byteDefines.SLOPE_RISING)
                 {
                     TrigEdgeList.Image = Properties.Resources.btnFT;
                     TrigEdgeFT.Checked = true;
@@ -226,7 +226,7 @@ namespace MSO1800
                 tbSerialWd3.Text = Hardware.vars.DSOD[ActiveMSO].TrigI2CTrigWords[2];
                 tbSerialWd4.Text = Hardware.vars.DSOD[ActiveMSO].TrigI2CTrigWords[3];
                 lLSB.Visible = true;
-                if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)SLOPE.Rising)
+                if (Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == (byte)hwvarType.byteDefines.SLOPE_RISING)
                 {
                     TrigEdgeList.Image = Properties.Resources.btnFT;
                     TrigEdgeFT.Checked = true;
@@ -253,7 +253,7 @@ namespace MSO1800
             else
             {
                 StatelistDlg = new Statelist();
-                StatelistDlg.frm1 = this;
+                StatelistDlg.DsoForm = this;
                 StatelistDlg.Show();
                 btnStatelist.Checked = true;
             }
@@ -456,13 +456,13 @@ namespace MSO1800
             // toolbar is shown and the trigger, vertical and rate controls are disabled before the
             // step or impulse button is clicked.
             SetupDispButtonsAndBars();
-            if (Hardware.vars.DSOD[ActiveMSO].TDRMode == (byte)TDRMODE.TDRMODE_STEP)
+            if (Hardware.vars.DSOD[ActiveMSO].TDRMode == (byte)hwvarType.TDRDefines.Step)
             {
                 // PerformClick runs the step or impulse handler, so its settings are applied after
                 // the snapshot and are not part of what gets restored.
                 TDRstep.PerformClick();
             }
-            else if (Hardware.vars.DSOD[ActiveMSO].TDRMode == (byte)TDRMODE.TDRMODE_IMPULSE)
+            else if (Hardware.vars.DSOD[ActiveMSO].TDRMode == (byte)hwvarType.TDRDefines.Pulse)
             {
                 TDRpulse.PerformClick();
             }
@@ -534,7 +534,7 @@ namespace MSO1800
         {
             // Leaving reflectometry puts back the settings saved on entry, before the new view
             // sets itself up. Each view button below follows this same order.
-            if (Disp.DisplayMode == (int)DISP_MODE.DISP_MODE_TDR)
+            if (Disp.DisplayMode == (int)DispModes.DISP_TDR)
             {
                 RestoreSettingsFromBeforeTDR();
             }
@@ -542,7 +542,7 @@ namespace MSO1800
             // written back so the data already captured stays displayable in the new view.
             var tmpDataValid = Hardware.vars.DSOD[ActiveMSO].DataValid;
             helpProvider1.SetHelpKeyword(tbTrigWord, "1008");
-            Disp.DisplayMode = (int)DISP_MODE.DISP_MODE_XY;
+            Disp.DisplayMode = (int)DispModes.DISP_XY;
             SetupDispButtonsAndBars();
             SetupKnobRate();
             Hardware.vars.DSOD[ActiveMSO].DataValid = tmpDataValid;
@@ -551,13 +551,13 @@ namespace MSO1800
 
         private void btnFFT_Click(object sender, EventArgs e)
         {
-            if (Disp.DisplayMode == (int)DISP_MODE.DISP_MODE_TDR)
+            if (Disp.DisplayMode == (int)DispModes.DISP_TDR)
             {
                 RestoreSettingsFromBeforeTDR();
             }
             var tmpDataValid = Hardware.vars.DSOD[ActiveMSO].DataValid;
             helpProvider1.SetHelpKeyword(tbTrigWord, "1009");
-            Disp.DisplayMode = (int)DISP_MODE.DISP_MODE_FFT;
+            Disp.DisplayMode = (int)DispModes.DISP_FFT;
             SetupDispButtonsAndBars();
             SetupKnobRate();
             // Computes the spectrum for every unit, not just the active one, and gives each unit
@@ -572,13 +572,13 @@ namespace MSO1800
 
         private void btnTimingLA_Click(object sender, EventArgs e)
         {
-            if (Disp.DisplayMode == (int)DISP_MODE.DISP_MODE_TDR)
+            if (Disp.DisplayMode == (int)DispModes.DISP_TDR)
             {
                 RestoreSettingsFromBeforeTDR();
             }
             var tmpDataValid = Hardware.vars.DSOD[ActiveMSO].DataValid;
             helpProvider1.SetHelpKeyword(tbTrigWord, "1022");
-            Disp.DisplayMode = (int)DISP_MODE.DISP_MODE_TIME_MSO_AND_LA;
+            Disp.DisplayMode = (int)DispModes.DISP_LA_TIMING;
             SetupDispButtonsAndBars();
             SetupKnobRate();
             Hardware.vars.DSOD[ActiveMSO].DataValid = tmpDataValid;
@@ -587,13 +587,13 @@ namespace MSO1800
 
         private void btnTimingMSO_Click(object sender, EventArgs e)
         {
-            if (Disp.DisplayMode == (int)DISP_MODE.DISP_MODE_TDR)
+            if (Disp.DisplayMode == (int)DispModes.DISP_TDR)
             {
                 RestoreSettingsFromBeforeTDR();
             }
             var tmpDataValid = Hardware.vars.DSOD[ActiveMSO].DataValid;
             helpProvider1.SetHelpKeyword(tbTrigWord, "1008");
-            Disp.DisplayMode = (int)DISP_MODE.DISP_MODE_TIME_MSO;
+            Disp.DisplayMode = (int)DispModes.DISP_MSO_TIMING;
             SetupDispButtonsAndBars();
             SetupKnobRate();
             Hardware.vars.DSOD[ActiveMSO].DataValid = tmpDataValid;
@@ -602,13 +602,13 @@ namespace MSO1800
 
         private void btnTimingDSO_Click(object sender, EventArgs e)
         {
-            if (Disp.DisplayMode == (int)DISP_MODE.DISP_MODE_TDR)
+            if (Disp.DisplayMode == (int)DispModes.DISP_TDR)
             {
                 RestoreSettingsFromBeforeTDR();
             }
             var tmpDataValid = Hardware.vars.DSOD[ActiveMSO].DataValid;
             helpProvider1.SetHelpKeyword(tbTrigWord, "1008");
-            Disp.DisplayMode = (int)DISP_MODE.DISP_MODE_TIME_DSO;
+            Disp.DisplayMode = (int)DispModes.DISP_DSO_TIMING;
             SetupDispButtonsAndBars();
             SetupKnobRate();
             Hardware.vars.DSOD[ActiveMSO].DataValid = tmpDataValid;

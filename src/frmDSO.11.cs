@@ -885,13 +885,13 @@ namespace MSO1800
             btnAuto.BackColor = btnNormal.BackColor = btnSingle.BackColor = Control.DefaultBackColor;
 			switch (Hardware.vars.CaptureMode)
 			{
-				case (int)(CaptureModes.AT1210CaptureModeAuto):
+				case (int)(hwvarType.byteDefines.CAPTURE_AUTO):
                     btnAuto.BackColor = System.Drawing.Color.Green;
 					break;
-				case (int)(CaptureModes.AT1210CaptureModeNormal):
+				case (int)(hwvarType.byteDefines.CAPTURE_NORMAL):
                     btnNormal.BackColor = System.Drawing.Color.Green;
 					break;
-				case (int)(CaptureModes.AT1210CaptureModeSingle):
+				case (int)(hwvarType.byteDefines.CAPTURE_SINGLE):
                     btnSingle.BackColor = System.Drawing.Color.Green;
 					break;
 			}
@@ -901,14 +901,14 @@ namespace MSO1800
         private void btnAuto_Click(object sender, EventArgs e)
         {
             helpProvider1.SetHelpKeyword(tbTrigWord,"1012");
-            Hardware.vars.CaptureMode = (int)(CaptureModes.AT1210CaptureModeAuto);
+            Hardware.vars.CaptureMode = (int)(hwvarType.byteDefines.CAPTURE_AUTO);
             SetupCaptureModeButtons();
         }
 
         private void btnNormal_Click(object sender, EventArgs e)
         {
             helpProvider1.SetHelpKeyword(tbTrigWord,"1012");
-            Hardware.vars.CaptureMode = (int)(CaptureModes.AT1210CaptureModeNormal);
+            Hardware.vars.CaptureMode = (int)(hwvarType.byteDefines.CAPTURE_NORMAL);
             SetupCaptureModeButtons();
 
         }
@@ -916,14 +916,14 @@ namespace MSO1800
         private void btnSingle_Click(object sender, EventArgs e)
         {
             helpProvider1.SetHelpKeyword(tbTrigWord,"1012");
-            Hardware.vars.CaptureMode = (int)(CaptureModes.AT1210CaptureModeSingle);
+            Hardware.vars.CaptureMode = (int)(hwvarType.byteDefines.CAPTURE_SINGLE);
             SetupCaptureModeButtons();
 
         }
 
         private void tbTrigWord_TextChanged(object sender, EventArgs e)
         {
-            if(Hardware.vars.DSOD[ActiveMSO].TrigChan == (int)AT1210TrigChan.AT1210TrigChanLA)
+            if(Hardware.vars.DSOD[ActiveMSO].TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_LA)
             {
                 helpProvider1.SetHelpKeyword(tbTrigWord,"1000");
                 Hardware.vars.DSOD[ActiveMSO].TrigLAWord = tbTrigWord.Text;

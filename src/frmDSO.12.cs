@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using MSO19.Properties;
 using System.Windows.Forms;
 using System.Timers;
 using System.IO.IsolatedStorage;

@@ -324,45 +324,45 @@ namespace MSO1800
 												case "triggersource":
 													if (stringToParse.ToLower() == "dso")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_DSO;
-														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.DSOTrigMode.DSO_TRIGGERONGREATER;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO;
+														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.TrigModeDefines.TRIG_DSO_EDGE;
 													}
 													else if (stringToParse.ToLower() == "dso_ge")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_DSO;
-														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.DSOTrigMode.DSO_TRIGGERONBETWEEN;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO;
+														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.TrigModeDefines.TRIG_DSO_GE;
 													}
 													else if (stringToParse.ToLower() == "dso_lt")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_DSO;
-														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.DSOTrigMode.DSO_TRIGGERUNDERLESS;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO;
+														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.TrigModeDefines.TRIG_DSO_LT;
 													}
 													else if (stringToParse.ToLower() == "dso2")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_DSO1;
-														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.DSOTrigMode.DSO_TRIGGERONGREATER;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO1;
+														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.TrigModeDefines.TRIG_DSO_EDGE;
 													}
 													else if (stringToParse.ToLower() == "dso2_ge")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_DSO1;
-														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.DSOTrigMode.DSO_TRIGGERONBETWEEN;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO1;
+														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.TrigModeDefines.TRIG_DSO_GE;
 													}
 													else if (stringToParse.ToLower() == "dso2_lt")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_DSO1;
-														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.DSOTrigMode.DSO_TRIGGERUNDERLESS;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO1;
+														Hardware.vars.DSOD[indexOffset].TrigModeDSO = (int)hwvarType.TrigModeDefines.TRIG_DSO_LT;
 													}
 													else if (stringToParse.ToLower() == "la")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_LA;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_LA;
 													}
 													else if (stringToParse.ToLower() == "i2c")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_I2C;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_SER_I2C;
 													}
 													else if (stringToParse.ToLower() == "spi")
 													{
-														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TriggerSource.TRIGGER_SOURCE_SPI;
+														Hardware.vars.DSOD[indexOffset].TrigChan = (int)hwvarType.TrigChanDefines.TRIG_CHAN_SER_SPI;
 													}
 
 													break;
@@ -386,15 +386,15 @@ namespace MSO1800
 													// auto.
 													switch (CaptureMode)
 													{
-														case (int)Hardware.CaptureModeTypes.MODE_AUTO:
+														case (int)hwvarType.byteDefines.CAPTURE_AUTO:
 															btnAuto.PerformClick();
 															break;
 
-														case (int)Hardware.CaptureModeTypes.MODE_NORMAL:
+														case (int)hwvarType.byteDefines.CAPTURE_NORMAL:
 															btnNormal.PerformClick();
 															break;
 
-														case (int)Hardware.CaptureModeTypes.MODE_SINGLE:
+														case (int)hwvarType.byteDefines.CAPTURE_SINGLE:
 															btnSingle.PerformClick();
 															break;
 
@@ -677,7 +677,7 @@ namespace MSO1800
 													// go/stop button, and first stops the generator if
 													// it is running so the loaded pattern is not used
 													// while it runs.
-													if (Hardware.vars.DSOD[indexOffset].PGStartMode == (byte)Hardware.PGControlModes.MODE_PG_MANUAL)
+													if (Hardware.vars.DSOD[indexOffset].PGStartMode == (byte)hwvarType.PGStartModes.PGStartManualMode)
 													{
 														btnPG_GO_STOP.Visible = true;
 													}
@@ -729,19 +729,19 @@ namespace MSO1800
 													break;
 
 												case "fftavgstat":
-													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)Hardware.FFTChan.FFT_CHAN] = ConvertStringToBoolean(stringToParse);
+													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)hwvarType.Channels.DSO0] = ConvertStringToBoolean(stringToParse);
 													break;
 
 												case "fftavgstat2":
-													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)Hardware.FFTChan.FFT_CHAN2] = ConvertStringToBoolean(stringToParse);
+													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)hwvarType.Channels.DSO1] = ConvertStringToBoolean(stringToParse);
 													break;
 
 												case "fftavgresetcount":
-													Hardware.vars.DSOD[indexOffset].FFTAvgResetCount[(int)Hardware.FFTChan.FFT_CHAN] = ConvertStringToInt(stringToParse);
+													Hardware.vars.DSOD[indexOffset].FFTAvgResetCount[(int)hwvarType.Channels.DSO0] = ConvertStringToInt(stringToParse);
 													break;
 
 												case "fftavgresetcount2":
-													Hardware.vars.DSOD[indexOffset].FFTAvgResetCount[(int)Hardware.FFTChan.FFT_CHAN2] = ConvertStringToInt(stringToParse);
+													Hardware.vars.DSOD[indexOffset].FFTAvgResetCount[(int)hwvarType.Channels.DSO1] = ConvertStringToInt(stringToParse);
 													break;
 
 												case "fftdispfftbuf":
@@ -749,7 +749,7 @@ namespace MSO1800
 													// The menu item is clicked only when the saved state
 													// differs from the current one, because each click
 													// toggles it.
-													if (b != Hardware.vars.DSOD[indexOffset].FFTDispFFTBuf[(int)Hardware.FFTChan.FFT_CHAN])
+													if (b != Hardware.vars.DSOD[indexOffset].FFTDispFFTBuf[(int)hwvarType.Channels.DSO0])
 													{
 														FFTDispFFT.PerformClick();
 													}
@@ -757,7 +757,7 @@ namespace MSO1800
 
 												case "fftdispfftbuf2":
 													b = ConvertStringToBoolean(stringToParse);
-													if (b != Hardware.vars.DSOD[indexOffset].FFTDispFFTBuf[(int)Hardware.FFTChan.FFT_CHAN2])
+													if (b != Hardware.vars.DSOD[indexOffset].FFTDispFFTBuf[(int)hwvarType.Channels.DSO1])
 													{
 														FFTDispFFT2.PerformClick();
 													}
@@ -765,7 +765,7 @@ namespace MSO1800
 
 												case "fftdispmem":
 													b = ConvertStringToBoolean(stringToParse);
-													if (b != Hardware.vars.DSOD[indexOffset].FFTDispMem[(int)Hardware.FFTChan.FFT_CHAN])
+													if (b != Hardware.vars.DSOD[indexOffset].FFTDispMem[(int)hwvarType.Channels.DSO0])
 													{
 														FFTDispMemory.PerformClick();
 													}
@@ -773,7 +773,7 @@ namespace MSO1800
 
 												case "fftdispmem2":
 													b = ConvertStringToBoolean(stringToParse);
-													if (b != Hardware.vars.DSOD[indexOffset].FFTDispMem[(int)Hardware.FFTChan.FFT_CHAN2])
+													if (b != Hardware.vars.DSOD[indexOffset].FFTDispMem[(int)hwvarType.Channels.DSO1])
 													{
 														FFTDispMemory2.PerformClick();
 													}
@@ -781,7 +781,7 @@ namespace MSO1800
 
 												case "fftdispavg":
 													b = ConvertStringToBoolean(stringToParse);
-													if (b != Hardware.vars.DSOD[indexOffset].FFTDispAvg[(int)Hardware.FFTChan.FFT_CHAN])
+													if (b != Hardware.vars.DSOD[indexOffset].FFTDispAvg[(int)hwvarType.Channels.DSO0])
 													{
 														FFTDispAvg.PerformClick();
 													}
@@ -789,7 +789,7 @@ namespace MSO1800
 
 												case "fftdispavg2":
 													b = ConvertStringToBoolean(stringToParse);
-													if (b != Hardware.vars.DSOD[indexOffset].FFTDispAvg[(int)Hardware.FFTChan.FFT_CHAN2])
+													if (b != Hardware.vars.DSOD[indexOffset].FFTDispAvg[(int)hwvarType.Channels.DSO1])
 													{
 														FFTDispAvg2.PerformClick();
 													}
@@ -835,19 +835,19 @@ namespace MSO1800
 													{
 														FFTDispAVGminusMEM.Checked = false;
 														FFTDispMEMminusAVG.Checked = false;
-														Hardware.vars.DSOD[indexOffset].FFTMath[(int)Hardware.FFTChan.FFT_CHAN] = mode;
+														Hardware.vars.DSOD[indexOffset].FFTMath[(int)hwvarType.Channels.DSO0] = mode;
 													}
 													else if (mode == 1)
 													{
 														FFTDispAVGminusMEM.Checked = true;
 														FFTDispMEMminusAVG.Checked = false;
-														Hardware.vars.DSOD[indexOffset].FFTMath[(int)Hardware.FFTChan.FFT_CHAN] = mode;
+														Hardware.vars.DSOD[indexOffset].FFTMath[(int)hwvarType.Channels.DSO0] = mode;
 													}
 													else if (mode == 2)
 													{
 														FFTDispAVGminusMEM.Checked = false;
 														FFTDispMEMminusAVG.Checked = true;
-														Hardware.vars.DSOD[indexOffset].FFTMath[(int)Hardware.FFTChan.FFT_CHAN] = mode;
+														Hardware.vars.DSOD[indexOffset].FFTMath[(int)hwvarType.Channels.DSO0] = mode;
 													}
 													break;
 
@@ -857,19 +857,19 @@ namespace MSO1800
 													{
 														FFTDispAVGminusMEM2.Checked = false;
 														FFTDispMEMminusAVG2.Checked = false;
-														Hardware.vars.DSOD[indexOffset].FFTMath[(int)Hardware.FFTChan.FFT_CHAN2] = mode;
+														Hardware.vars.DSOD[indexOffset].FFTMath[(int)hwvarType.Channels.DSO1] = mode;
 													}
 													else if (mode == 1)
 													{
 														FFTDispAVGminusMEM2.Checked = true;
 														FFTDispMEMminusAVG2.Checked = false;
-														Hardware.vars.DSOD[indexOffset].FFTMath[(int)Hardware.FFTChan.FFT_CHAN2] = mode;
+														Hardware.vars.DSOD[indexOffset].FFTMath[(int)hwvarType.Channels.DSO1] = mode;
 													}
 													else if (mode == 2)
 													{
 														FFTDispAVGminusMEM2.Checked = false;
 														FFTDispMEMminusAVG2.Checked = true;
-														Hardware.vars.DSOD[indexOffset].FFTMath[(int)Hardware.FFTChan.FFT_CHAN2] = mode;
+														Hardware.vars.DSOD[indexOffset].FFTMath[(int)hwvarType.Channels.DSO1] = mode;
 													}
 													break;
 												case "vbitactive":
@@ -910,120 +910,120 @@ namespace MSO1800
 													switch (words[0].ToLower())
 													{
 														case "colorcura":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_CURA, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.CurA, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorcurb":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_CURB, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.CurB, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colortext":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_TEXT, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.Text, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colortrig":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_TRIG, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.Trig, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorgrid":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_GRID_DOT_SMALL, Color.FromArgb(colorA, colorR, colorG, colorB));
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_GRID_DOT_MED, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.hGrid, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.vGrid, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "coloroffset":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_OFFSET, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.Offset, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorbackgroundpgout":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_BACKGROUND_PATTERN_OUT, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.BackgroundPGOut, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorbackground":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_BACKGROUND, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.Background, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colordso":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_DSO, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.DSO, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colordsomem":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_DSO_MEMORY, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.DSOMem, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colordso2":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_DSO_1, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.DSO2, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colordsomem2":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_DSO_MEMORY_1, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.DSOMem2, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla1":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_0, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA0, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla2":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_1, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA1, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla3":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_2, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA2, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla4":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_3, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA3, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla5":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_4, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA4, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla6":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_5, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA5, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla7":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_6, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA6, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorla8":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_LA_7, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.LA7, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colordsovgrid":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_GRID_DOT_MED, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.vGrid, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfft":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFT, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfftavg":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT_AVG, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFTAvg, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfftmem":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT_MEM, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFTMem, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfftmath":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT_MATH, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFTMath, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfft2":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT_1, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFT2, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfftavg2":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT_AVG_1, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFTAvg2, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfftmem2":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT_MEM_1, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFTMem2, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 
 														case "colorfftmath2":
-															Setup.SetColor(indexOffset, (int)Hardware.COLORSET.COLOR_FFT_MATH_1, Color.FromArgb(colorA, colorR, colorG, colorB));
+															Setup.SetColor(indexOffset, (int)frmSetup.ColorListDef.FFTMath2, Color.FromArgb(colorA, colorR, colorG, colorB));
 															break;
 													}
 												}
@@ -1036,16 +1036,16 @@ namespace MSO1800
 														switch (words[1].ToLower())
 														{
 															case "bw":
-																Disp.PrintColorScheme = (int)DISPLAY_TYPE.PRINTCOLOR_BW;
+																Disp.PrintColorScheme = (int)PrnDefs.BW;
 																break;
 
 															case "color":
 															default:
-																Disp.PrintColorScheme = (int)DISPLAY_TYPE.PRINTCOLOR_COLOR;
+																Disp.PrintColorScheme = (int)PrnDefs.PrintColorScheme;
 																break;
 
 															case "userdef":
-																Disp.PrintColorScheme = (int)DISPLAY_TYPE.PRINTCOLOR_USER_DEF;
+																Disp.PrintColorScheme = (int)PrnDefs.UserDef;
 																break;
 
 														}
@@ -1172,79 +1172,79 @@ namespace MSO1800
 														break;
 
 													case "measurementdisptimediv":
-														Disp.Measurements[(int)Hardware.meas.MEAS_TIME_DIV_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispTimeDiv] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispcura":
-														Disp.Measurements[(int)Hardware.meas.MEAS_CURA_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispCurA] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispcurb":
-														Disp.Measurements[(int)Hardware.meas.MEAS_CURB_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispCurB] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispcurab":
-														Disp.Measurements[(int)Hardware.meas.MEAS_CURAB_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispCurAB] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispfreq":
-														Disp.Measurements[(int)Hardware.meas.MEAS_FREQ_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispFreq] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispcycles":
-														Disp.Measurements[(int)Hardware.meas.MEAS_CYCLES_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispCycles] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispperiod":
-														Disp.Measurements[(int)Hardware.meas.MEAS_PERIOD_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispPeriod] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdisppulsewidthrising":
-														Disp.Measurements[(int)Hardware.meas.MEAS_PWIDTHRISING_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispPulseWidthRising] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdisppulsewidthfalling":
-														Disp.Measurements[(int)Hardware.meas.MEAS_PWIDTHFALLING_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispPulseWidthFalling] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispmin":
-														Disp.Measurements[(int)Hardware.meas.MEAS_MIN_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispMin] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispmax":
-														Disp.Measurements[(int)Hardware.meas.MEAS_MAX_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispMax] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdisppeak":
-														Disp.Measurements[(int)Hardware.meas.MEAS_PEAK_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispPeak] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispmean":
-														Disp.Measurements[(int)Hardware.meas.MEAS_MEAN_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispMean] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispmedian":
-														Disp.Measurements[(int)Hardware.meas.MEAS_MEDIAN_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispMedian] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdisprisetime":
-														Disp.Measurements[(int)Hardware.meas.MEAS_RISETIME_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispRisetime] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispfalltime":
-														Disp.Measurements[(int)Hardware.meas.MEAS_FALLTIME_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispFalltime] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispacrms":
-														Disp.Measurements[(int)Hardware.meas.MEAS_ACRMS_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispACRMS] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispvat":
-														Disp.Measurements[(int)Hardware.meas.MEAS_VAT_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispVoltageAtCurAt] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "measurementdispvbt":
-														Disp.Measurements[(int)Hardware.meas.MEAS_VBT_] = ConvertStringToBoolean(stringToParse);
+														Disp.Measurements[(int)MeasurementDefines.DispVoltageAtCurBt] = ConvertStringToBoolean(stringToParse);
 														break;
 
 													case "displapulsewidth":
@@ -1300,27 +1300,27 @@ namespace MSO1800
 
 													case "displaymode":
 														mode = ConvertStringToByte(stringToParse);
-														if (mode == (int)DISPLAY_TYPE.DISPLAY_FFT)
+														if (mode == (int)DispModes.DISP_FFT)
 														{
 															btnFFT.PerformClick();
 														}
-														else if (mode == (int)DISPLAY_TYPE.DISPLAY_LOGIC_ANALYZER)
+														else if (mode == (int)DispModes.DISP_LA_TIMING)
 														{
 															btnTimingLA.PerformClick();
 														}
-														else if (mode == (int)DISPLAY_TYPE.DISPLAY_MIXED_SIGNAL)
+														else if (mode == (int)DispModes.DISP_MSO_TIMING)
 														{
 															btnTimingMSO.PerformClick();
 														}
-														else if (mode == (int)DISPLAY_TYPE.DISPLAY_OSCILLOSCOPE)
+														else if (mode == (int)DispModes.DISP_DSO_TIMING)
 														{
 															btnTimingDSO.PerformClick();
 														}
-														else if (mode == (int)DISPLAY_TYPE.DISPLAY_XY)
+														else if (mode == (int)DispModes.DISP_XY)
 														{
 															btnXY.PerformClick();
 														}
-														else if (mode == (int)DISPLAY_TYPE.DISPLAY_TDR)
+														else if (mode == (int)DispModes.DISP_TDR)
 														{
 															btnTDR.PerformClick();
 														}
@@ -1425,23 +1425,23 @@ namespace MSO1800
 														switch (words[1].ToLower())
 														{
 															case "fittowin":
-																Disp.HorzZoomStylePG = (int)DISPLAY_TYPE.HORZ_ZOOM_STYLE_FITTOWIN;
+																Disp.HorzZoomStylePG = (int)ZoomStyleTypes.FitToWin;
 																break;
 
 															case "zoom1to1":
-																Disp.HorzZoomStylePG = (int)DISPLAY_TYPE.HORZ_ZOOM_STYLE_1TO1;
+																Disp.HorzZoomStylePG = (int)ZoomStyleTypes.Zoom1to1;
 																break;
 
 															case "zoom1to2expand":
-																Disp.HorzZoomStylePG = (int)DISPLAY_TYPE.HORZ_ZOOM_STYLE_1TO2;
+																Disp.HorzZoomStylePG = (int)ZoomStyleTypes.Zoom1to2Expand;
 																break;
 
 															case "zoom1to5expand":
-																Disp.HorzZoomStylePG = (int)DISPLAY_TYPE.HORZ_ZOOM_STYLE_1TO5;
+																Disp.HorzZoomStylePG = (int)ZoomStyleTypes.Zoom1to5Expand;
 																break;
 
 															case "zoom1to10expand":
-																Disp.HorzZoomStylePG = (int)DISPLAY_TYPE.HORZ_ZOOM_STYLE_1TO10_EXPAND;
+																Disp.HorzZoomStylePG = (int)ZoomStyleTypes.Zoom1to10Expand;
 																break;
 														}
 														break;
@@ -1621,7 +1621,7 @@ namespace MSO1800
 															// before the data section in the file.
 															if (filever >= 2)
 															{
-																vu += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)Hardware.DispChan.CHAN_A];
+																vu += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)hwvarType.Channels.DSO0];
 															}
 														}
 														catch
@@ -1637,7 +1637,7 @@ namespace MSO1800
 															vu1 = ConvertStringToDouble(words[indexDSO1]);
 															if (filever >= 2)
 															{
-																vu1 += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)Hardware.DispChan.CHAN_B];
+																vu1 += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)hwvarType.Channels.DSO1];
 															}
 														}
 														catch
@@ -1653,7 +1653,7 @@ namespace MSO1800
 															vumem = ConvertStringToDouble(words[indexDSOMem]);
 															if (filever >= 2)
 															{
-																vumem += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)Hardware.DispChan.CHAN_A];
+																vumem += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)hwvarType.Channels.DSO0];
 															}
 														}
 														catch
@@ -1669,7 +1669,7 @@ namespace MSO1800
 															vu1mem = ConvertStringToDouble(words[indexDSO1Mem]);
 															if (filever >= 2)
 															{
-																vu1mem += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)Hardware.DispChan.CHAN_B];
+																vu1mem += Hardware.vars.DSOD[indexOffset].OffsetDbl[(int)hwvarType.Channels.DSO1];
 															}
 														}
 														catch
@@ -1725,8 +1725,8 @@ namespace MSO1800
 														{
 															vumem = CheckVoltValue(vumem);
 															vu1mem = CheckVoltValue(vu1mem);
-															Hardware.vars.DSOD[indexOffset].AnalogVoltageDataMem[(int)Hardware.DispChan.CHAN_A][index] = vumem;
-															Hardware.vars.DSOD[indexOffset].AnalogVoltageDataMem[(int)Hardware.DispChan.CHAN_B][index] = vu1mem;
+															Hardware.vars.DSOD[indexOffset].AnalogVoltageDataMem[(int)hwvarType.Channels.DSO0][index] = vumem;
+															Hardware.vars.DSOD[indexOffset].AnalogVoltageDataMem[(int)hwvarType.Channels.DSO1][index] = vu1mem;
 															Hardware.vars.DSOD[indexOffset].LogicDataMem[index] = dmem;
 														}
 													}
@@ -1989,9 +1989,9 @@ namespace MSO1800
 			{
 				// Both old cursor voltages are converted through channel A's scale and offset for
 				// the active unit.
-				Disp.CurAVoltsPosDbl = CalcRawCursorValueFromVoltage(curAVolts, (int)Hardware.DispChan.CHAN_A, ActiveMSO) - Hardware.vars.DSOD[ActiveMSO].OffsetDbl[(int)Hardware.DispChan.CHAN_A];
+				Disp.CurAVoltsPosDbl = CalcRawCursorValueFromVoltage(curAVolts, (int)hwvarType.Channels.DSO0, ActiveMSO) - Hardware.vars.DSOD[ActiveMSO].OffsetDbl[(int)hwvarType.Channels.DSO0];
 
-				Disp.CurBVoltsPosDbl = CalcRawCursorValueFromVoltage(curBVolts, (int)Hardware.DispChan.CHAN_A, ActiveMSO) - Hardware.vars.DSOD[ActiveMSO].OffsetDbl[(int)Hardware.DispChan.CHAN_A];
+				Disp.CurBVoltsPosDbl = CalcRawCursorValueFromVoltage(curBVolts, (int)hwvarType.Channels.DSO0, ActiveMSO) - Hardware.vars.DSOD[ActiveMSO].OffsetDbl[(int)hwvarType.Channels.DSO0];
 			}
 
 			// A small change below 1 is raised to 1 both before and after the values are set,
@@ -2019,28 +2019,28 @@ namespace MSO1800
 
 			// Probe attenuations other than 1 and 10 leave the probe menu as it is. Channel B's
 			// probe is applied only on units with two DSO channels.
-			if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)Hardware.DispChan.CHAN_A] == 1)
+			if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)hwvarType.Channels.DSO0] == 1)
 			{
 				toolStripProb1x.PerformClick();
 			}
-			else if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)Hardware.DispChan.CHAN_A] == 10)
+			else if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)hwvarType.Channels.DSO0] == 10)
 			{
 				toolStripProb10x.PerformClick();
 			}
 
 			if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1)
 			{
-				if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)Hardware.DispChan.CHAN_B] == 1)
+				if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)hwvarType.Channels.DSO1] == 1)
 				{
 					toolStripProb1x2.PerformClick();
 				}
-				else if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)Hardware.DispChan.CHAN_B] == 10)
+				else if (Hardware.vars.DSOD[ActiveMSO].ProbeAttn[(int)hwvarType.Channels.DSO1] == 10)
 				{
 					toolStripProb10x2.PerformClick();
 				}
 			}
 
-			if (Hardware.vars.DSOD[ActiveMSO].Display[(int)Hardware.DispChan.CHAN_A])
+			if (Hardware.vars.DSOD[ActiveMSO].Display[(int)hwvarType.Channels.DSO0])
 			{
 				CH1DispOn.Checked = true;
 				CH1DispOff.Checked = false;
@@ -2050,7 +2050,7 @@ namespace MSO1800
 				CH1DispOn.Checked = false;
 				CH1DispOff.Checked = true;
 			}
-			if (Hardware.vars.DSOD[ActiveMSO].Display[(int)Hardware.DispChan.CHAN_B])
+			if (Hardware.vars.DSOD[ActiveMSO].Display[(int)hwvarType.Channels.DSO1])
 			{
 				CH2DispOn.Checked = true;
 				CH2DispOff.Checked = false;

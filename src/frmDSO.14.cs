@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Security.Cryptography;
 using System.Resources;
-using VE;
 
 
 namespace MSO1800

@@ -20,18 +20,18 @@ namespace MSO1800
             // TrigChan values 2, 3 and 4 belong to the LA, I2C and SPI sources. An analog edge
             // mode falls back to channel 0 so the TrigSlope index below addresses an analog
             // channel.
-            if (Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 1)
-                Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigModeDSO = 0;
+            if (Hardware.vars.DSOD[ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[ActiveMSO].TrigChan != 1)
+                Hardware.vars.DSOD[ActiveMSO].TrigChan = 0;
+            Hardware.vars.DSOD[ActiveMSO].TrigModeDSO = 0;
             // The slope is stored per channel, indexed by TrigChan. 0 means rising and 1 means
             // falling.
-            Hardware.vars.DSOD[this.ActiveMSO].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 0;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
         private void TrigEdgeFalling_Click(System.Object sender, System.EventArgs e)
         {
-            TrigEdgeFalling_Body(this.ActiveMSO);
+            TrigEdgeFalling_Body(ActiveMSO);
         }
         /// <summary>
         /// Falling edge: mode 0 and slope 1. It is split from the click handler so other code can
@@ -40,16 +40,16 @@ namespace MSO1800
         private void TrigEdgeFalling_Body(int UnitNum)
         {
             this.cbPulseWidth.Visible = this.txtPulseWidthTitle.Visible = false;
-            if (Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 1)
-                Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigModeDSO = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 1;
+            if (Hardware.vars.DSOD[ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[ActiveMSO].TrigChan != 1)
+                Hardware.vars.DSOD[ActiveMSO].TrigChan = 0;
+            Hardware.vars.DSOD[ActiveMSO].TrigModeDSO = 0;
+            Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 1;
             Hardware.vars.DSOD[UnitNum].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
         private void TrigEdgeRisingWGE_Click(System.Object sender, System.EventArgs e)
         {
-            TrigEdgeRisingWGE_Body(this.ActiveMSO);
+            TrigEdgeRisingWGE_Body(ActiveMSO);
         }
         /// <summary>
         /// Rising edge with width mode 1. The pulse-width pulldown is shown because this mode uses
@@ -58,16 +58,16 @@ namespace MSO1800
         private void TrigEdgeRisingWGE_Body(int UnitNum)
         {
             this.cbPulseWidth.Visible = this.txtPulseWidthTitle.Visible = true;
-            if (Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 1)
-                Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 0;
+            if (Hardware.vars.DSOD[ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[ActiveMSO].TrigChan != 1)
+                Hardware.vars.DSOD[ActiveMSO].TrigChan = 0;
             Hardware.vars.DSOD[UnitNum].TrigModeDSO = 1;
-            Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 0;
+            Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 0;
             Hardware.vars.DSOD[UnitNum].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
         private void TrigEdgeRisingWLT_Click(System.Object sender, System.EventArgs e)
         {
-            TrigEdgeRisingWLT_Body(this.ActiveMSO);
+            TrigEdgeRisingWLT_Body(ActiveMSO);
         }
         /// <summary>
         /// Rising edge with width mode 2. It shares the pulse-width pulldown with mode 1.
@@ -75,10 +75,10 @@ namespace MSO1800
         private void TrigEdgeRisingWLT_Body(int UnitNum)
         {
             this.cbPulseWidth.Visible = this.txtPulseWidthTitle.Visible = true;
-            if (Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 1)
-                Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 0;
+            if (Hardware.vars.DSOD[ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[ActiveMSO].TrigChan != 1)
+                Hardware.vars.DSOD[ActiveMSO].TrigChan = 0;
             Hardware.vars.DSOD[UnitNum].TrigModeDSO = 2;
-            Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 0;
+            Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 0;
             Hardware.vars.DSOD[UnitNum].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
@@ -88,11 +88,11 @@ namespace MSO1800
         private void TrigEdgeFallingWGE_Click(System.Object sender, System.EventArgs e)
         {
             this.cbPulseWidth.Visible = this.txtPulseWidthTitle.Visible = true;
-            if (Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 1)
-                Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigModeDSO = 1;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 1;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            if (Hardware.vars.DSOD[ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[ActiveMSO].TrigChan != 1)
+                Hardware.vars.DSOD[ActiveMSO].TrigChan = 0;
+            Hardware.vars.DSOD[ActiveMSO].TrigModeDSO = 1;
+            Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 1;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
         /// <summary>
@@ -101,11 +101,11 @@ namespace MSO1800
         private void TrigEdgeFallingWLT_Click(System.Object sender, System.EventArgs e)
         {
             this.cbPulseWidth.Visible = this.txtPulseWidthTitle.Visible = true;
-            if (Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[this.ActiveMSO].TrigChan != 1)
-                Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigModeDSO = 2;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 1;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            if (Hardware.vars.DSOD[ActiveMSO].TrigChan != 0 && Hardware.vars.DSOD[ActiveMSO].TrigChan != 1)
+                Hardware.vars.DSOD[ActiveMSO].TrigChan = 0;
+            Hardware.vars.DSOD[ActiveMSO].TrigModeDSO = 2;
+            Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 1;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
         /// <summary>
@@ -114,8 +114,8 @@ namespace MSO1800
         /// </summary>
         private void TrigEdgeFT_Click(System.Object sender, System.EventArgs e)
         {
-            Hardware.vars.DSOD[this.ActiveMSO].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 0;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
         /// <summary>
@@ -123,18 +123,18 @@ namespace MSO1800
         /// </summary>
         private void TrigEdgeTF_Click(System.Object sender, System.EventArgs e)
         {
-            Hardware.vars.DSOD[this.ActiveMSO].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] = 1;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 1;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             this.DisplayBtns();
         }
 
         private void TrigSourceDSO_Click(System.Object sender, System.EventArgs e)
         {
-            TrigSourceDSO_Body(this.ActiveMSO, 0);
+            TrigSourceDSO_Body(ActiveMSO, 0);
         }
         private void TrigSourceDSO2_Click(System.Object sender, System.EventArgs e)
         {
-            TrigSourceDSO_Body(this.ActiveMSO, 1);
+            TrigSourceDSO_Body(ActiveMSO, 1);
         }
         /// <summary>
         /// Shared by both analog source buttons. TrigChanVal is 0 for channel 1 and 1 for channel
@@ -168,18 +168,18 @@ namespace MSO1800
                 case 1:   // Rising or Falling Edge with Pulse total Width <,>,< >
                     // The slope is read through the TrigChan stored before this call. The new
                     // TrigChanVal is only written after the replayed handler has run.
-                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] == 0)
+                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 0)
                         TrigEdgeRisingWGE_Body(UnitNum);
-                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] == 1)
+                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 1)
                         this.TrigEdgeFallingWGE.PerformClick();
                     // TrigChan is assigned in every branch after any replayed handler. This keeps
                     // the caller's channel as the final value.
                     Hardware.vars.DSOD[UnitNum].TrigChan = TrigChanVal;
                     break;
                 case 2:   // Rising or Falling Edge with Low Level Width  <,>,< >
-                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] == 0)
+                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 0)
                         this.TrigEdgeRisingWLT.PerformClick();
-                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[this.ActiveMSO].TrigChan] == 1)
+                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 1)
                         this.TrigEdgeFallingWLT.PerformClick();
                     Hardware.vars.DSOD[UnitNum].TrigChan = TrigChanVal;
                     break;
@@ -204,7 +204,7 @@ namespace MSO1800
         /// </summary>
         private void TrigSourceLA_Click(System.Object sender, System.EventArgs e)
         {
-            Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 2;
+            Hardware.vars.DSOD[ActiveMSO].TrigChan = 2;
             this.TrigEdgeRising.Visible = this.TrigEdgeFalling.Visible = this.TrigEdgeRisingWGE.Visible = this.TrigEdgeRisingWLT.Visible = this.TrigEdgeFallingWGE.Visible = this.TrigEdgeFallingWLT.Visible = false;
             this.TrigEdgeTF.Visible = this.TrigEdgeFT.Visible = true;
             this.TrigSourceDSO.Checked = this.TrigSourceDSO2.Checked = this.TrigSourceLA.Checked = this.TrigSourceSPI.Checked = this.TrigSourceI2C.Checked = false;
@@ -212,13 +212,13 @@ namespace MSO1800
             this.knobTriggerLevel.Visible = false;
             this.txtPulseWidthTitle.Visible = this.cbPulseWidth.Visible = false;
             this.tbTrigWord.Visible = true;
-            this.tbTrigWord.Text = Hardware.vars.DSOD[this.ActiveMSO].TrigLAWord;
+            this.tbTrigWord.Text = Hardware.vars.DSOD[ActiveMSO].TrigLAWord;
             this.labelSerialWord1.Visible = this.labelSerialWord2.Visible = this.labelSerialWord3.Visible = this.labelSerialWord4.Visible = this.tbSerialWd1.Visible = this.tbSerialWd2.Visible = this.tbSerialWd3.Visible = this.tbSerialWd4.Visible = false;
             this.cbSPIMode.Visible = false;
             this.lLSB.Visible = true;
             DisplayBtns();
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
-            Hardware.vars.DSOD[this.ActiveMSO].DataValid = false;  // to force recompute of FFTs
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].DataValid = false;  // to force recompute of FFTs
 
         }
         /// <summary>
@@ -227,7 +227,7 @@ namespace MSO1800
         /// </summary>
         private void TrigSourceSPI_Click(System.Object sender, System.EventArgs e)
         {
-            Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 4;
+            Hardware.vars.DSOD[ActiveMSO].TrigChan = 4;
             this.TrigEdgeRising.Visible = this.TrigEdgeFalling.Visible = this.TrigEdgeRisingWGE.Visible = this.TrigEdgeRisingWLT.Visible = this.TrigEdgeFallingWGE.Visible = this.TrigEdgeFallingWLT.Visible = false;
             this.TrigEdgeTF.Visible = this.TrigEdgeFT.Visible = true;
             this.TrigSourceDSO.Checked = this.TrigSourceDSO2.Checked = this.TrigSourceLA.Checked = this.TrigSourceSPI.Checked = this.TrigSourceI2C.Checked = false;
@@ -239,8 +239,8 @@ namespace MSO1800
             this.cbSPIMode.Visible = true;
             this.lLSB.Visible = true;
             DisplayBtns();
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
-            Hardware.vars.DSOD[this.ActiveMSO].DataValid = false;  // to force recompute of FFTs
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].DataValid = false;  // to force recompute of FFTs
         }
         /// <summary>
         /// I2C source uses TrigChan 3. It shows the four serial word boxes but not the SPI mode
@@ -248,7 +248,7 @@ namespace MSO1800
         /// </summary>
         private void TrigSourceI2C_Click(System.Object sender, System.EventArgs e)
         {
-            Hardware.vars.DSOD[this.ActiveMSO].TrigChan = 3;
+            Hardware.vars.DSOD[ActiveMSO].TrigChan = 3;
             this.TrigEdgeRising.Visible = this.TrigEdgeFalling.Visible = this.TrigEdgeRisingWGE.Visible = this.TrigEdgeRisingWLT.Visible = this.TrigEdgeFallingWGE.Visible = this.TrigEdgeFallingWLT.Visible = false;
             this.TrigEdgeTF.Visible = this.TrigEdgeFT.Visible = true;
             this.TrigSourceDSO.Checked = this.TrigSourceDSO2.Checked = this.TrigSourceLA.Checked = this.TrigSourceSPI.Checked = this.TrigSourceI2C.Checked = false;
@@ -260,8 +260,8 @@ namespace MSO1800
             this.cbSPIMode.Visible = false;
             this.lLSB.Visible = true;
             DisplayBtns();
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
-            Hardware.vars.DSOD[this.ActiveMSO].DataValid = false;  // to force recompute of FFTs
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].DataValid = false;  // to force recompute of FFTs
         }
 
         #endregion
@@ -274,10 +274,10 @@ namespace MSO1800
             this.Zoom1to1.Checked = this.Zoom1to2.Checked = this.Zoom1to5.Checked = this.Zoom1to10.Checked = false;
             this.ZoomFit.Checked = true;
             this.ZoomControl.Image = MSO1800.Properties.Resources.zoomfit;
-            this.Disp.HorzZoomStyle = 0;
+            Disp.HorzZoomStyle = 0;
             this.SetupKnobRate();
-            this.Disp.ScrollPos = 0;
-            this.Disp.NumDivisionsWide = 10;
+            Disp.ScrollPos = 0;
+            Disp.NumDivisionsWide = 10;
             // The data area is recomputed after every zoom change, because the drawable width
             // depends on the zoom style.
             CalcDataAreaSize(this.Width, this.Height);
@@ -291,7 +291,7 @@ namespace MSO1800
             this.ZoomFit.Checked = this.Zoom1to2.Checked = this.Zoom1to5.Checked = this.Zoom1to10.Checked = this.Zoom1to10.Checked = false;
             this.Zoom1to1.Checked = true;
             this.ZoomControl.Image = MSO1800.Properties.Resources.zoom100;
-            this.Disp.HorzZoomStyle = 1;
+            Disp.HorzZoomStyle = 1;
             this.SetupKnobRate();
             CalcDataAreaSize(this.Width, this.Height);
         }
@@ -300,7 +300,7 @@ namespace MSO1800
             this.ZoomFit.Checked = this.Zoom1to1.Checked = this.Zoom1to5.Checked = this.Zoom1to10.Checked = false;
             this.Zoom1to2.Checked = true;
             this.ZoomControl.Image = MSO1800.Properties.Resources.zoom200;
-            this.Disp.HorzZoomStyle = 2;
+            Disp.HorzZoomStyle = 2;
             this.SetupKnobRate();
             CalcDataAreaSize(this.Width, this.Height);
         }
@@ -309,7 +309,7 @@ namespace MSO1800
             this.ZoomFit.Checked = this.Zoom1to1.Checked = this.Zoom1to2.Checked = this.Zoom1to10.Checked = false;
             this.Zoom1to5.Checked = true;
             this.ZoomControl.Image = MSO1800.Properties.Resources.zoom500;
-            this.Disp.HorzZoomStyle = 3;
+            Disp.HorzZoomStyle = 3;
             this.SetupKnobRate();
             CalcDataAreaSize(this.Width, this.Height);
         }
@@ -318,7 +318,7 @@ namespace MSO1800
             this.ZoomFit.Checked = this.Zoom1to1.Checked = this.Zoom1to2.Checked = this.Zoom1to5.Checked = false;
             this.Zoom1to10.Checked = true;
             this.ZoomControl.Image = MSO1800.Properties.Resources.zoom1000;
-            this.Disp.HorzZoomStyle = 4;
+            Disp.HorzZoomStyle = 4;
             this.SetupKnobRate();
             CalcDataAreaSize(this.Width, this.Height);
         }
@@ -333,7 +333,7 @@ namespace MSO1800
             // saved -1 restores "no selection".
             int tmpIndex = this.cbFFTVertscale.SelectedIndex;
             this.cbFFTVertscale.Items.Clear();
-            switch ((int)Hardware.vars.DSOD[this.ActiveMSO].FFTMode)
+            switch ((int)Hardware.vars.DSOD[ActiveMSO].FFTMode)
             {
                 // Modes 0 and 1 use dBm steps in a 1-2-5 sequence from 0.1 to 2000000.
                 case 0:
@@ -369,7 +369,7 @@ namespace MSO1800
                     // The custom-scale list stays in mV up to 20000000 mV. The other list switches
                     // to V after 500 mV, with the same 1-2-5 steps, so both lists have equal
                     // length.
-                    if (this.Disp.FFTCustomVertScale == true)
+                    if (Disp.FFTCustomVertScale == true)
                     {
                         this.cbFFTVertscale.Items.Add("Auto");
                         this.cbFFTVertscale.Items.Add(FmtFFTNumStg(1, "mV/div", 3));
@@ -434,10 +434,10 @@ namespace MSO1800
         /// </summary>
         private void toolStripProb1x_Click(System.Object sender, System.EventArgs e)
         {
-            Hardware.vars.DSOD[this.ActiveMSO].ProbeAttn[0] = 1;
+            Hardware.vars.DSOD[ActiveMSO].ProbeAttn[0] = 1;
             toolStripProbe.Text = "1X";
             SetupKnobVDiv();
-            Hardware.vars.DSOD[this.ActiveMSO].vDiv[0] = FindNearestVDiv(Hardware.vars.DSOD[this.ActiveMSO].vDiv[0], 0);
+            Hardware.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(Hardware.vars.DSOD[ActiveMSO].vDiv[0], 0);
             this.toolStripProb1x.Checked = true;
             this.toolStripProb10x.Checked = false;
             RefreshScreen();
@@ -445,9 +445,9 @@ namespace MSO1800
         private void toolStripProb10x_Click(System.Object sender, System.EventArgs e)
         {
             toolStripProbe.Text = "10X";
-            Hardware.vars.DSOD[this.ActiveMSO].ProbeAttn[0] = 10;
+            Hardware.vars.DSOD[ActiveMSO].ProbeAttn[0] = 10;
             SetupKnobVDiv();
-            Hardware.vars.DSOD[this.ActiveMSO].vDiv[0] = FindNearestVDiv(Hardware.vars.DSOD[this.ActiveMSO].vDiv[0], 0);
+            Hardware.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(Hardware.vars.DSOD[ActiveMSO].vDiv[0], 0);
             this.toolStripProb1x.Checked = false;
             this.toolStripProb10x.Checked = true;
             RefreshScreen();
@@ -457,10 +457,10 @@ namespace MSO1800
         /// </summary>
         private void toolStripProb1x2_Click(System.Object sender, System.EventArgs e)
         {
-            Hardware.vars.DSOD[this.ActiveMSO].ProbeAttn[1] = 1;
+            Hardware.vars.DSOD[ActiveMSO].ProbeAttn[1] = 1;
             toolStripProbe2.Text = "1X";
             SetupKnobVDiv();
-            Hardware.vars.DSOD[this.ActiveMSO].vDiv[1] = FindNearestVDiv(Hardware.vars.DSOD[this.ActiveMSO].vDiv[1], 1);
+            Hardware.vars.DSOD[ActiveMSO].vDiv[1] = FindNearestVDiv(Hardware.vars.DSOD[ActiveMSO].vDiv[1], 1);
             this.toolStripProb1x2.Checked = true;
             this.toolStripProb10x2.Checked = false;
             RefreshScreen();
@@ -468,9 +468,9 @@ namespace MSO1800
         private void toolStripProb10x2_Click(System.Object sender, System.EventArgs e)
         {
             toolStripProbe2.Text = "10X";
-            Hardware.vars.DSOD[this.ActiveMSO].ProbeAttn[1] = 10;
+            Hardware.vars.DSOD[ActiveMSO].ProbeAttn[1] = 10;
             SetupKnobVDiv();
-            Hardware.vars.DSOD[this.ActiveMSO].vDiv[1] = FindNearestVDiv(Hardware.vars.DSOD[this.ActiveMSO].vDiv[1], 1);
+            Hardware.vars.DSOD[ActiveMSO].vDiv[1] = FindNearestVDiv(Hardware.vars.DSOD[ActiveMSO].vDiv[1], 1);
             this.toolStripProb1x2.Checked = false;
             this.toolStripProb10x2.Checked = true;
             RefreshScreen();
@@ -486,10 +486,10 @@ namespace MSO1800
                 this.GoCap.PerformClick();
             toolStripCouple.Text = "AC";
             // ACDCMode 0 selects AC and 128 selects DC, per channel index.
-            Hardware.vars.DSOD[this.ActiveMSO].ACDCMode[0] = 0;
+            Hardware.vars.DSOD[ActiveMSO].ACDCMode[0] = 0;
             this.toolStripCoupleAC.Checked = true;
             this.toolStripCoupleDC.Checked = false;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             if (Stat == 1)
                 this.GoCap.PerformClick();
         }
@@ -499,10 +499,10 @@ namespace MSO1800
             if (Stat == 1)
                 this.GoCap.PerformClick();
             toolStripCouple.Text = "DC";
-            Hardware.vars.DSOD[this.ActiveMSO].ACDCMode[0] = 128;
+            Hardware.vars.DSOD[ActiveMSO].ACDCMode[0] = 128;
             this.toolStripCoupleAC.Checked = false;
             this.toolStripCoupleDC.Checked = true;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             if (Stat == 1)
                 this.GoCap.PerformClick();
         }
@@ -515,10 +515,10 @@ namespace MSO1800
             if (Stat == 1)
                 this.GoCap.PerformClick();
             toolStripCouple2.Text = "AC";
-            Hardware.vars.DSOD[this.ActiveMSO].ACDCMode[1] = 0;
+            Hardware.vars.DSOD[ActiveMSO].ACDCMode[1] = 0;
             this.toolStripCoupleAC2.Checked = true;
             this.toolStripCoupleDC2.Checked = false;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             if (Stat == 1)
                 this.GoCap.PerformClick();
         }
@@ -528,10 +528,10 @@ namespace MSO1800
             if (Stat == 1)
                 this.GoCap.PerformClick();
             toolStripCouple2.Text = "DC";
-            Hardware.vars.DSOD[this.ActiveMSO].ACDCMode[1] = 128;
+            Hardware.vars.DSOD[ActiveMSO].ACDCMode[1] = 128;
             this.toolStripCoupleAC2.Checked = false;
             this.toolStripCoupleDC2.Checked = true;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             if (Stat == 1)
                 this.GoCap.PerformClick();
         }
@@ -555,7 +555,7 @@ namespace MSO1800
         /// </summary>
         private void vScrollBar1_Scroll(System.Object sender, ScrollEventArgs e)
         {
-            this.Disp.VertScrollPos = this.vScrollBar1.Value;
+            Disp.VertScrollPos = this.vScrollBar1.Value;
             RefreshScreen();
         }
 
@@ -588,24 +588,24 @@ namespace MSO1800
                 this.GoCap.PerformClick();
             }
             // CalStage restarts at 0 so the run begins from its first stage.
-            Hardware.vars.DSOD[this.ActiveMSO].CalStage = 0;
-            double Temp = FindNearestVDiv(500, Hardware.vars.DSOD[this.ActiveMSO].ActiveCh);
-            Hardware.vars.DSOD[this.ActiveMSO].CalibrateDSOVBit = true;
+            Hardware.vars.DSOD[ActiveMSO].CalStage = 0;
+            double Temp = FindNearestVDiv(500, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
+            Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBit = true;
             // Single-capture conditions: RisFactor 1, capture mode 2, trigger position 500, and
             // zero level, offset and AC coupling on the active channel.
             Hardware.vars.RisFactor = 1;
             Hardware.vars.CaptureMode = 2;
             this.SetupCaptureModeButtons();
             Hardware.vars.TrigPosition = 500;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigLevel[Hardware.vars.DSOD[this.ActiveMSO].ActiveCh] = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].OffsetDbl[Hardware.vars.DSOD[this.ActiveMSO].ActiveCh] = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].ACDCMode[Hardware.vars.DSOD[this.ActiveMSO].ActiveCh] = 0;
+            Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = 0;
+            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = 0;
+            Hardware.vars.DSOD[ActiveMSO].ACDCMode[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = 0;
             Hardware.vars.sampleInterval = 500;
             Hardware.vars.NumDataPointsPerDivision = 100;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigChan = Hardware.vars.DSOD[this.ActiveMSO].ActiveCh;
+            Hardware.vars.DSOD[ActiveMSO].TrigChan = Hardware.vars.DSOD[ActiveMSO].ActiveCh;
             // The trigger width is derived from the sample interval, 8 * 500 = 4000.
-            Hardware.vars.DSOD[this.ActiveMSO].TrigWidth = 8 * Hardware.vars.sampleInterval;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].TrigWidth = 8 * Hardware.vars.sampleInterval;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             // GoStat is checked again here rather than reusing the earlier read. Capture is
             // started whenever it is stopped at this point.
             if (Hardware.vars.GoStat == 0)
@@ -635,21 +635,21 @@ namespace MSO1800
             {
                 this.GoCap.PerformClick();
             }
-            Hardware.vars.DSOD[this.ActiveMSO].CalStage = 0;
-            double Temp = FindNearestVDiv(500, Hardware.vars.DSOD[this.ActiveMSO].ActiveCh);
-            Hardware.vars.DSOD[this.ActiveMSO].CalibrateDSOVBitDiv10 = true;
+            Hardware.vars.DSOD[ActiveMSO].CalStage = 0;
+            double Temp = FindNearestVDiv(500, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
+            Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBitDiv10 = true;
             Hardware.vars.RisFactor = 1;
             Hardware.vars.CaptureMode = 2;
             this.SetupCaptureModeButtons();
             Hardware.vars.TrigPosition = 500;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigLevel[Hardware.vars.DSOD[this.ActiveMSO].ActiveCh] = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].OffsetDbl[Hardware.vars.DSOD[this.ActiveMSO].ActiveCh] = 0;
-            Hardware.vars.DSOD[this.ActiveMSO].ACDCMode[Hardware.vars.DSOD[this.ActiveMSO].ActiveCh] = 0;
+            Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = 0;
+            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = 0;
+            Hardware.vars.DSOD[ActiveMSO].ACDCMode[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = 0;
             Hardware.vars.sampleInterval = 500;
             Hardware.vars.NumDataPointsPerDivision = 100;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigChan = Hardware.vars.DSOD[this.ActiveMSO].ActiveCh;
-            Hardware.vars.DSOD[this.ActiveMSO].TrigWidth = 8 * Hardware.vars.sampleInterval;
-            Hardware.vars.DSOD[this.ActiveMSO].HardwareNeedsConfiguringMSO = true;
+            Hardware.vars.DSOD[ActiveMSO].TrigChan = Hardware.vars.DSOD[ActiveMSO].ActiveCh;
+            Hardware.vars.DSOD[ActiveMSO].TrigWidth = 8 * Hardware.vars.sampleInterval;
+            Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
             if (Hardware.vars.GoStat == 0)
             {
                 this.GoCap.PerformClick();

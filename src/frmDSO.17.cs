@@ -48,7 +48,7 @@ namespace MSO1800
             {
                 this.GoCap.PerformClick();
                 Hardware.vars.ForceCaptureCalled = 1;
-                Hardware.ForceCaptureForAutoMode(Hardware.vars.serialPort1[ActiveMSO], this.timer1, Hardware.vars.DSOD[ActiveMSO].HardwareStatus, Hardware.vars.DSOD[ActiveMSO].DSOCtlBase, ActiveMSO);
+                Hardware.ForceCaptureForAutoMode(Hardware.vars.serialPort1[ActiveMSO], timer1, Hardware.vars.DSOD[ActiveMSO].HardwareStatus, Hardware.vars.DSOD[ActiveMSO].DSOCtlBase, ActiveMSO);
             }
         }
 
@@ -96,7 +96,7 @@ namespace MSO1800
             {
                 this.GoCap.PerformClick();
                 Hardware.vars.ForceCaptureCalled = 1;
-                Hardware.ForceCaptureForAutoMode(Hardware.vars.serialPort1[ActiveMSO], this.timer1, Hardware.vars.DSOD[ActiveMSO].HardwareStatus, Hardware.vars.DSOD[ActiveMSO].DSOCtlBase, ActiveMSO);
+                Hardware.ForceCaptureForAutoMode(Hardware.vars.serialPort1[ActiveMSO], timer1, Hardware.vars.DSOD[ActiveMSO].HardwareStatus, Hardware.vars.DSOD[ActiveMSO].DSOCtlBase, ActiveMSO);
             }
         }
 
@@ -141,7 +141,7 @@ namespace MSO1800
             {
                 this.GoCap.PerformClick();
                 Hardware.vars.ForceCaptureCalled = 1;
-                Hardware.ForceCaptureForAutoMode(Hardware.vars.serialPort1[ActiveMSO], this.timer1, Hardware.vars.DSOD[ActiveMSO].HardwareStatus, Hardware.vars.DSOD[ActiveMSO].DSOCtlBase, ActiveMSO);
+                Hardware.ForceCaptureForAutoMode(Hardware.vars.serialPort1[ActiveMSO], timer1, Hardware.vars.DSOD[ActiveMSO].HardwareStatus, Hardware.vars.DSOD[ActiveMSO].DSOCtlBase, ActiveMSO);
             }
         }
 
@@ -186,23 +186,23 @@ namespace MSO1800
             switch (this.toolStripFFTType.SelectedIndex)
             {
                 case 0:
-                    Hardware.vars.DSOD[ActiveMSO].FFTMode = FFTModeEnum.NONE;
+                    Hardware.vars.DSOD[ActiveMSO].FFTMode = (int)hwvarType.FFTModeTypes.FFTMag;
                     break;
 
                 case 1:      
-                    Hardware.vars.DSOD[ActiveMSO].FFTMode = FFTModeEnum.V_RMS;
+                    Hardware.vars.DSOD[ActiveMSO].FFTMode = (int)hwvarType.FFTModeTypes.FFTPowerSpec;
                     break;
 
                 case 2:      
-                    Hardware.vars.DSOD[ActiveMSO].FFTMode = FFTModeEnum.dBV_RMS;
+                    Hardware.vars.DSOD[ActiveMSO].FFTMode = (int)hwvarType.FFTModeTypes.FFTPowerDen;
                     break;
 
                 case 3:      
-                    Hardware.vars.DSOD[ActiveMSO].FFTMode = FFTModeEnum.VSQUARED;
+                    Hardware.vars.DSOD[ActiveMSO].FFTMode = (int)hwvarType.FFTModeTypes.FFTReal;
                     break;
 
                 case 4:      
-                    Hardware.vars.DSOD[ActiveMSO].FFTMode = FFTModeEnum.dBm;
+                    Hardware.vars.DSOD[ActiveMSO].FFTMode = (int)hwvarType.FFTModeTypes.FFTImg;
                     break;
             }
             FFTSetupVertZoomButtons();
@@ -469,8 +469,8 @@ namespace MSO1800
             }
             else
             {
-                SPIDlg = new SPI();
-                SPIDlg.frm1 = this;
+                SPIDlg = new SpiDecoderForm();
+                SPIDlg.MainForm = this;
                 SPIDlg.Show();
                 btnSPI.Checked = true;
                 SPIDlg.SPITranslate(Hardware.vars.DSOD[ActiveMSO].LogicData, ref Hardware.vars.DSOD[ActiveMSO].SPIDecodedSOData, ref Hardware.vars.DSOD[ActiveMSO].SPIDecodedSIData);
@@ -494,7 +494,7 @@ namespace MSO1800
             int PGStart = Hardware.vars.DSOD[ActiveMSO].PGStart;
             int PGEnd = Hardware.vars.DSOD[ActiveMSO].PGEnd;
             //dso is in an undesireable display mode
-            if (Disp.DisplayMode != DisplayModeEnum.DSO && Disp.DisplayMode != DisplayModeEnum.MIXED)
+            if (Disp.DisplayMode != (byte)DispModes.DISP_DSO_TIMING && Disp.DisplayMode != (byte)DispModes.DISP_MSO_TIMING)
             {
                 this.btnTimingDSO.PerformClick();
             }
@@ -635,7 +635,7 @@ namespace MSO1800
             int PGStart = Hardware.vars.DSOD[ActiveMSO].PGStart;
             int PGEnd = Hardware.vars.DSOD[ActiveMSO].PGEnd;
             //dso is in an undesireable display mode
-            if (Disp.DisplayMode != DisplayModeEnum.DSO && Disp.DisplayMode != DisplayModeEnum.MIXED)
+            if (Disp.DisplayMode != (byte)DispModes.DISP_DSO_TIMING && Disp.DisplayMode != (byte)DispModes.DISP_MSO_TIMING)
             {
                 this.btnTimingDSO.PerformClick();
             }
@@ -837,7 +837,7 @@ namespace MSO1800
             //channel colors may have changed
             btnCH1.BackColor = Setup.GetColor(0, 0, 9);
             btnCH2.BackColor = Setup.GetColor(1, 0, 9);
-            if (Disp.DisplayMode == DisplayModeEnum.FFT)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_FFT)
             {
                 FFTSetupVertZoomButtons();
             }

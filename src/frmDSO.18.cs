@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Hardware;
-using PF;
 
 namespace MSO1800
 {
@@ -9,25 +7,25 @@ namespace MSO1800
 	{
 		private void toolStripEditPG_Click(object sender, System.EventArgs e)
 		{
-			if(vars.GoStat  == 1) 
+			if(Hardware.vars.GoStat  == 1) 
 				GoCap.PerformClick();
 
-            if (vars.GoStatPG == 1) 
+            if (Hardware.vars.GoStatPG == 1) 
                 btnPG_GO_STOP.PerformClick();
 
             PGEdit mypg = new PGEdit();
             mypg.frm1 = this;
                 mypg.ShowDialog();
 
-            if (vars.DSOD[ActiveMSO].PGStartMode == 3) {
+            if (Hardware.vars.DSOD[ActiveMSO].PGStartMode == 3) {
                 btnPG_GO_STOP.Visible = true;
             }
             else {
                 btnPG_GO_STOP.Visible = false;
             }
 
-            if (vars.DSOD[ActiveMSO].HardwareStatus == vars.HARDWARE_FOUND) {
-                Hardware.Hardware.PGSendDataToMSO(vars.serialPort1[ActiveMSO], timer1, ActiveMSO);
+            if (Hardware.vars.DSOD[ActiveMSO].HardwareStatus == Hardware.vars.HARDWARE_FOUND) {
+                Hardware.PGSendDataToMSO(Hardware.vars.serialPort1[ActiveMSO], timer1, ActiveMSO);
             }
 		}
 
@@ -100,7 +98,7 @@ namespace MSO1800
         private void SetupTDR() {
             int i;
 
-            if (vars.DSOD[ActiveMSO].TDRMode == 0)
+            if (Hardware.vars.DSOD[ActiveMSO].TDRMode == 0)
             {
                 int j;
                 // PGData is laid out as 16 rows of 64 entries; in each row entries 32 to 63 get
@@ -109,111 +107,111 @@ namespace MSO1800
                 {
                     for (i = 32; i < (32 + 32); i++)
                     {
-                        vars.DSOD[ActiveMSO].PGData[j * 64 + i] = 128;
+                        Hardware.vars.DSOD[ActiveMSO].PGData[j * 64 + i] = 128;
                     }
                 }
-                vars.TrigPosition = 100;
-                vars.DSOD[ActiveMSO].PGOutputEnable = 128;
-                vars.DSOD[ActiveMSO].LAThreshold = 8;
-                vars.DSOD[ActiveMSO].PGStart = 0;
-                vars.DSOD[ActiveMSO].PGEnd = 1023;
+                Hardware.vars.TrigPosition = 100;
+                Hardware.vars.DSOD[ActiveMSO].PGOutputEnable = 128;
+                Hardware.vars.DSOD[ActiveMSO].LAThreshold = 8;
+                Hardware.vars.DSOD[ActiveMSO].PGStart = 0;
+                Hardware.vars.DSOD[ActiveMSO].PGEnd = 1023;
 
                 // Coupling and offset are set before the trigger level so the level knob is set up
                 // against the new offset.
                 toolStripCoupleDC.PerformClick();
 
-                SetupKnobOffset(vars.DSOD[ActiveMSO].ActiveCh);
+                SetupKnobOffset(Hardware.vars.DSOD[ActiveMSO].ActiveCh);
 
                 // The requested offset is snapped to the nearest value the hardware supports.
-                vars.DSOD[ActiveMSO].OffsetDbl[vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(-1500, vars.DSOD[ActiveMSO].ActiveCh);
+                Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(-1500, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
 
-                vars.DSOD[ActiveMSO].TrigLevel[vars.DSOD[ActiveMSO].ActiveCh] = -750;
+                Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = -750;
                 SetupknobTriggerLevel();
-                SetKnobTriggerLevelPosition(vars.DSOD[ActiveMSO].TrigLevel[vars.DSOD[ActiveMSO].ActiveCh]);
+                SetKnobTriggerLevelPosition(Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].ActiveCh]);
 
-                vars.DSOD[ActiveMSO].PGLoopMode = 1;
-                vars.DSOD[ActiveMSO].PGStartMode = 1;
+                Hardware.vars.DSOD[ActiveMSO].PGLoopMode = 1;
+                Hardware.vars.DSOD[ActiveMSO].PGStartMode = 1;
 
-                vars.DSOD[ActiveMSO].PGsampleInterval = 20;
+                Hardware.vars.DSOD[ActiveMSO].PGsampleInterval = 20;
                 // sampleInterval divided by RisFactor gives 1 per sample, as shown by
                 // GetTimePerSample.
-                vars.sampleInterval = 5;
-                vars.RisFactor = 5;
+                Hardware.vars.sampleInterval = 5;
+                Hardware.vars.RisFactor = 5;
 
                 knobRate.Value = knobRate.Maximum;
 
-                vars.DSOD[ActiveMSO].PGLoopCnt = 1;
+                Hardware.vars.DSOD[ActiveMSO].PGLoopCnt = 1;
                 toolStripProb1x.PerformClick();
 
                 FindNearestVDiv(500, 0);
 
                 FindNearestVDiv(500, 1);
 
-                vars.NumDataPointsPerDivision = 100;
+                Hardware.vars.NumDataPointsPerDivision = 100;
                 // Both flags make the next hardware update resend the scope and generator
                 // settings.
-                vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
-                vars.DSOD[ActiveMSO].HardwareNeedsConfiguringPG = true;
-                vars.DSOD[ActiveMSO].TrigOutSrc = 2;
-                Hardware.Hardware.PGSendDataToMSO(vars.serialPort1[ActiveMSO], timer1, ActiveMSO);
+                Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
+                Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringPG = true;
+                Hardware.vars.DSOD[ActiveMSO].TrigOutSrc = 2;
+                Hardware.PGSendDataToMSO(Hardware.vars.serialPort1[ActiveMSO], timer1, ActiveMSO);
             }
 
-            else if (vars.DSOD[ActiveMSO].TDRMode == 1)
+            else if (Hardware.vars.DSOD[ActiveMSO].TDRMode == 1)
             {
                 // The whole 1024-entry pattern is cleared first so only the pulse written next is
                 // high.
                 for (i = 0; i < 1024; i++)
                 {
-                    vars.DSOD[ActiveMSO].PGData[i] = 0;
+                    Hardware.vars.DSOD[ActiveMSO].PGData[i] = 0;
                 }
                 // Entries 5 and 6 get bit 7 set, giving a short two-sample pulse.
                 for (i = 5; i < 5 + 2; i++)
                 {
-                    vars.DSOD[ActiveMSO].PGData[i] = 128;
+                    Hardware.vars.DSOD[ActiveMSO].PGData[i] = 128;
                 }
 
-                vars.TrigPosition = 90;
-                vars.DSOD[ActiveMSO].PGOutputEnable = 128;
-                vars.DSOD[ActiveMSO].LAThreshold = 8;
-                vars.DSOD[ActiveMSO].PGStart = 0;
-                vars.DSOD[ActiveMSO].PGEnd = 1023;
+                Hardware.vars.TrigPosition = 90;
+                Hardware.vars.DSOD[ActiveMSO].PGOutputEnable = 128;
+                Hardware.vars.DSOD[ActiveMSO].LAThreshold = 8;
+                Hardware.vars.DSOD[ActiveMSO].PGStart = 0;
+                Hardware.vars.DSOD[ActiveMSO].PGEnd = 1023;
 
                 toolStripCoupleDC.PerformClick();
 
-                SetupKnobOffset(vars.DSOD[ActiveMSO].ActiveCh);
-                vars.DSOD[ActiveMSO].OffsetDbl[vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(-1500, vars.DSOD[ActiveMSO].ActiveCh);
+                SetupKnobOffset(Hardware.vars.DSOD[ActiveMSO].ActiveCh);
+                Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(-1500, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
 
-                vars.DSOD[ActiveMSO].TrigLevel[vars.DSOD[ActiveMSO].ActiveCh] = 500;
+                Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = 500;
                 SetupknobTriggerLevel();
-                SetKnobTriggerLevelPosition(vars.DSOD[ActiveMSO].TrigLevel[vars.DSOD[ActiveMSO].ActiveCh]);
+                SetKnobTriggerLevelPosition(Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].ActiveCh]);
 
-                vars.DSOD[ActiveMSO].PGLoopMode = 1;
-                vars.DSOD[ActiveMSO].PGStartMode = 1;
+                Hardware.vars.DSOD[ActiveMSO].PGLoopMode = 1;
+                Hardware.vars.DSOD[ActiveMSO].PGStartMode = 1;
                 // TDRSpeed 2 and 4 select slower pattern rates with a lower sample-rate knob step;
                 // any other value uses the fastest setting.
-                if (vars.DSOD[ActiveMSO].TDRSpeed == 2)
+                if (Hardware.vars.DSOD[ActiveMSO].TDRSpeed == 2)
                 {
-                    vars.DSOD[ActiveMSO].PGsampleInterval = 50;
+                    Hardware.vars.DSOD[ActiveMSO].PGsampleInterval = 50;
                     knobRate.Value = knobRate.Maximum - 3;
-                } else if (vars.DSOD[ActiveMSO].TDRSpeed == 4) {
-                    vars.DSOD[ActiveMSO].PGsampleInterval = 100;
+                } else if (Hardware.vars.DSOD[ActiveMSO].TDRSpeed == 4) {
+                    Hardware.vars.DSOD[ActiveMSO].PGsampleInterval = 100;
                     knobRate.Value = knobRate.Maximum - 4;
                 } else {
-                    vars.DSOD[ActiveMSO].PGsampleInterval = 20;
+                    Hardware.vars.DSOD[ActiveMSO].PGsampleInterval = 20;
                     knobRate.Value = knobRate.Maximum - 2;
                 }
 
                 toolStripProb1x.PerformClick();
 
-                vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(500, 0);
+                Hardware.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(500, 0);
 
-                vars.DSOD[ActiveMSO].PGLoopCnt = 1;
-                vars.NumDataPointsPerDivision = 100;
-                vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
-                vars.DSOD[ActiveMSO].HardwareNeedsConfiguringPG = true;
+                Hardware.vars.DSOD[ActiveMSO].PGLoopCnt = 1;
+                Hardware.vars.NumDataPointsPerDivision = 100;
+                Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
+                Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringPG = true;
 
-                vars.DSOD[ActiveMSO].TrigOutSrc = 2;
-                Hardware.Hardware.PGSendDataToMSO((vars.serialPort1[ActiveMSO]), timer1, ActiveMSO);
+                Hardware.vars.DSOD[ActiveMSO].TrigOutSrc = 2;
+                Hardware.PGSendDataToMSO((Hardware.vars.serialPort1[ActiveMSO]), timer1, ActiveMSO);
             }
         }
 
@@ -222,7 +220,7 @@ namespace MSO1800
             helpProvider1.SetHelpKeyword(tbTrigWord, "1032");
 			TDRstep.Checked = true;
 			TDRpulse.Checked = false;
-            vars.DSOD[ActiveMSO].TDRMode = 0;
+            Hardware.vars.DSOD[ActiveMSO].TDRMode = 0;
             SetupTDR();
 			Refresh();
 		}
@@ -232,7 +230,7 @@ namespace MSO1800
             helpProvider1.SetHelpKeyword(tbTrigWord, "1032");
 			TDRstep.Checked = false;
 			TDRpulse.Checked = true;
-            vars.DSOD[ActiveMSO].TDRMode = 1;
+            Hardware.vars.DSOD[ActiveMSO].TDRMode = 1;
 			SetupTDR();
 			Refresh();
 		}
@@ -241,7 +239,7 @@ namespace MSO1800
         {
             // Index 0 gives a factor of 0.99, index 1 gives 0.98, so each step lowers the factor
             // by 0.01.
-            vars.DSOD[ActiveMSO].TDRVelocityFactor = (99 - toolStripComboBoxVOP.SelectedIndex) / 100.0;
+            Hardware.vars.DSOD[ActiveMSO].TDRVelocityFactor = (99 - toolStripComboBoxVOP.SelectedIndex) / 100.0;
             Refresh();
         }
 
@@ -254,7 +252,7 @@ namespace MSO1800
             msg = m.Msg;
             if (msg == WM_DEVICECHANGE) {
                 try {
-                    int i = vars.serialPort1[ActiveMSO].BytesToRead;
+                    int i = Hardware.vars.serialPort1[ActiveMSO].BytesToRead;
                 }
                 catch {
                     // The timer is stopped first so it does not access the dead port while the
@@ -265,11 +263,11 @@ namespace MSO1800
 
                     // The warning and exit happen only if real hardware was in use; in demo mode
                     // the exception is ignored.
-                    if (vars.DSOD[ActiveMSO].HardwareStatus == vars.HARDWARE_FOUND) {
+                    if (Hardware.vars.DSOD[ActiveMSO].HardwareStatus == Hardware.vars.HARDWARE_FOUND) {
                         if (Disp.DisableUSBErrorDLG == false)
                             MessageBox.Show("USB connection lost.\n\nCheck USB cable \n\nor\n\nPotentially dangerous MSO Ground connection problem\n\ncode(W2)", "Warning");
 
-                        vars.DSOD[ActiveMSO].HardwareStatus = vars.HARDWARE_DEMO_MODE;
+                        Hardware.vars.DSOD[ActiveMSO].HardwareStatus = Hardware.vars.HARDWARE_DEMO_MODE;
                         Application.Exit();
                     }
                 }
@@ -305,7 +303,7 @@ namespace MSO1800
 			else if(e.ClickedItem.Text == "Window")
 			{
                 // Puts the cursor one division past the current scroll position.
-                Disp.CurAPos = sbTimeCurA.Value = Disp.ScrollPos + vars.NumDataPointsPerDivision;
+                Disp.CurAPos = sbTimeCurA.Value = Disp.ScrollPos + Hardware.vars.NumDataPointsPerDivision;
 			}
 			Refresh();
 		}
@@ -330,7 +328,7 @@ namespace MSO1800
 
 			else if(e.ClickedItem.Text == "Window")
 			{
-                Disp.CurBPos = sbTimeCurB.Value = Disp.ScrollPos + vars.NumDataPointsPerDivision;
+                Disp.CurBPos = sbTimeCurB.Value = Disp.ScrollPos + Hardware.vars.NumDataPointsPerDivision;
 			}
 			Refresh();
 		}
@@ -413,17 +411,17 @@ namespace MSO1800
         public void checkboxScrollmode_CheckedChanged(object sender, System.EventArgs e) {
             if(checkboxScrollmode.Checked) {
 
-                vars.DSOD[ActiveMSO].Scrollmode = true;
-                vars.DSOD[ActiveMSO].ScrollmodeLen = 0;
+                Hardware.vars.DSOD[ActiveMSO].Scrollmode = true;
+                Hardware.vars.DSOD[ActiveMSO].ScrollmodeLen = 0;
                 // Entering scroll mode clears the first analog channel buffer so old samples are
                 // not drawn with the new scrolling trace.
                 for(int i=0 ; i<1024 ; i++) {
-                    vars.DSOD[ActiveMSO].AnalogVoltageData[0][i] = 0;
+                    Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[0][i] = 0;
                 }
 
             }
             else
-                vars.DSOD[ActiveMSO].Scrollmode = false;
+                Hardware.vars.DSOD[ActiveMSO].Scrollmode = false;
 
         }
 
@@ -433,23 +431,23 @@ namespace MSO1800
 
             // Time per sample in nanoseconds; for example an interval of 5 with RisFactor 5 gives
             // 1 nS/Sa.
-            tps = (double)vars.sampleInterval / (double)vars.RisFactor;
+            tps = (double)Hardware.vars.sampleInterval / (double)Hardware.vars.RisFactor;
 
-            if (Math.Abs(tps) >= vars.ONE_BILLION) {
-                str = String.Format("{0:F3}", tps / vars.ONE_BILLION) + "S/Sa";
+            if (Math.Abs(tps) >= Hardware.vars.ONE_BILLION) {
+                str = String.Format("{0:F3}", tps / Hardware.vars.ONE_BILLION) + "S/Sa";
             }
-            else if (Math.Abs(tps) >= vars.ONE_MILLION) {
-                str = String.Format("{0:F3}", tps / vars.ONE_MILLION) + "mS/Sa";
+            else if (Math.Abs(tps) >= Hardware.vars.ONE_MILLION) {
+                str = String.Format("{0:F3}", tps / Hardware.vars.ONE_MILLION) + "mS/Sa";
             }
-            else if (Math.Abs(tps) >= vars.ONE_THOUSAND) {
-                str = String.Format("{0:F3}", tps / vars.ONE_THOUSAND) + "uS/Sa";
+            else if (Math.Abs(tps) >= Hardware.vars.ONE_THOUSAND) {
+                str = String.Format("{0:F3}", tps / Hardware.vars.ONE_THOUSAND) + "uS/Sa";
             }
             else {
                 str = String.Format("{0:F0}", tps) + "nS/Sa";
             }
 
             // RisFactor above 1 marks repetitive interleaved sampling.
-            if ((str.Length > 0) && (vars.RisFactor > 1))
+            if ((str.Length > 0) && (Hardware.vars.RisFactor > 1))
                 str = str + " RIS";
 
             return (str);
@@ -468,7 +466,7 @@ namespace MSO1800
             else if (Disp.RateList[knobRate.Value] >= 1000000000)
                 str = String.Format("{0:F0}", (Disp.RateList[knobRate.Value] / 1000000000)) + " GSa/s";
 
-            if ((str.Length > 0) && (vars.RisFactor > 1))
+            if ((str.Length > 0) && (Hardware.vars.RisFactor > 1))
                 str = str + " (RIS)";
 
             return (str);
@@ -480,7 +478,7 @@ namespace MSO1800
             // Only indices 1 to 7 are formatted; index 0 and anything out of range give an empty
             // string.
             if ((dex > 0) && (dex < 8)) {
-                str = GenSerialNumString(vars.DSOD[dex].SerialNumber);
+                str = GenSerialNumString(Hardware.vars.DSOD[dex].SerialNumber);
             }
 
             return (str);
@@ -653,7 +651,7 @@ namespace MSO1800
         {
             // The index must be within the 8 slots and below the number of connected units;
             // otherwise the selection is ignored.
-            if ((UnitNum >= 0) && (UnitNum < 8) && (UnitNum < vars.TotalMSO))
+            if ((UnitNum >= 0) && (UnitNum < 8) && (UnitNum < Hardware.vars.TotalMSO))
             {
                 ActiveMSO = UnitNum;
                 SetupAllKnobsButtons();
@@ -666,12 +664,12 @@ namespace MSO1800
         private void SetupAllKnobsButtons()
         {
             // Only channels 0 and 1 have a trigger level to show on the knob.
-            if (vars.DSOD[ActiveMSO].TrigChan == 0 || vars.DSOD[ActiveMSO].TrigChan == 1)
+            if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 0 || Hardware.vars.DSOD[ActiveMSO].TrigChan == 1)
             {
-                SetKnobTriggerLevelPosition(vars.DSOD[ActiveMSO].TrigLevel[vars.DSOD[ActiveMSO].TrigChan]);
+                SetKnobTriggerLevelPosition(Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan]);
             }
-            SetupKnobOffset(vars.DSOD[ActiveMSO].ActiveCh);
-            vars.DSOD[ActiveMSO].OffsetDbl[vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(vars.DSOD[ActiveMSO].OffsetDbl[vars.DSOD[ActiveMSO].ActiveCh], vars.DSOD[ActiveMSO].ActiveCh);
+            SetupKnobOffset(Hardware.vars.DSOD[ActiveMSO].ActiveCh);
+            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh], Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             SetupknobTriggerLevel();
             Setup.SetupPens();
 
@@ -679,8 +677,8 @@ namespace MSO1800
             DisplayBtns();
 
             SetupKnobVDiv();
-            vars.DSOD[ActiveMSO].vDiv[vars.DSOD[ActiveMSO].ActiveCh] = FindNearestVDiv(vars.DSOD[ActiveMSO].vDiv[vars.DSOD[ActiveMSO].ActiveCh], vars.DSOD[ActiveMSO].ActiveCh);
-            vars.DSOD[ActiveMSO].OffsetDbl[vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(vars.DSOD[ActiveMSO].OffsetDbl[vars.DSOD[ActiveMSO].ActiveCh], vars.DSOD[ActiveMSO].ActiveCh);
+            Hardware.vars.DSOD[ActiveMSO].vDiv[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestVDiv(Hardware.vars.DSOD[ActiveMSO].vDiv[Hardware.vars.DSOD[ActiveMSO].ActiveCh], Hardware.vars.DSOD[ActiveMSO].ActiveCh);
+            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh], Hardware.vars.DSOD[ActiveMSO].ActiveCh);
         }
 
         private void rdMSO0_CheckedChanged(object sender, System.EventArgs e)
@@ -725,9 +723,9 @@ namespace MSO1800
             {
                 ValA = ValA / vScrollBarLA.SmallChange;
             }
-            if (ValA >= vars.TotalMSO)
+            if (ValA >= Hardware.vars.TotalMSO)
             {
-                ValA = vars.TotalMSO - 1;
+                ValA = Hardware.vars.TotalMSO - 1;
             }
             if (ValA < 0)
             {
@@ -751,7 +749,7 @@ namespace MSO1800
             double returnvalue;
             // Converts a voltage to a raw cursor position, 512 being 0 V. For example with probe
             // attenuation 1 and 10 mV per bit, 1 V gives 512 - 100 = 412.
-            returnvalue = (512 - (val / vars.DSOD[UnitNum].ProbeAttn[Chan] / Hardware.Hardware.GetVbit(timer1, Chan, UnitNum)));
+            returnvalue = (512 - (val / Hardware.vars.DSOD[UnitNum].ProbeAttn[Chan] / Hardware.GetVbit(timer1, Chan, UnitNum)));
             return (returnvalue);
         }
 
@@ -759,11 +757,11 @@ namespace MSO1800
         {
             if (FFTDispFFT2.Checked == true)
             {
-                FFTDispFFT2.Checked = vars.DSOD[ActiveMSO].FFTDispFFTBuf[1] = false;
+                FFTDispFFT2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[1] = false;
             }
             else
             {
-                FFTDispFFT2.Checked = vars.DSOD[ActiveMSO].FFTDispFFTBuf[1] = true;
+                FFTDispFFT2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[1] = true;
             }
             RefreshScreen();
         }
@@ -772,11 +770,11 @@ namespace MSO1800
         {
             if (FFTDispMemory2.Checked == true)
             {
-                FFTDispMemory2.Checked = vars.DSOD[ActiveMSO].FFTDispMem[1] = false;
+                FFTDispMemory2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTDispMem[1] = false;
             }
             else
             {
-                FFTDispMemory2.Checked = vars.DSOD[ActiveMSO].FFTDispMem[1] = true;
+                FFTDispMemory2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTDispMem[1] = true;
             }
             RefreshScreen();
         }
@@ -785,11 +783,11 @@ namespace MSO1800
         {
             if (FFTDispAvg2.Checked == true)
             {
-                FFTDispAvg2.Checked = vars.DSOD[ActiveMSO].FFTDispAvg[1] = false;
+                FFTDispAvg2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[1] = false;
             }
             else
             {
-                FFTDispAvg2.Checked = vars.DSOD[ActiveMSO].FFTDispAvg[1] = true;
+                FFTDispAvg2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[1] = true;
             }
             RefreshScreen();
         }
@@ -803,13 +801,13 @@ namespace MSO1800
             if (FFTDispAVGminusMEM2.Checked == true)
             {
                 FFTDispAVGminusMEM2.Checked = false;
-                vars.DSOD[ActiveMSO].FFTMath[1] = 0;
+                Hardware.vars.DSOD[ActiveMSO].FFTMath[1] = 0;
             }
             else
             {
                 FFTDispAVGminusMEM2.Checked = true;
                 FFTDispMEMminusAVG2.Checked = false;
-                vars.DSOD[ActiveMSO].FFTMath[1] = 1;
+                Hardware.vars.DSOD[ActiveMSO].FFTMath[1] = 1;
             }
             RefreshScreen();
         }
@@ -819,13 +817,13 @@ namespace MSO1800
             if (FFTDispMEMminusAVG2.Checked == true)
             {
                 FFTDispMEMminusAVG2.Checked = false;
-                vars.DSOD[ActiveMSO].FFTMath[1] = 0;
+                Hardware.vars.DSOD[ActiveMSO].FFTMath[1] = 0;
             }
             else
             {
                 FFTDispMEMminusAVG2.Checked = true;
                 FFTDispAVGminusMEM2.Checked = false;
-                vars.DSOD[ActiveMSO].FFTMath[1] = 2;
+                Hardware.vars.DSOD[ActiveMSO].FFTMath[1] = 2;
             }
             RefreshScreen();
         }
@@ -833,11 +831,11 @@ namespace MSO1800
         {
             if (FFToolStripAvgOn2.Checked == true)
             {
-                FFToolStripAvgOn2.Checked = vars.DSOD[ActiveMSO].FFTAvgStat[1] = false;
+                FFToolStripAvgOn2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTAvgStat[1] = false;
             }
             else
             {
-                FFToolStripAvgOn2.Checked = vars.DSOD[ActiveMSO].FFTAvgStat[1] = true;
+                FFToolStripAvgOn2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTAvgStat[1] = true;
             }
         }
         private void storeFFTToMemoryToolStripMenuItem2_Click(object sender, System.EventArgs e)
@@ -845,9 +843,9 @@ namespace MSO1800
             int i;
 
             // Copies FFTSamples entries from the second channel's data into its memory buffer.
-            for (i = 0; i < vars.DSOD[ActiveMSO].FFTSamples; i++)
+            for (i = 0; i < Hardware.vars.DSOD[ActiveMSO].FFTSamples; i++)
             {
-                vars.DSOD[ActiveMSO].FFTMemRe[1][i] = vars.DSOD[ActiveMSO].FFTDataRe[1][i];
+                Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][i] = Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][i];
             }
             RefreshScreen();
         }
@@ -856,9 +854,9 @@ namespace MSO1800
         {
             int i;
 
-            for (i = 0; i < vars.DSOD[ActiveMSO].FFTSamples; i++)
+            for (i = 0; i < Hardware.vars.DSOD[ActiveMSO].FFTSamples; i++)
             {
-                vars.DSOD[ActiveMSO].FFTMemRe[1][i] = vars.DSOD[ActiveMSO].FFTAvgRe[1][i];
+                Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][i] = Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][i];
             }
             RefreshScreen();
         }
@@ -866,14 +864,14 @@ namespace MSO1800
         {
             // The capture count is cleared with the average buffer so the next average starts
             // fresh.
-            vars.DSOD[ActiveMSO].FFTAVGCaptureCount[1] = 0;
-            vars.FFTResetBuffer(vars.DSOD[ActiveMSO].FFTAvgRe[1]);
+            Hardware.vars.DSOD[ActiveMSO].FFTAVGCaptureCount[1] = 0;
+            Hardware.vars.FFTResetBuffer(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1]);
             RefreshScreen();
         }
 
         private void FFTResetOff2_Click(object sender, System.EventArgs e)
         {
-            vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
+            Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
             FFTReset10_2.Checked = false;
             FFTReset20_2.Checked = false;
             FFTReset50_2.Checked = false;
@@ -893,12 +891,12 @@ namespace MSO1800
             FFTReset100_2.Checked = false;
             if (FFTReset10_2.Checked == false)
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 10;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 10;
                 FFTReset10_2.Checked = true;
             }
             else
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
                 FFTReset10_2.Checked = false;
                 FFTResetOff2.Checked = true;
             }
@@ -912,12 +910,12 @@ namespace MSO1800
             FFTReset100_2.Checked = false;
             if (FFTReset20_2.Checked == false)
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 20;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 20;
                 FFTReset20_2.Checked = true;
             }
             else
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
                 FFTReset20_2.Checked = false;
                 FFTResetOff2.Checked = true;
             }
@@ -931,12 +929,12 @@ namespace MSO1800
             FFTReset100_2.Checked = false;
             if (FFTReset50_2.Checked == false)
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 50;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 50;
                 FFTReset50_2.Checked = true;
             }
             else
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
                 FFTReset50_2.Checked = false;
                 FFTResetOff2.Checked = true;
             }
@@ -950,12 +948,12 @@ namespace MSO1800
             FFTReset50_2.Checked = false;
             if (FFTReset100_2.Checked == false)
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 100;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 100;
                 FFTReset100_2.Checked = true;
             }
             else
             {
-                vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
+                Hardware.vars.DSOD[ActiveMSO].FFTAvgResetCount[1] = 0;
                 FFTReset100_2.Checked = false;
                 FFTResetOff2.Checked = true;
             }

@@ -215,15 +215,15 @@ namespace MSO1800
 			RangeEntireBuffer,
 			RangeAB
 		}
-		public enum SelectedItemTypes : byte
+		public enum SelectedItem : byte
 		{
-			Nothing,
-			CurATime,
-			CurBTime,
-			CurTTime,
-			CurAVolts,
-			CurBVolts,
-			CurTVolts
+			None,
+			CurA,
+			CurB,
+			TrigPos,
+			CurAV,
+			CurBV,
+			TrigLevel
 		}
 		private delegate void SetToddCallback(string text);
 		public enum ZoomStyleTypes : byte

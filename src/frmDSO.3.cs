@@ -190,7 +190,7 @@ namespace MSO1800
 			this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 
 			Setup = new frmSetup();
-			Setup.frm1 = this;
+			Setup.MainForm = this;
 
 			FFTDlg = new FFTCalc();
 			MeasureSetup = new frmMeasureSetup();

@@ -309,7 +309,7 @@ namespace MSO1800
             // If these threads are different, it returns true.
             if (this.InvokeRequired)
             {
-                SetNorvetroCallback d = new SetNorvetroCallback(TrgCntLabel);
+                SetToddCallback d = new SetToddCallback(TrgCntLabel);
                 this.Invoke(d, new object[] { Text });
                 return;
             }
@@ -329,7 +329,7 @@ namespace MSO1800
             // If these threads are different, it returns true.
             if (this.InvokeRequired)
             {
-                SetNorvetroCallback d = new SetNorvetroCallback(ResetGoButtonText);
+                SetToddCallback d = new SetToddCallback(ResetGoButtonText);
                 this.Invoke(d, new object[] { this.Text });
                 return;
             }
@@ -458,11 +458,11 @@ namespace MSO1800
             int Offset;
             int Increment;
             String tmpStg;
-            Brush txtbrush = Setup.GetBrush(ColorScheme.TextPen, UnitNum, 0);
+            Brush txtbrush = Setup.GetBrush(0, UnitNum, 0);
 
-            if ((Disp.ScreenDisplay == true) || (Disp.PrintColorScheme == PRINTSCHEME.INKSAVER))
+            if ((Disp.ScreenDisplay == true) || (Disp.PrintColorScheme == (byte)PrnDefs.UserDef))
             {
-                ggg.FillRectangle(Setup.GetBrush(ColorScheme.TextPen, UnitNum, ColorSchemeBrush.DataBackground), DispLeft, DispTop, DispWidth, DispHeight);
+                ggg.FillRectangle(Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.Background), DispLeft, DispTop, DispWidth, DispHeight);
             }
 
             ggg.DrawString("Sample", Disp.FontLA, txtbrush, DispLeft + 2, DispTop);
@@ -502,17 +502,17 @@ namespace MSO1800
 
                     if (Disp.CurAPos == Pos)
                     {
-                        ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.x1), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
+                        ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurA), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
                     }
 
                     if (Disp.CurBPos == Pos)
                     {
-                        ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.x2), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
+                        ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurB), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
                     }
 
                     if (Hardware.vars.TrigPosition == Pos)
                     {
-                        ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.Trig), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
+                        ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
                     }
 
                     y += Increment;
@@ -531,12 +531,12 @@ namespace MSO1800
             int Offset;
             int Increment;
             String tmpStg;
-            Brush txtbrush = Setup.GetBrush(ColorScheme.TextPen, UnitNum, 0);
+            Brush txtbrush = Setup.GetBrush(0, UnitNum, 0);
             bool notEmptyLine = false;
 
-            if ((Disp.ScreenDisplay == true) || (Disp.PrintColorScheme == PRINTSCHEME.INKSAVER))
+            if ((Disp.ScreenDisplay == true) || (Disp.PrintColorScheme == (byte)PrnDefs.UserDef))
             {
-                ggg.FillRectangle(Setup.GetBrush(ColorScheme.TextPen, UnitNum, ColorSchemeBrush.DataBackground), DispLeft, DispTop, DispWidth, DispHeight);
+                ggg.FillRectangle(Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.Background), DispLeft, DispTop, DispWidth, DispHeight);
             }
 
             ggg.DrawString("Time", Disp.FontLA, txtbrush, DispLeft + 2, DispTop);
@@ -700,19 +700,19 @@ namespace MSO1800
 
                 if (Disp.CurAPos == Pos)
                 {
-                    ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.x1), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurA), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
                     notEmptyLine = true;
                 }
 
                 if (Disp.CurBPos == Pos)
                 {
-                    ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.x2), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurB), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
                     notEmptyLine = true;
                 }
 
                 if (Hardware.vars.TrigPosition == Pos)
                 {
-                    ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.Trig), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), DispLeft + 2, y + (Increment / 2) - 2, this.Right, y + (Increment / 2) - 2);
                     notEmptyLine = true;
                 }
 
@@ -754,11 +754,11 @@ namespace MSO1800
             int zzz;
             String tmpStg, tmpStg2, LAData;
             Point[] LAPlot = new Point[1];
-            Brush txtbrush = Setup.GetBrush(ColorScheme.TextPen, UnitNum, 0);
+            Brush txtbrush = Setup.GetBrush(0, UnitNum, 0);
 
-            if ((Disp.ScreenDisplay == true) || (Disp.PrintColorScheme == PRINTSCHEME.INKSAVER))
+            if ((Disp.ScreenDisplay == true) || (Disp.PrintColorScheme == (byte)PrnDefs.UserDef))
             {
-                ggg.FillRectangle(Setup.GetBrush(ColorScheme.TextPen, UnitNum, ColorSchemeBrush.DataBackground), DispLeft, DispTop, DispWidth, DispHeight);
+                ggg.FillRectangle(Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.Background), DispLeft, DispTop, DispWidth, DispHeight);
             }
 
             // In RIS mode the samples are not one per interval, so the list is replaced by a
@@ -813,17 +813,17 @@ namespace MSO1800
 
                 if (Disp.CurAPos == Pos)
                 {
-                    ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.x1), DispLeft + 2, DispTop + (Offset * Increment) + (Increment / 2) - 2, this.Right, DispTop + (Offset * Increment) + (Increment / 2) - 2);
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurA), DispLeft + 2, DispTop + (Offset * Increment) + (Increment / 2) - 2, this.Right, DispTop + (Offset * Increment) + (Increment / 2) - 2);
                 }
 
                 if (Disp.CurBPos == Pos)
                 {
-                    ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.x2), DispLeft + 2, DispTop + (Offset * Increment) + (Increment / 2) - 2, this.Right, DispTop + (Offset * Increment) + (Increment / 2) - 2);
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurB), DispLeft + 2, DispTop + (Offset * Increment) + (Increment / 2) - 2, this.Right, DispTop + (Offset * Increment) + (Increment / 2) - 2);
                 }
 
                 if (Hardware.vars.TrigPosition == Pos)
                 {
-                    ggg.DrawLine(Setup.GetPen(ColorScheme.TextPen, UnitNum, ColorSchemePen.Trig), DispLeft + 2, DispTop + (Offset * Increment) + (Increment / 2) - 2, this.Right, DispTop + (Offset * Increment) + (Increment / 2) - 2);
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), DispLeft + 2, DispTop + (Offset * Increment) + (Increment / 2) - 2, this.Right, DispTop + (Offset * Increment) + (Increment / 2) - 2);
                 }
             }
         }
@@ -874,7 +874,7 @@ namespace MSO1800
             // TDR shows distance, not time. Light travels 30 cm per ns; this is scaled by the
             // velocity factor and halved for the round trip. For example, 10 samples at 1 ns with
             // a factor of 0.66 give 10 * 0.66 * 30 / 2 = 99, shown as "99cm".
-            if (Disp.DisplayMode == DISPLAYMODE.TDR_LOCAL)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_TDR)
             {
                 double tmpC = 30.0d;
                 tmpTime = (double)((double)Pos * ((double)Hardware.vars.sampleInterval / Hardware.vars.RisFactor));
@@ -973,7 +973,7 @@ namespace MSO1800
             double tmpTime = 0d;
             string rTimeStg;
 
-            if (Disp.DisplayMode == DISPLAYMODE.TDR_LOCAL)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_TDR)
             {
                 double tmpC = 30.0d;
                 tmpTime = (double)((double)Pos * ((double)Hardware.vars.sampleInterval / Hardware.vars.RisFactor));

@@ -33,52 +33,52 @@ namespace MSO1800
         // A1.
         if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh < 2)
         {
-          ggg.DrawString("FFT", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFT", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         }
         else
         {
-          ggg.DrawString("FFT A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFT A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         }
 
         Line++;
       }
       if ((Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[1]) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && ((baseLine + Disp.FontText.Height) < hScrollBar1.Top))
       {
-        ggg.DrawString("FFT A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString("FFT A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if ((Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[0]) && ((baseLine + Disp.FontText.Height) < hScrollBar1.Top))
       {
         if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh < 2)
         {
-          ggg.DrawString("FFTAvg", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFTAvg", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         }
         else
         {
-          ggg.DrawString("FFTAvg A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFTAvg A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         }
         Line++;
       }
       if ((Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[1]) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && ((baseLine + Disp.FontText.Height) < hScrollBar1.Top))
       {
-        ggg.DrawString("FFTAvg A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString("FFTAvg A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if ((Hardware.vars.DSOD[ActiveMSO].FFTDispMem[0]) && ((baseLine + Disp.FontText.Height) < hScrollBar1.Top))
       {
         if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh < 2)
         {
-          ggg.DrawString("FFTMem", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFTMem", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         }
         else
         {
-          ggg.DrawString("FFTMem A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFTMem A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         }
         Line++;
       }
       if ((Hardware.vars.DSOD[ActiveMSO].FFTDispMem[1]) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && ((baseLine + Disp.FontText.Height) < hScrollBar1.Top))
       {
-        ggg.DrawString("FFTMem A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString("FFTMem A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       // In math mode 1 with two channels, no A1 label is drawn, but the row is still counted.
@@ -88,7 +88,7 @@ namespace MSO1800
         {
           if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh < 2)
           {
-            ggg.DrawString("FFTMath", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+            ggg.DrawString("FFTMath", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
           }
           Line++;
         }
@@ -99,11 +99,11 @@ namespace MSO1800
         {
           if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh < 2)
           {
-            ggg.DrawString("FFTMath", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+            ggg.DrawString("FFTMath", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
           }
           else
           {
-            ggg.DrawString("FFTMath A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+            ggg.DrawString("FFTMath A1", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
           }
 
           Line++;
@@ -113,7 +113,7 @@ namespace MSO1800
       {
         if ((baseLine + Disp.FontText.Height) < hScrollBar1.Top)
         {
-          ggg.DrawString("FFTMath A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSO2FFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFTMath A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
           Line++;
         }
       }
@@ -121,7 +121,7 @@ namespace MSO1800
       {
         if ((baseLine + Disp.FontText.Height) < hScrollBar1.Top)
         {
-          ggg.DrawString("FFTMath A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSO2FFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+          ggg.DrawString("FFTMath A2", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
 
           Line++;
         }
@@ -133,51 +133,51 @@ namespace MSO1800
       // second row still fits above the scrollbar.
       if ((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top)
       {
-        ggg.DrawString("A", Disp.FontText, Setup.GetBrush(0, 0, (int)ID.TRACE.DSOCUR1), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString("A", Disp.FontText, Setup.GetBrush(0, 0, (int)frmSetup.ColorListDef.CurA), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
-        ggg.DrawString(s1 + s, Disp.FontText, Setup.GetBrush(0, 0, (int)ID.TRACE.DSOCUR1), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(s1 + s, Disp.FontText, Setup.GetBrush(0, 0, (int)frmSetup.ColorListDef.CurA), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
       }
       Line++;
       // Each readout is the trace value at the cursor bin, scaled by vdivStgMult and shown to 3
       // places. Channel 2 rows appear only when two channels exist.
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSO2FFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
 
@@ -186,50 +186,50 @@ namespace MSO1800
       CalcFreqString(Disp.CurBPos, deltaF, ref s1, ref s);
       if ((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top)
       {
-        ggg.DrawString("B", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOCUR2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString("B", Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.CurB), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
-        ggg.DrawString(s1 + s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOCUR2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(s1 + s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.CurB), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
 
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOFFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSO2FFTVref), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       Line++;
@@ -300,11 +300,11 @@ namespace MSO1800
       DisplayFFTMeasurements(ggg, dispLeft, dispTop, FFTDispLeft, FFTDispRight, ref Line, HorzZoom, ScrollPos, ref vdivStgMult, vdivUnits, ref vdiv, deltaF, hGridPen, vGridPen, fact); for (FFTCH = 0; FFTCH < Hardware.vars.DSOD[ActiveMSO].NumDSOCh; FFTCH++)
       {
         if (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[FFTCH])
-          DisplayFFTBody(ggg, GetFFTBuf(ActiveMSO, FFTCH), Setup.GetPen((int)FFTCH, ActiveMSO, (int)ID.TRACE.DSOFFT), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
+          DisplayFFTBody(ggg, GetFFTBuf(ActiveMSO, FFTCH), Setup.GetPen(FFTCH, ActiveMSO, (int)frmSetup.ColorListDef.FFT), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
         if (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[FFTCH])
-          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[FFTCH], Setup.GetPen(0, ActiveMSO, (int)ID.TRACE.DSOFFTAVG), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
+          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[FFTCH], Setup.GetPen(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
         if (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[FFTCH])
-          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTMemRe[FFTCH], Setup.GetPen(0, ActiveMSO, (int)ID.TRACE.DSOFFTMEM), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
+          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTMemRe[FFTCH], Setup.GetPen(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
 
         // Math mode 1 plots average minus memory. Mode 2 plots memory minus average. The result is
         // stored in FFTMathBuf so the next paint's readouts can use it.
@@ -314,7 +314,7 @@ namespace MSO1800
           {
             Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[FFTCH][i] = Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[FFTCH][i] - Hardware.vars.DSOD[ActiveMSO].FFTMemRe[FFTCH][i];
           }
-          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[FFTCH], Setup.GetPen(0, ActiveMSO, (int)ID.TRACE.DSOFFTVref), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
+          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[FFTCH], Setup.GetPen(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
         }
         else if (Hardware.vars.DSOD[ActiveMSO].FFTMath[FFTCH] == 2)
         {
@@ -323,7 +323,7 @@ namespace MSO1800
             // This is the reverse of mode 1: memory minus average.
             Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[FFTCH][i] = Hardware.vars.DSOD[ActiveMSO].FFTMemRe[FFTCH][i] - Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[FFTCH][i];
           }
-          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[FFTCH], Setup.GetPen(0, ActiveMSO, (int)ID.TRACE.DSOFFTVref), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
+          DisplayFFTBody(ggg, Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[FFTCH], Setup.GetPen(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), FFTDispLeft, dispTop, Width, FFTDispRight, HorzZoom, ScrollPos, fact);
         }
       }
     }
@@ -349,7 +349,7 @@ namespace MSO1800
         s = "Demo Mode";
         FontS = dispLeft + Width / 2;
 
-        ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.PLAYER_TEXT), FontS, dispTop);
+        ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.Text), FontS, dispTop);
       }
 
       int centerVertical;
@@ -438,10 +438,10 @@ namespace MSO1800
         pointsCurATime[1].X = pointsCurATime[0].X;
         pointsCurATime[1].Y = dispTop + Height;
         pathCurATime.AddLines(pointsCurATime);
-        ggg.DrawPath(Setup.GetPen(0, ActiveMSO, (int)ID.TRACE.DSOCUR1), pathCurATime);
+        ggg.DrawPath(Setup.GetPen(0, ActiveMSO, (int)frmSetup.ColorListDef.CurA), pathCurATime);
         s = "A";
         stringSize = ggg.MeasureString(s, Disp.FontText);
-        ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOCUR1), pointsCurATime[0].X - stringSize.Width / 2, dispTop);
+        ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.CurA), pointsCurATime[0].X - stringSize.Width / 2, dispTop);
       }
       // plot the B cursor
       if (Disp.CurBPos >= ScrollPos && Disp.CurBPos < (ScrollPos + Width / HorzZoom))
@@ -451,10 +451,10 @@ namespace MSO1800
         pointsCurBTime[1].X = pointsCurBTime[0].X;
         pointsCurBTime[1].Y = dispTop + Height;
         pathCurBTime.AddLines(pointsCurBTime);
-        ggg.DrawPath(Setup.GetPen(0, ActiveMSO, (int)ID.TRACE.DSOCUR2), pathCurBTime);
+        ggg.DrawPath(Setup.GetPen(0, ActiveMSO, (int)frmSetup.ColorListDef.CurB), pathCurBTime);
         s = "B";
         stringSize = ggg.MeasureString(s, Disp.FontText);
-        ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)ID.TRACE.DSOCUR2), pointsCurBTime[0].X - stringSize.Width / 2, dispTop);
+        ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.CurB), pointsCurBTime[0].X - stringSize.Width / 2, dispTop);
       }
     }
     #endregion
@@ -536,7 +536,7 @@ namespace MSO1800
         else if (Hardware.vars.GoStat == 0)
         { // we are not runnging so start
           // TDR mode needs SetupTDR to run before capture starts.
-          if (Disp.DisplayMode == DISPLAY_TYPE.DISPLAY_TDR)
+          if (Disp.DisplayMode == (byte)DispModes.DISP_TDR)
           {
             SetupTDR();
           }

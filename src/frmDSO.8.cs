@@ -59,9 +59,9 @@ namespace MSO1800
 				}
 				//firgure out left postitions based on radio button positions
 				int[] da_left = { Disp.MultiMSODispArea.Left, rdMSO0.Left, rdMSO1.Left, rdMSO2.Left, rdMSO3.Left, rdMSO4.Left, rdMSO5.Left, rdMSO6.Left, rdMSO7.Left };
-				ggg.DrawString("MSO", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], b);
+				ggg.DrawString("MSO", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], b);
 
-				ggg.DrawString("Trigger", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], c);
+				ggg.DrawString("Trigger", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], c);
 				// d is the running y position of the next free row. It steps down one font height
 				// for each enabled measurement, so disabled rows leave no gap.
 				d = c;
@@ -71,53 +71,53 @@ namespace MSO1800
 					if (Disp.Measurements[13])
 					{
 						e = d;
-						ggg.DrawString("V/Div", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], e);
+						ggg.DrawString("V/Div", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], e);
 
 						d = d + Disp.FontText.Height;
 						g = d;
-						ggg.DrawString("Offset", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], g);
+						ggg.DrawString("Offset", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], g);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[0])
 					{
 						m = d;
-						ggg.DrawString("Cursor A", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.LASTRIGGER), da_left[0], m);
+						ggg.DrawString("Cursor A", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.CurA), da_left[0], m);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[1])
 					{
 						p = d;
-						ggg.DrawString("Cursor B", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.MARKER), da_left[0], p);
+						ggg.DrawString("Cursor B", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.CurB), da_left[0], p);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[2])
 					{
 						r = d;
-						ggg.DrawString("Cursor A-B", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], r);
+						ggg.DrawString("Cursor A-B", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], r);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[3])
 					{
 						z = d;
-						ggg.DrawString("Frequency", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], z);
+						ggg.DrawString("Frequency", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], z);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[4])
 					{
 						aa = d;
-						ggg.DrawString("Cycles", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], aa);
+						ggg.DrawString("Cycles", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], aa);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[5])
 					{
 						ab = d;
-						ggg.DrawString("Period", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ab);
+						ggg.DrawString("Period", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ab);
 
 						d = d + Disp.FontText.Height;
 					}
@@ -126,62 +126,62 @@ namespace MSO1800
 					// the row reserved for them stays empty.
 					if (Disp.Measurements[17])
 					{
-						ggg.DrawString("Width Falling", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ab);
+						ggg.DrawString("Width Falling", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ab);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[18])
 					{
-						ggg.DrawString("Width Rising", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ab);
+						ggg.DrawString("Width Rising", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ab);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[12])
 					{
 						ac = d;
-						ggg.DrawString("Risetime", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ac);
+						ggg.DrawString("Risetime", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ac);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[11])
 					{
 						ad = d;
-						ggg.DrawString("Falltime", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ad);
+						ggg.DrawString("Falltime", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ad);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[6])
 					{
 						ae = d;
-						ggg.DrawString("Min", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ae);
+						ggg.DrawString("Min", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ae);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[7])
 					{
 						af = d;
-						ggg.DrawString("Max", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], af);
+						ggg.DrawString("Max", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], af);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[8])
 					{
 						ag = d;
-						ggg.DrawString("Peak to peak", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ag);
+						ggg.DrawString("Peak to peak", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ag);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[9])
 					{
 						ah = d;
-						ggg.DrawString("Mean", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ah);
+						ggg.DrawString("Mean", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ah);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[10])
 					{
 						ai = d;
-						ggg.DrawString("Median", Disp.FontText, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), da_left[0], ai);
+						ggg.DrawString("Median", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ai);
 
 						d = d + Disp.FontText.Height;
 					}
@@ -193,7 +193,7 @@ namespace MSO1800
 					
 					if (Hardware.vars.DSOD[a].TriggerCnt > 0)
 					{
-						ggg.DrawString("[" + Hardware.vars.DSOD[a].TriggerCnt.ToString() + "] " + Hardware.vars.DSOD[a].CaptureTimeDT.ToString("T", MyCultureInfo), Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.CH1), da_left[a + 1], c);
+						ggg.DrawString("[" + Hardware.vars.DSOD[a].TriggerCnt.ToString() + "] " + Hardware.vars.DSOD[a].CaptureTimeDT.ToString("T", MyCultureInfo), Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.DSO), da_left[a + 1], c);
 					}
 					if (Disp.DisplayMode == 1 || Disp.DisplayMode == 3)
 					{
@@ -204,19 +204,19 @@ namespace MSO1800
 							// "500mV/Div" and 2000 reads "2V/Div".
 							if (Hardware.vars.DSOD[a].vDiv[Hardware.vars.DSOD[a].ActiveCh] < 1000)
 							{
-								ggg.DrawString(Hardware.vars.DSOD[a].vDiv[Hardware.vars.DSOD[a].ActiveCh].ToString() + "mV/Div", Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.CH1), da_left[a + 1], e);
+								ggg.DrawString(Hardware.vars.DSOD[a].vDiv[Hardware.vars.DSOD[a].ActiveCh].ToString() + "mV/Div", Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.DSO), da_left[a + 1], e);
 							}
 							else
 							{
-								ggg.DrawString((Hardware.vars.DSOD[a].vDiv[Hardware.vars.DSOD[a].ActiveCh] / 1000).ToString() + "V/Div", Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.CH1), da_left[a + 1], e);
+								ggg.DrawString((Hardware.vars.DSOD[a].vDiv[Hardware.vars.DSOD[a].ActiveCh] / 1000).ToString() + "V/Div", Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.DSO), da_left[a + 1], e);
 							}
 							if (Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh] < 1000)
 							{
-								ggg.DrawString(Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh] + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.CH1), da_left[a + 1], g);
+								ggg.DrawString(Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh] + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.DSO), da_left[a + 1], g);
 							}
 							else
 							{
-								ggg.DrawString((Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh] / 1000).ToString() + "V", Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.CH1), da_left[a + 1], g);
+								ggg.DrawString((Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh] / 1000).ToString() + "V", Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.DSO), da_left[a + 1], g);
 							}
 						}
 						if (Disp.Measurements[0])
@@ -224,15 +224,15 @@ namespace MSO1800
 							// The cursor voltage has the channel offset added to it, so it is
 							// shown relative to ground rather than to screen centre. The A-B
 							// difference below adds no offset because the offset cancels out.
-							ggg.DrawString(string.Format("{0:F1}", CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a) + (double)Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh]) + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.LASTRIGGER), da_left[a + 1], m);
+							ggg.DrawString(string.Format("{0:F1}", CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a) + (double)Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh]) + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.CurA), da_left[a + 1], m);
 						}
 						if (Disp.Measurements[1])
 						{
-							ggg.DrawString(string.Format("{0:F1}", CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a) + (double)Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh]) + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.MARKER), da_left[a + 1], p);
+							ggg.DrawString(string.Format("{0:F1}", CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a) + (double)Hardware.vars.DSOD[a].OffsetDbl[Hardware.vars.DSOD[a].ActiveCh]) + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.CurB), da_left[a + 1], p);
 						}
 						if (Disp.Measurements[2])
 						{
-							ggg.DrawString(string.Format("{0:F1}", CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a) - CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a)) + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)SetupSpecialBrush.CH1), da_left[a + 1], r);
+							ggg.DrawString(string.Format("{0:F1}", CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a) - CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, Hardware.vars.DSOD[a].ActiveCh, a)) + "mV", Disp.FontText, Setup.GetBrush(0, a, (byte)frmSetup.ColorListDef.DSO), da_left[a + 1], r);
 						}
 					}
 				}
@@ -250,19 +250,19 @@ namespace MSO1800
 				// starts at Top so it never goes negative.
 				if (Disp.DataArea.Top > 2)
 				{
-					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.BACKGROUND), Disp.DataArea.Left, Disp.DataArea.Top - 2, Disp.DataArea.Width, Disp.DataArea.Height);
+					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Background), Disp.DataArea.Left, Disp.DataArea.Top - 2, Disp.DataArea.Width, Disp.DataArea.Height);
 				}
 				else
 				{
-					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.BACKGROUND), Disp.DataArea.Left, Disp.DataArea.Top, Disp.DataArea.Width, Disp.DataArea.Height);
+					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Background), Disp.DataArea.Left, Disp.DataArea.Top, Disp.DataArea.Width, Disp.DataArea.Height);
 				}
 				if (Disp.MultiMSODispArea.Top > 2)
 				{
-					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.BACKGROUND), Disp.MultiMSODispArea.Left, Disp.MultiMSODispArea.Top - 2, Disp.MultiMSODispArea.Width, Disp.MultiMSODispArea.Height);
+					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Background), Disp.MultiMSODispArea.Left, Disp.MultiMSODispArea.Top - 2, Disp.MultiMSODispArea.Width, Disp.MultiMSODispArea.Height);
 				}
 				else
 				{
-					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.BACKGROUND), Disp.MultiMSODispArea.Left, Disp.MultiMSODispArea.Top, Disp.MultiMSODispArea.Width, Disp.MultiMSODispArea.Height);
+					ggg.FillRectangle(Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Background), Disp.MultiMSODispArea.Left, Disp.MultiMSODispArea.Top, Disp.MultiMSODispArea.Width, Disp.MultiMSODispArea.Height);
 				}
 				}
 				catch{
@@ -274,12 +274,12 @@ namespace MSO1800
 			
 			int a;
 			
-			Pen p = Setup.GetPen(0,0, (byte)SetupSpecialPen.GRID);
-			Pen EmphGridPen =  Setup.GetPen(0, 0, (byte)SetupSpecialPen.GRID_EMPH);
-			Pen OutlinePen =  Setup.GetPen(0, 0, (byte)SetupSpecialPen.DATA_AREA);
+			Pen p = Setup.GetPen(0,0, (byte)frmSetup.ColorListDef.hGrid);
+			Pen EmphGridPen =  Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.vGrid);
+			Pen OutlinePen =  Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.vGridLA);
 			Pen TracePen;
 			
-			Brush TextBrush =  Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT);
+			Brush TextBrush =  Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text);
 
 			//display the multi DSO header data
 			DisplayMultiMSOBody(ggg);
@@ -293,7 +293,7 @@ namespace MSO1800
 				//then scope data
 				if (!Hardware.vars.DSOD[ActiveMSO].DataValid)
 				{
-					TracePen = Setup.GetPen(0, ActiveMSO, (byte)SetupSpecialPen.DATA_INVALID);
+					TracePen = Setup.GetPen(0, ActiveMSO, (byte)frmSetup.ColorListDef.DSOInvalid);
 				}
 				// Traces for every scope are drawn onto the same grid. A trace whose data is
 				// invalid switches to the DATA_INVALID pen so stale captures look different.
@@ -305,17 +305,17 @@ namespace MSO1800
 						//first pass is to display channel data
 						if (Hardware.vars.DSOD[a].Display[chan])
 						{
-							TracePen = Setup.GetPen(chan, a, (byte)SetupSpecialPen.CH1);
+							TracePen = Setup.GetPen(chan, a, (byte)frmSetup.ColorListDef.DSO);
 							if (!Hardware.vars.DSOD[a].DataValid)
 							{
-								TracePen = Setup.GetPen(chan, a, (byte)SetupSpecialPen.DATA_INVALID);
+								TracePen = Setup.GetPen(chan, a, (byte)frmSetup.ColorListDef.DSOInvalid);
 							}
 							DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
 								Hardware.vars.DSOD[a].AnalogVoltageData[chan], chan, TracePen, TextBrush, a);
 							//now display memory data
 							if (Disp.DispDSOMem)
 							{
-								TracePen = Setup.GetPen(chan, a, (byte)SetupSpecialPen.MEM_TRACE);
+								TracePen = Setup.GetPen(chan, a, (byte)frmSetup.ColorListDef.DSOMem);
 								DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
 									Hardware.vars.DSOD[a].AnalogVoltageDataMem[chan], chan, TracePen, TextBrush, a);
 							}
@@ -330,7 +330,7 @@ namespace MSO1800
 			{
 				//***************************************** X-Y display
 				//scope data
-				TracePen = Setup.GetPen(0, 0, (byte)SetupSpecialPen.CH1);
+				TracePen = Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.DSO);
 				DisplayXYBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
 					TracePen, TextBrush, 0);
 			}
@@ -351,11 +351,11 @@ namespace MSO1800
 				// routine.
 				for (a = 0; a < Hardware.vars.TotalMSO; a++)  //loop through all DSO MSOs
 				{
-					TracePen = Setup.GetPen(0, a, (byte)SetupSpecialPen.CH1);
+					TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSO);
 					
 					if (!Hardware.vars.DSOD[a].DataValid)
 					{
-						TracePen = Setup.GetPen(0, a, (byte)SetupSpecialPen.DATA_INVALID);
+						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOInvalid);
 					}
 					//Write the data. data starts at none zero voltage and decrements for rising data.
 					DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
@@ -363,7 +363,7 @@ namespace MSO1800
 					//now display memory data
 					if (Disp.DispDSOMem)
 					{
-						TracePen = Setup.GetPen(0, a, (byte)SetupSpecialPen.MEM_TRACE);
+						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOMem);
 						DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
 							Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
 					}
@@ -381,10 +381,10 @@ namespace MSO1800
 				//then scope data
 				for (a = 0; a < Hardware.vars.TotalMSO; a++)  //loop through all DSO MSOs
 				{
-					TracePen = Setup.GetPen(0, a, (byte)SetupSpecialPen.CH1);
+					TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSO);
 					if (!Hardware.vars.DSOD[a].DataValid)
 					{
-						TracePen = Setup.GetPen(0, a, (byte)SetupSpecialPen.DATA_INVALID);
+						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOInvalid);
 					}
 					//Write the data. data starts at none zero voltage and decrements for rising data.
 					DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
@@ -392,7 +392,7 @@ namespace MSO1800
 					//now display memory data
 					if (Disp.DispDSOMem)
 					{
-						TracePen = Setup.GetPen(0, a, (byte)SetupSpecialPen.MEM_TRACE);
+						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOMem);
 						DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
 							Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
 					}
@@ -414,7 +414,7 @@ namespace MSO1800
 				if (Hardware.vars.RisFactor > 1)
 				{
 					//only show error message
-					ggg.DrawString(" Logic Analyzer not available in RIS mode", Disp.FontLA, Setup.GetBrush(0, 0, (byte)SetupSpecialBrush.TEXT), Disp.DataLAArea.Left + 2, Disp.DataLAArea.Top + (Disp.DataLAArea.Height / 2));
+					ggg.DrawString(" Logic Analyzer not available in RIS mode", Disp.FontLA, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), Disp.DataLAArea.Left + 2, Disp.DataLAArea.Top + (Disp.DataLAArea.Height / 2));
 					// This return also skips everything below, so in mixed mode the analog part is
 					// drawn but no logic traces are drawn while RIS is active.
 					return;
@@ -442,7 +442,7 @@ namespace MSO1800
 					{
 						// The serial number takes one extra trace row above each scope's block,
 						// but only when several scopes are connected.
-						ggg.DrawString(Hardware.vars.DSOD[curScope].SerialNumberStg.ToString(), Disp.FontText, Setup.GetBrush(0, curScope, (byte)SetupSpecialBrush.TEXT), Disp.DataLAArea.Left - Disp.MarginLeft, Disp.DataLAArea.Top + localverticalOffset);
+						ggg.DrawString(Hardware.vars.DSOD[curScope].SerialNumberStg.ToString(), Disp.FontText, Setup.GetBrush(0, curScope, (byte)frmSetup.ColorListDef.Text), Disp.DataLAArea.Left - Disp.MarginLeft, Disp.DataLAArea.Top + localverticalOffset);
 						localverticalOffset += Disp.vertLATraceHeight;
 					}
 					//draw the 8 bit trace

@@ -431,8 +431,8 @@ namespace MSO1800
                 // modes.
                 switch (Hardware.vars.DSOD[ActiveMSO].TrigModeDSO)
                 {
-                    case (byte)(hwvarType.TRIG_MODE_DSO.PULSE_WIDTH):
-                    case (byte)(hwvarType.TRIG_MODE_DSO.PW):
+                    case (byte)(hwvarType.TrigModeDefines.TRIG_DSO_GE):
+                    case (byte)(hwvarType.TrigModeDefines.TRIG_DSO_LT):
                         {
                             txtPulseWidthTitle.Enabled = cbPulseWidth.Enabled = true;
                             break;

@@ -323,7 +323,7 @@ namespace MSO1800
         public static FFTCalc FFTDlg;
         Statelist StatelistDlg;
         public static I2C I2CDlg;
-        public static SPI SPIDlg;
+        public static SpiDecoderForm SPIDlg;
 
 
         /// <summary>

@@ -114,45 +114,45 @@ namespace MSO1800
                                 // A channel or DSO mode outside the listed values writes no
                                 // TriggerSource line at all, so a reader needs a default for the
                                 // missing key.
-                                if (Hardware.vars.DSOD[i].TrigChan == (int)Hardware._TriggerChan.DSO1Chan)
+                                if (Hardware.vars.DSOD[i].TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO)
                                 {
-                                    if (Hardware.vars.DSOD[i].TrigModeDSO == (int)Hardware._TriggerModeDSO.Analog)
+                                    if (Hardware.vars.DSOD[i].TrigModeDSO == (int)hwvarType.TrigModeDefines.TRIG_DSO_EDGE)
                                     {
                                         sw.Write("\r\nTriggerSource=DSO");
                                     }
-                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)Hardware._TriggerModeDSO.GreaterEqual)
+                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)hwvarType.TrigModeDefines.TRIG_DSO_GE)
                                     {
                                         sw.Write("\r\nTriggerSource=DSO_GE");
                                     }
-                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)Hardware._TriggerModeDSO.LessEqual)
+                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)hwvarType.TrigModeDefines.TRIG_DSO_LT)
                                     {
                                         sw.Write("\r\nTriggerSource=DSO_LT");
                                     }
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigChan == (int)Hardware._TriggerChan.DSO2Chan)
+                                else if (Hardware.vars.DSOD[i].TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO1)
                                 {
-                                    if (Hardware.vars.DSOD[i].TrigModeDSO == (int)Hardware._TriggerModeDSO.Analog)
+                                    if (Hardware.vars.DSOD[i].TrigModeDSO == (int)hwvarType.TrigModeDefines.TRIG_DSO_EDGE)
                                     {
                                         sw.Write("\r\nTriggerSource=DSO2");
                                     }
-                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)Hardware._TriggerModeDSO.GreaterEqual)
+                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)hwvarType.TrigModeDefines.TRIG_DSO_GE)
                                     {
                                         sw.Write("\r\nTriggerSource=DSO2_GE");
                                     }
-                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)Hardware._TriggerModeDSO.LessEqual)
+                                    else if (Hardware.vars.DSOD[i].TrigModeDSO == (int)hwvarType.TrigModeDefines.TRIG_DSO_LT)
                                     {
                                         sw.Write("\r\nTriggerSource=DSO2_LT");
                                     }
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigChan == (int)Hardware._TriggerChan.LAChan)
+                                else if (Hardware.vars.DSOD[i].TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_LA)
                                 {
                                     sw.Write("\r\nTriggerSource=LA");
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigChan == (int)Hardware._TriggerChan.I2CChan)
+                                else if (Hardware.vars.DSOD[i].TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_SER_I2C)
                                 {
                                     sw.Write("\r\nTriggerSource=I2C");
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigChan == (int)Hardware._TriggerChan.SPIChan)
+                                else if (Hardware.vars.DSOD[i].TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_SER_SPI)
                                 {
                                     sw.Write("\r\nTriggerSource=SPI");
                                 }
@@ -201,22 +201,22 @@ namespace MSO1800
 
                                 // A coupling value that is neither AC nor DC writes no Coupling
                                 // line.
-                                if (Hardware.vars.DSOD[i].ACDCMode[0] == (int)Hardware._CouplingAC.AC)
+                                if (Hardware.vars.DSOD[i].ACDCMode[0] == (int)hwvarType.byteDefines.COUPLE_AC)
                                 {
                                     sw.Write("\r\nCoupling=AC");
                                 }
-                                else if (Hardware.vars.DSOD[i].ACDCMode[0] == (int)Hardware._CouplingAC.DC)
+                                else if (Hardware.vars.DSOD[i].ACDCMode[0] == (int)hwvarType.byteDefines.COUPLE_DC)
                                 {
                                     sw.Write("\r\nCoupling=DC");
                                 }
 
                                 if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1)
                                 {
-                                    if (Hardware.vars.DSOD[i].ACDCMode[1] == (int)Hardware._CouplingAC.AC)
+                                    if (Hardware.vars.DSOD[i].ACDCMode[1] == (int)hwvarType.byteDefines.COUPLE_AC)
                                     {
                                         sw.Write("\r\nCoupling2=AC");
                                     }
-                                    else if (Hardware.vars.DSOD[i].ACDCMode[1] == (int)Hardware._CouplingAC.DC)
+                                    else if (Hardware.vars.DSOD[i].ACDCMode[1] == (int)hwvarType.byteDefines.COUPLE_DC)
                                     {
                                         sw.Write("\r\nCoupling2=DC");
                                     }
@@ -225,48 +225,48 @@ namespace MSO1800
                                 // The TrigSlope slots are fixed: 0 and 1 are the two analog
                                 // channels, 2 is the logic analyzer, 3 is I2C and 4 is SPI. The
                                 // array must hold at least five entries.
-                                if (Hardware.vars.DSOD[i].TrigSlope[0] == (int)Hardware._TriggerSlope.Rising)
+                                if (Hardware.vars.DSOD[i].TrigSlope[0] == (int)hwvarType.byteDefines.SLOPE_RISING)
                                 {
                                     sw.Write("\r\nTriggerSlopeDSO1=Rising");
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigSlope[0] == (int)Hardware._TriggerSlope.Falling)
+                                else if (Hardware.vars.DSOD[i].TrigSlope[0] == (int)hwvarType.byteDefines.SLOPE_FALLING)
                                 {
                                     sw.Write("\r\nTriggerSlopeDSO1=Falling");
                                 }
 
-                                if (Hardware.vars.DSOD[i].TrigSlope[1] == (int)Hardware._TriggerSlope.Rising)
+                                if (Hardware.vars.DSOD[i].TrigSlope[1] == (int)hwvarType.byteDefines.SLOPE_RISING)
                                 {
                                     sw.Write("\r\nTriggerSlopeDSO2=Rising");
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigSlope[1] == (int)Hardware._TriggerSlope.Falling)
+                                else if (Hardware.vars.DSOD[i].TrigSlope[1] == (int)hwvarType.byteDefines.SLOPE_FALLING)
                                 {
                                     sw.Write("\r\nTriggerSlopeDSO2=Falling");
                                 }
 
 
-                                if (Hardware.vars.DSOD[i].TrigSlope[2] == (int)Hardware._TriggerSlopeLA.True)
+                                if (Hardware.vars.DSOD[i].TrigSlope[2] == (int)hwvarType.byteDefines.SLOPE_RISING)
                                 {
                                     sw.Write("\r\nTriggerSlopeLA=True");
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigSlope[2] == (int)Hardware._TriggerSlopeLA.False)
+                                else if (Hardware.vars.DSOD[i].TrigSlope[2] == (int)hwvarType.byteDefines.SLOPE_FALLING)
                                 {
                                     sw.Write("\r\nTriggerSlopeLA=False");
                                 }
 
-                                if (Hardware.vars.DSOD[i].TrigSlope[3] == (int)Hardware._TriggerSlopeI2C.True)
+                                if (Hardware.vars.DSOD[i].TrigSlope[3] == (int)hwvarType.byteDefines.SLOPE_RISING)
                                 {
                                     sw.Write("\r\nTriggerSlopeI2C=True");
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigSlope[3] == (int)Hardware._TriggerSlopeI2C.False)
+                                else if (Hardware.vars.DSOD[i].TrigSlope[3] == (int)hwvarType.byteDefines.SLOPE_FALLING)
                                 {
                                     sw.Write("\r\nTriggerSlopeI2C=False");
                                 }
 
-                                if (Hardware.vars.DSOD[i].TrigSlope[4] == (int)Hardware._TriggerSlopeSPI.True)
+                                if (Hardware.vars.DSOD[i].TrigSlope[4] == (int)hwvarType.byteDefines.SLOPE_RISING)
                                 {
                                     sw.Write("\r\nTriggerSlopeSPI=True");
                                 }
-                                else if (Hardware.vars.DSOD[i].TrigSlope[4] == (int)Hardware._TriggerSlopeSPI.False)
+                                else if (Hardware.vars.DSOD[i].TrigSlope[4] == (int)hwvarType.byteDefines.SLOPE_FALLING)
                                 {
                                     sw.Write("\r\nTriggerSlopeSPI=False");
                                 }
@@ -285,13 +285,13 @@ namespace MSO1800
                                 sw.Write("\r\nPGRate(ns)=" + Hardware.vars.DSOD[i].PGsampleInterval.ToString());
                                 // A start mode outside the four listed values writes no
                                 // PGStartMode line.
-                                if (Hardware.vars.DSOD[i].PGStartMode == (int)Hardware._PGStartMode.ManualMode)
+                                if (Hardware.vars.DSOD[i].PGStartMode == (int)hwvarType.PGStartModes.PGStartManualMode)
                                     sw.Write("\r\nPGStartMode=ManualMode");
-                                else if (Hardware.vars.DSOD[i].PGStartMode == (int)Hardware._PGStartMode.Off)
+                                else if (Hardware.vars.DSOD[i].PGStartMode == (int)hwvarType.PGStartModes.PGOff)
                                     sw.Write("\r\nPGStartMode=Off");
-                                else if (Hardware.vars.DSOD[i].PGStartMode == (int)Hardware._PGStartMode.DSOTrig)
+                                else if (Hardware.vars.DSOD[i].PGStartMode == (int)hwvarType.PGStartModes.PGSyncWithMSOTrigger)
                                     sw.Write("\r\nPGStartMode=DSOTrig");
-                                else if (Hardware.vars.DSOD[i].PGStartMode == (int)Hardware._PGStartMode.SyncWithMSO)
+                                else if (Hardware.vars.DSOD[i].PGStartMode == (int)hwvarType.PGStartModes.PGSyncWithMSOGoStop)
                                     sw.Write("\r\nPGStartMode=SyncWithMSO");
 
                                 sw.Write("\r\nPGLoopMode=" + Hardware.vars.DSOD[i].PGLoopMode.ToString());
@@ -348,19 +348,19 @@ namespace MSO1800
                                 // Each colour is written as "A,R,G,B" in decimal, for example
                                 // "255,0,128,255". The first argument of GetColor selects the
                                 // analog channel, 0 or 1, and the second selects the unit.
-                                sw.Write("\r\nColorBackground=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.Background).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.Background).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.Background).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.Background).B.ToString());
-                                sw.Write("\r\nColorDSO=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOTrace).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOTrace).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOTrace).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOTrace).B.ToString());
-                                sw.Write("\r\nColorDSOmem=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOMemTrace).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOMemTrace).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOMemTrace).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.DSOMemTrace).B.ToString());
-                                sw.Write("\r\nColorDSO2=" + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOTrace).A.ToString() + "," + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOTrace).R.ToString() + "," + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOTrace).G.ToString() + "," + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOTrace).B.ToString());
-                                sw.Write("\r\nColorDSOmem2=" + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOMemTrace).A.ToString() + "," + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOMemTrace).R.ToString() + "," + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOMemTrace).G.ToString() + "," + Setup.GetColor(1, i, (int)Hardware.enumTextColorDex.DSOMemTrace).B.ToString());
-                                sw.Write("\r\nColorLA1=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA1).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA1).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA1).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA1).B.ToString());
-                                sw.Write("\r\nColorLA2=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA2).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA2).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA2).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA2).B.ToString());
-                                sw.Write("\r\nColorLA3=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA3).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA3).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA3).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA3).B.ToString());
-                                sw.Write("\r\nColorLA4=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA4).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA4).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA4).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA4).B.ToString());
-                                sw.Write("\r\nColorLA5=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA5).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA5).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA5).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA5).B.ToString());
-                                sw.Write("\r\nColorLA6=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA6).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA6).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA6).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA6).B.ToString());
-                                sw.Write("\r\nColorLA7=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA7).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA7).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA7).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA7).B.ToString());
-                                sw.Write("\r\nColorLA8=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA8).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA8).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA8).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.LA8).B.ToString());
+                                sw.Write("\r\nColorBackground=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.Background).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.Background).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.Background).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.Background).B.ToString());
+                                sw.Write("\r\nColorDSO=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSO).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSO).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSO).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSO).B.ToString());
+                                sw.Write("\r\nColorDSOmem=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSOMem).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSOMem).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSOMem).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.DSOMem).B.ToString());
+                                sw.Write("\r\nColorDSO2=" + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSO).A.ToString() + "," + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSO).R.ToString() + "," + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSO).G.ToString() + "," + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSO).B.ToString());
+                                sw.Write("\r\nColorDSOmem2=" + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSOMem).A.ToString() + "," + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSOMem).R.ToString() + "," + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSOMem).G.ToString() + "," + Setup.GetColor(1, i, (int)frmSetup.ColorListDef.DSOMem).B.ToString());
+                                sw.Write("\r\nColorLA1=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA0).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA0).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA0).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA0).B.ToString());
+                                sw.Write("\r\nColorLA2=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA1).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA1).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA1).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA1).B.ToString());
+                                sw.Write("\r\nColorLA3=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA2).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA2).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA2).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA2).B.ToString());
+                                sw.Write("\r\nColorLA4=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA3).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA3).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA3).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA3).B.ToString());
+                                sw.Write("\r\nColorLA5=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA4).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA4).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA4).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA4).B.ToString());
+                                sw.Write("\r\nColorLA6=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA5).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA5).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA5).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA5).B.ToString());
+                                sw.Write("\r\nColorLA7=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA6).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA6).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA6).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA6).B.ToString());
+                                sw.Write("\r\nColorLA8=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA7).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA7).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA7).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.LA7).B.ToString());
 
 
                                 // These entries use numeric colour indexes instead of
@@ -372,7 +372,7 @@ namespace MSO1800
                                 sw.Write("\r\nColorCurTrig=" + Setup.GetColor(0, i, 8).A.ToString() + "," + Setup.GetColor(0, i, 8).R.ToString() + "," + Setup.GetColor(0, i, 8).G.ToString() + "," + Setup.GetColor(0, i, 8).B.ToString());
                                 sw.Write("\r\nColorGrid=" + Setup.GetColor(0, i, 3).A.ToString() + "," + Setup.GetColor(0, i, 3).R.ToString() + "," + Setup.GetColor(0, i, 3).G.ToString() + "," + Setup.GetColor(0, i, 3).B.ToString());
                                 sw.Write("\r\nColorOffset=" + Setup.GetColor(0, i, 13).A.ToString() + "," + Setup.GetColor(0, i, 13).R.ToString() + "," + Setup.GetColor(0, i, 13).G.ToString() + "," + Setup.GetColor(0, i, 13).B.ToString());
-                                sw.Write("\r\nColorBackgroundPGOut=" + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.BackgroundPin).A.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.BackgroundPin).R.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.BackgroundPin).G.ToString() + "," + Setup.GetColor(0, i, (int)Hardware.enumTextColorDex.BackgroundPin).B.ToString());
+                                sw.Write("\r\nColorBackgroundPGOut=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).B.ToString());
 
                                 sw.Write("\r\nColorVGrid=" + Setup.GetColor(0, i, 4).A.ToString() + "," + Setup.GetColor(0, i, 4).R.ToString() + "," + Setup.GetColor(0, i, 4).G.ToString() + "," + Setup.GetColor(0, i, 4).B.ToString());
                                 sw.Write("\r\nColorFFT=" + Setup.GetColor(0, i, 19).A.ToString() + "," + Setup.GetColor(0, i, 19).R.ToString() + "," + Setup.GetColor(0, i, 19).G.ToString() + "," + Setup.GetColor(0, i, 19).B.ToString());
@@ -391,10 +391,10 @@ namespace MSO1800
                                 // as "color".
                                 switch (Disp.PrintColorScheme)
                                 {
-                                    case (int)Hardware.enumPrintColorScheme.Color:
+                                    case (int)PrnDefs.PrintColorScheme:
                                     default: sw.Write("\r\nprncolormode=color"); break;
-                                    case (int)Hardware.enumPrintColorScheme.BW: sw.Write("\r\nprncolormode=bw"); break;
-                                    case (int)Hardware.enumPrintColorScheme.UserDefined: sw.Write("\r\nprncolormode=userdef"); break;
+                                    case (int)PrnDefs.BW: sw.Write("\r\nprncolormode=bw"); break;
+                                    case (int)PrnDefs.UserDef: sw.Write("\r\nprncolormode=userdef"); break;
                                 }
 
                                 sw.Write("\r\nTimeOrSamples=" + Disp.TimeOrSamples.ToString());
@@ -408,24 +408,24 @@ namespace MSO1800
                                 sw.Write("\r\nMeasurementdisprange=" + Disp.MeasurementDispRange.ToString());
                                 // Disp.Measurements is indexed by enumMeasurementNames, so the
                                 // enum order decides which flag each key receives.
-                                sw.Write("\r\nMeasurementdisptimediv=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementTimeDiv].ToString());
-                                sw.Write("\r\nMeasurementdispcura=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementCurA].ToString());
-                                sw.Write("\r\nMeasurementdispcurb=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementCurB].ToString());
-                                sw.Write("\r\nMeasurementdispcurab=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementCurAB].ToString());
-                                sw.Write("\r\nMeasurementdispfreq=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementFrequency].ToString());
-                                sw.Write("\r\nMeasurementdispcycles=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementCycle].ToString());
-                                sw.Write("\r\nMeasurementdispperiod=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementPeriod].ToString());
-                                sw.Write("\r\nmeasurementdisppulsewidthrising=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementPWR].ToString());
-                                sw.Write("\r\nmeasurementdisppulsewidthfalling=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementPWF].ToString());
-                                sw.Write("\r\nMeasurementdispmin=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementMin].ToString());
-                                sw.Write("\r\nMeasurementdispmax=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementMax].ToString());
-                                sw.Write("\r\nMeasurementdisppeak=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementPeak].ToString());
-                                sw.Write("\r\nMeasurementdispmean=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementMean].ToString());
-                                sw.Write("\r\nMeasurementdispmedian=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementMedian].ToString());
-                                sw.Write("\r\nMeasurementdisprisetime=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementRise].ToString());
-                                sw.Write("\r\nMeasurementdispacrms=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementACrms].ToString());
-                                sw.Write("\r\nmeasurementdispvat=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementVat].ToString());
-                                sw.Write("\r\nmeasurementdispvbt=" + Disp.Measurements[(int)enumMeasurementNames.MeasurementVbt].ToString());
+                                sw.Write("\r\nMeasurementdisptimediv=" + Disp.Measurements[(int)MeasurementDefines.DispTimeDiv].ToString());
+                                sw.Write("\r\nMeasurementdispcura=" + Disp.Measurements[(int)MeasurementDefines.DispCurA].ToString());
+                                sw.Write("\r\nMeasurementdispcurb=" + Disp.Measurements[(int)MeasurementDefines.DispCurB].ToString());
+                                sw.Write("\r\nMeasurementdispcurab=" + Disp.Measurements[(int)MeasurementDefines.DispCurAB].ToString());
+                                sw.Write("\r\nMeasurementdispfreq=" + Disp.Measurements[(int)MeasurementDefines.DispFreq].ToString());
+                                sw.Write("\r\nMeasurementdispcycles=" + Disp.Measurements[(int)MeasurementDefines.DispCycles].ToString());
+                                sw.Write("\r\nMeasurementdispperiod=" + Disp.Measurements[(int)MeasurementDefines.DispPeriod].ToString());
+                                sw.Write("\r\nmeasurementdisppulsewidthrising=" + Disp.Measurements[(int)MeasurementDefines.DispPulseWidthRising].ToString());
+                                sw.Write("\r\nmeasurementdisppulsewidthfalling=" + Disp.Measurements[(int)MeasurementDefines.DispPulseWidthFalling].ToString());
+                                sw.Write("\r\nMeasurementdispmin=" + Disp.Measurements[(int)MeasurementDefines.DispMin].ToString());
+                                sw.Write("\r\nMeasurementdispmax=" + Disp.Measurements[(int)MeasurementDefines.DispMax].ToString());
+                                sw.Write("\r\nMeasurementdisppeak=" + Disp.Measurements[(int)MeasurementDefines.DispPeak].ToString());
+                                sw.Write("\r\nMeasurementdispmean=" + Disp.Measurements[(int)MeasurementDefines.DispMean].ToString());
+                                sw.Write("\r\nMeasurementdispmedian=" + Disp.Measurements[(int)MeasurementDefines.DispMedian].ToString());
+                                sw.Write("\r\nMeasurementdisprisetime=" + Disp.Measurements[(int)MeasurementDefines.DispRisetime].ToString());
+                                sw.Write("\r\nMeasurementdispacrms=" + Disp.Measurements[(int)MeasurementDefines.DispACRMS].ToString());
+                                sw.Write("\r\nmeasurementdispvat=" + Disp.Measurements[(int)MeasurementDefines.DispVoltageAtCurAt].ToString());
+                                sw.Write("\r\nmeasurementdispvbt=" + Disp.Measurements[(int)MeasurementDefines.DispVoltageAtCurBt].ToString());
                                 sw.Write("\r\nDispLAPulseWidth=" + Disp.DispLAPulseWidth.ToString());
 
                                 sw.Write("\r\ndisplaycursoravoltage=" + Disp.DispCurAVolt.ToString());
@@ -462,15 +462,15 @@ namespace MSO1800
                                 // count writes no converted cursor voltages.
                                 if (Hardware.vars.DSOD[i].NumDSOCh == 1)
                                 {
-                                    sw.Write("\r\nCurAVolts=" + CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, (int)Hardware._Channel.CH1, (int)(i)).ToString("F3", cultureUSFmt));
-                                    sw.Write("\r\nCurBVolts=" + CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, (int)Hardware._Channel.CH1, (int)(i)).ToString("F3", cultureUSFmt));
+                                    sw.Write("\r\nCurAVolts=" + CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, (int)hwvarType.Channels.DSO0, (int)(i)).ToString("F3", cultureUSFmt));
+                                    sw.Write("\r\nCurBVolts=" + CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, (int)hwvarType.Channels.DSO0, (int)(i)).ToString("F3", cultureUSFmt));
                                 }
                                 else if (Hardware.vars.DSOD[i].NumDSOCh == 2)
                                 {
-                                    sw.Write("\r\nCurAVolts(1)=" + CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, (int)Hardware._Channel.CH1, (int)(i)).ToString("F3", cultureUSFmt));
-                                    sw.Write("\r\nCurBVolts(1)=" + CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, (int)Hardware._Channel.CH1, (int)(i)).ToString("F3", cultureUSFmt));
-                                    sw.Write("\r\nCurAVolts(2)=" + CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, (int)Hardware._Channel.CH2, (int)(i)).ToString("F3", cultureUSFmt));
-                                    sw.Write("\r\nCurBVolts(2)=" + CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, (int)Hardware._Channel.CH2, (int)(i)).ToString("F3", cultureUSFmt));
+                                    sw.Write("\r\nCurAVolts(1)=" + CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, (int)hwvarType.Channels.DSO0, (int)(i)).ToString("F3", cultureUSFmt));
+                                    sw.Write("\r\nCurBVolts(1)=" + CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, (int)hwvarType.Channels.DSO0, (int)(i)).ToString("F3", cultureUSFmt));
+                                    sw.Write("\r\nCurAVolts(2)=" + CalcVoltageFromRawCursorValue(Disp.CurAVoltsPosDbl, (int)hwvarType.Channels.DSO1, (int)(i)).ToString("F3", cultureUSFmt));
+                                    sw.Write("\r\nCurBVolts(2)=" + CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, (int)hwvarType.Channels.DSO1, (int)(i)).ToString("F3", cultureUSFmt));
                                 }
 
 

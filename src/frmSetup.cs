@@ -2195,7 +2195,7 @@ namespace MSO1800
 
         private void bDatalogCounterReset_Click(object sender, EventArgs e)
         {
-            DsoForm.Disp.DataLogCounter = 0L;
+            DsoForm.Disp.DataLogCounter = 0;
         }
 
         private void cbAutoSave_CheckedChanged(object sender, EventArgs e)

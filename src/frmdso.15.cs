@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using KnobControl;
-using miscProcs;
 
 
 namespace MSO1800

@@ -401,6 +401,9 @@ namespace MSO1800
         public int HARDWARE_FOUND = 1;
         public int HARDWARE_DEMO_MODE = 2;
         public Int32 HARDWARE_NOT_FOUND;
+        public double ONE_BILLION = 1000000000;
+        public double ONE_MILLION = 1000000;
+        public double ONE_THOUSAND = 1000;
         public Int32 NotTriggeredCnt;
         public Int32 ForceCaptureCalled;
         public RIS_TYPE RisState = new RIS_TYPE();
