@@ -853,7 +853,8 @@ namespace MSO1800
 
                         try
                         {
-                            Hardware.vars.serialPort1[ActiveMSO].DiscardInBuffer();
+                            if (Hardware.vars.serialPort1[ActiveMSO].IsOpen)
+                                Hardware.vars.serialPort1[ActiveMSO].DiscardInBuffer();
                         }
                         catch
                         {
