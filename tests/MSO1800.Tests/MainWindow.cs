@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -52,6 +53,46 @@ namespace MSO1800.Tests
                 System.Threading.Thread.Sleep(5);
             }
             return until == null || until();
+        }
+
+        // Opens a modal window and works it step by step from its own message loop: each step
+        // runs on a timer tick until it returns true. A step that opens another modal window
+        // does it with BeginInvoke, so that the tick returns.
+        public static void Modal(Action open, params Func<bool>[] steps)
+        {
+            int next = 0;
+            Exception failure = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                try
+                {
+                    if (next < steps.Length && steps[next]()) next++;
+                    timer.Start();
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).Reverse().ToList())
+                        f.Close();
+                }
+            };
+            timer.Start();
+            open();
+            timer.Stop();
+            if (failure != null) throw failure;
+            Assert.Equal(steps.Length, next);
+        }
+
+        public static T Top<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().LastOrDefault();
+        }
+
+        public static T Control<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
 
         public bool Capture(int captures)
