@@ -1,18 +1,46 @@
 // mso19multi - the driver of the MSO-19 instrument (oscilloscope, logic analyser, pattern
-// generator on one USB-serial port per unit). It detects the attached units (SearchReg), converts
-// between raw ADC codes and millivolts (VoltageConvert, GetVbit, CalcOffsetRawValueFromVoltage)
-// and, with no instrument attached, produces the demo capture (SimulateData; ReadSerial in demo
-// mode). All per-unit state lives in vars.DSOD[unit]. The instrument's command set will be
-// documented here when the serial path is added.
+// generator on one USB-serial port per unit). It detects the attached units (SearchReg), talks to
+// them over their serial ports with the command set below, converts between raw ADC codes and
+// millivolts (VoltageConvert, GetVbit, CalcOffsetRawValueFromVoltage) and, with no instrument
+// attached, produces the demo capture (SimulateData; ReadSerial in demo mode). All per-unit state
+// lives in vars.DSOD[unit].
+//
+// Command set (460800 8N1; host sends ASCII lines "CMD arg ...\n", fields separated by one space;
+// only ID, ST and RD reply; unknown lines are ignored; numbers decimal):
+//   ID              -> "MSO19 <model> <hwrev> <serial> <channels> <vbit> <vbitDiv10> <offsetCenter> <offsetVBit>"
+//                      (the last four are the stored calibration, '.' decimal separator)
+//   RESET              capture state machine to idle, a pending capture is dropped
+//   CFG k=v ...        acquisition settings, any subset, kept until changed:
+//                      SI sample interval ns; RIS factor 1/5/10 (spacing SI/RIS); TP trigger sample
+//                      index in the 1024 record (<0: delay); TC trigger channel 0 A1 1 A2 2 LA 3 I2C
+//                      4 SPI; TM 0 edge 1 width >= 2 width <; SL 0 rising 1 falling; TL level as ADC
+//                      code; TW width in samples; LAW 8 chars 0/1/X, char i = bit i; SPIW, I2CW four
+//                      8-char words joined by ','; SPIM 0..3; per channel n: VDn ADC-side mV/div
+//                      (V/div / probe), OFn offset DAC code, CPn 0 AC 128 DC; TO trigger out 0..3
+//   ARM <mode>         start a capture (0 normal, 1 auto, 2 single; the host forces in auto)
+//   FORCE              complete the armed capture now
+//   ST              -> "ST <s>": 0 idle, 1 armed, 2 capture complete
+//   RD              -> "RD <n>" then, per channel, n codes (2 bytes LE), then n logic bytes; unit goes idle
+//   PGD <start> <end> <hex>   pattern window and the 1024-byte pattern as 2048 hex digits
+//   PGC <loopmode> <loopcnt> <startmode> <interval ns> <enable mask>   PG control (startmode 0 stops)
+//   PGGO               start the pattern now
+//   TH <code>          logic threshold DAC code 0..255
+//   LED <0/1>          front LED
+// DSOCtlBase is not used by this command set and is set to 0 for every unit found.
 //
 // Conversion model: an analog sample is a 10-bit code 0..1023; code 512 is 0 V and a higher
 // code is a lower voltage. GetVbit is the size of one code in mV at the ADC, before the probe
 // attenuation. AnalogVoltageData holds the on-screen voltage, probe tip plus channel offset:
 //     mV  = (512 - code) * GetVbit * ProbeAttn
 //     code = 512 - mV / (GetVbit * ProbeAttn), rounded and clamped to 0..1023
+// The offset DAC code sent for an offset of OffsetDbl mV is
+//     OF = OffsetCenterVal + (OffsetDbl / ProbeAttn) / (OffsetVBit * VD / 500),  VD = vDiv / ProbeAttn
 using System;
+using System.Globalization;
 using System.IO.Ports;
+using System.Text;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace MSO1800
 {
@@ -28,8 +56,27 @@ namespace MSO1800
         private const int FastSampleInterval = 5;       // ns; the 200 MSa/s (and RIS) converter path
         private const int BufLen = (int)hwvarType.Defines.MaxBufLenHardware;
 
+        private const int MaxUnits = (int)hwvarType.Defines.MaxMSOs;
+        private const string FtdiKey = @"SYSTEM\CurrentControlSet\Enum\FTDIBUS";
+        private const int IdTimeoutMs = 300;        // ID exchange at detection, so a dead entry does not stall the start
+        private const int ReplyTimeoutMs = 200;     // ST / RD reply line
+        private const int RecordTimeoutMs = 300;    // whole RD record
+        private const int AutoForceMs = 100;        // auto mode: force when not triggered this long after ARM
+
+        // TH code per LAThreshold index (1.2, 1.5, 1.8, 2.5, 3.0, 3.3/5 V logic): the threshold is half
+        // the logic level on a DAC spanning 0..3.3 V in 255 steps, code = round(255 * V / 2 / 3.3).
+        // Indexes past the list (TDR stores 8) use the last entry.
+        private static readonly byte[] ThresholdCodes = { 46, 58, 70, 97, 116, 128 };
+
+        private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
+        private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+
         private readonly Random noise = new Random();
         private int demoFrame;      // counts demo captures; the logic data carries it
+
+        private readonly bool[] linkDown = new bool[MaxUnits];       // a read or write failed: unit no longer polled
+        private readonly DateTime[] armedAt = new DateTime[MaxUnits];
+        private readonly bool[] forced = new bool[MaxUnits];         // FORCE sent for the current ARM
 
         public mso19multi()
         {
@@ -43,13 +90,112 @@ namespace MSO1800
 
         #region Detection
 
+        /// <summary>
+        /// Each FTDIBUS entry (VID_0403+PID_xxxx+serial) gives a port name; the port is opened and
+        /// the unit asked for its ID. Units found fill DSOD[0..TotalMSO-1]; entries whose port does
+        /// not open or answer are skipped. No unit: one simulated unit (demo mode).
+        /// </summary>
         public void SearchReg(Timer t)
         {
-            // The registry search for the instrument's USB-serial ports goes here.
+            int found = 0;
+            try
+            {
+                using (RegistryKey ftdi = Registry.LocalMachine.OpenSubKey(FtdiKey))
+                {
+                    string[] names = ftdi == null ? new string[0] : ftdi.GetSubKeyNames();
+                    Array.Sort(names, StringComparer.Ordinal);
+                    foreach (string name in names)
+                    {
+                        if (found >= MaxUnits) break;
+                        string[] parts = name.Split('+');
+                        int pid;
+                        if (parts.Length < 3 || !parts[1].StartsWith("PID_", StringComparison.OrdinalIgnoreCase)
+                            || !int.TryParse(parts[1].Substring(4), NumberStyles.HexNumber, Inv, out pid))
+                            continue;
+                        string portName;
+                        using (RegistryKey dp = ftdi.OpenSubKey(name + @"\0000\Device Parameters"))
+                            portName = dp == null ? null : dp.GetValue("PortName") as string;
+                        if (string.IsNullOrEmpty(portName)) continue;
+                        if (Identify(found, portName))
+                        {
+                            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[found];
+                            d.USBPID = pid;
+                            d.FullSerialNumberString = parts[2];
+                            found++;
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                // An unreadable registry counts as no further units.
+            }
 
+            if (found > 0)
+            {
+                vars.TotalMSO = found;
+                return;
+            }
             // No instrument: one simulated unit.
             vars.TotalMSO = 1;
             vars.DSOD[0].HardwareStatus = vars.HARDWARE_DEMO_MODE;
+        }
+
+        /// <summary>
+        /// Opens portName on serialPort1[unit], sends ID and, on a valid reply, fills the unit's
+        /// identity and calibration and marks it found. The port is left open only then.
+        /// </summary>
+        private bool Identify(int unit, string portName)
+        {
+            SerialPort port = vars.serialPort1[unit];
+            int readTimeout = port.ReadTimeout, writeTimeout = port.WriteTimeout;
+            try
+            {
+                port.PortName = portName;
+                port.Encoding = Latin1;
+                port.ReadTimeout = port.WriteTimeout = IdTimeoutMs;
+                port.Open();
+                port.DiscardInBuffer();
+                WriteLine(port, "ID");
+                string[] f = port.ReadLine().Trim().Split(' ');
+                if (f.Length < 9 || f[0] != "MSO19") throw new FormatException();
+
+                byte model = byte.Parse(f[1], Inv), hwRev = byte.Parse(f[2], Inv);
+                int serial = int.Parse(f[3], Inv), channels = int.Parse(f[4], Inv);
+                double vbit = double.Parse(f[5], Inv), vbitDiv10 = double.Parse(f[6], Inv);
+                ushort centre = (ushort)Math.Round(double.Parse(f[7], Inv));
+                double offsetVBit = double.Parse(f[8], Inv);
+                WriteLine(port, "LED 1");
+
+                ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+                d.Model = model;
+                d.HWRevision = hwRev;
+                d.SerialNumber = serial;
+                d.NumDSOCh = (byte)Math.Max(1, Math.Min((int)hwvarType.Defines.MaxDSOChan, channels));
+                for (int ch = 0; ch < (int)hwvarType.Defines.MaxDSOChan; ch++)
+                {
+                    d.vbit[ch] = vbit;
+                    d.vbitDiv10[ch] = vbitDiv10;
+                    d.OffsetCenterVal[ch] = centre;
+                    d.OffsetVBit[ch] = offsetVBit;
+                }
+                d.SerialNumberStg = d.SerialNumber.ToString(Inv);
+                d.CommPortStg = portName;
+                d.DSOCtlBase = 0;
+                d.HardwareStatus = vars.HARDWARE_FOUND;
+                linkDown[unit] = false;
+                return true;
+            }
+            catch (Exception)
+            {
+                try { if (port.IsOpen) port.Close(); } catch (Exception) { }
+                return false;
+            }
+            finally
+            {
+                port.ReadTimeout = readTimeout;
+                port.WriteTimeout = writeTimeout;
+            }
         }
 
         #endregion
@@ -258,13 +404,21 @@ namespace MSO1800
         #region Capture
 
         /// <summary>
-        /// Per-tick poll. With no instrument it delivers a demo capture as the instrument would:
-        /// the settings count as applied, TriggerCnt is counted and CaptureDone is set, so auto
-        /// setup also runs in demo mode.
+        /// Per-tick poll. With an instrument: ST, and on "ST 2" RD into AnalogData / LogicData,
+        /// converted, with TriggerCnt, DataValid, CaptureTime(DT) and CaptureDone set; in auto mode a
+        /// capture still waiting AutoForceMs after ARM is forced. Waits at most a few hundred ms; a
+        /// failure sets USBError and stops polling the unit. With no instrument it delivers a demo
+        /// capture as the instrument would: the settings count as applied, TriggerCnt is counted
+        /// and CaptureDone is set, so auto setup also runs in demo mode.
         /// </summary>
         public void ReadSerial(SerialPort port, Timer t, int unit)
         {
-            if (Found(unit)) return;
+            if (Found(unit))
+            {
+                if (Ready(port, unit) && vars.CaptureDone[unit] != 1)
+                    PollUnit(port, t, unit);
+                return;
+            }
             string message = "";
             SimulateData(t, ref message, unit);
             vars.DSOD[unit].HardwareNeedsConfiguringMSO = false;
@@ -274,35 +428,192 @@ namespace MSO1800
             vars.CaptureDone[unit] = 1;
         }
 
+        private void PollUnit(SerialPort port, Timer t, int unit)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            try
+            {
+                WriteLine(port, "ST");
+                string[] st = ReadReply(port, ReplyTimeoutMs);
+                int status;
+                if (st.Length < 2 || st[0] != "ST" || !int.TryParse(st[1], NumberStyles.Integer, Inv, out status))
+                    throw new FormatException("ST reply");
+                vars.TriggerStatVal = (byte)status;
+
+                if (status == 1)
+                {
+                    if (vars.CaptureMode == (byte)hwvarType.byteDefines.CAPTURE_AUTO && !forced[unit]
+                        && (DateTime.Now - armedAt[unit]).TotalMilliseconds >= AutoForceMs)
+                        ForceCaptureForAutoMode(port, t, d.HardwareStatus, d.DSOCtlBase, unit);
+                    return;
+                }
+                if (status != 2) return;
+
+                WriteLine(port, "RD");
+                string[] rd = ReadReply(port, ReplyTimeoutMs);
+                int n;
+                if (rd.Length < 2 || rd[0] != "RD" || !int.TryParse(rd[1], NumberStyles.Integer, Inv, out n) || n < 1 || n > BufLen)
+                    throw new FormatException("RD reply");
+                byte[] rec = new byte[n * (2 * d.NumDSOCh + 1)];
+                ReadExactly(port, rec, RecordTimeoutMs);
+
+                int k = 0;
+                for (int ch = 0; ch < d.NumDSOCh; ch++)
+                    for (int i = 0; i < n; i++, k += 2)
+                        d.AnalogData[ch][i] = (ushort)Math.Min(hwvarType.ADCMAX, rec[k] | rec[k + 1] << 8);
+                Array.Copy(rec, k, d.LogicData, 0, n);
+                VoltageConvert(t, unit);
+
+                DateTime now = DateTime.Now;
+                d.CaptureTimeDT = now;
+                d.CaptureTime = now.ToString();
+                d.DataValid = true;
+                d.TriggerCnt++;
+                vars.CaptureDone[unit] = 1;
+            }
+            catch (Exception)
+            {
+                Fail(unit);
+            }
+        }
+
         // GO and STOP act on every unit. Units are found from 0 up, so unit 0 not found means none.
         public void GoHit(Timer t)
         {
             if (!Found(0)) return;
+            for (int u = 0; u < vars.TotalMSO; u++)
+            {
+                if (!Found(u)) continue;
+                vars.DSOD[u].TriggerCnt = 0;
+                vars.DSOD[u].DataValid = false;
+                vars.CaptureDone[u] = 0;
+                SerialPort port = vars.serialPort1[u];
+                if (!Ready(port, u)) continue;
+                try { port.DiscardInBuffer(); }
+                catch (Exception) { Fail(u); continue; }
+                DSOGoLoop(port, t, u);
+            }
+            t.Start();
         }
 
         public void StopHit(Timer t)
         {
             if (!Found(0)) return;
+            for (int u = 0; u < vars.TotalMSO; u++)
+                ResetFSM(vars.serialPort1[u], t, vars.DSOD[u].HardwareStatus, vars.DSOD[u].DSOCtlBase, u);
+            t.Stop();
         }
 
         public void ResetFSM(SerialPort port, Timer t, int hwStatus, byte ctlBase, int unit)
         {
-            if (hwStatus != vars.HARDWARE_FOUND) return;
+            if (hwStatus != vars.HARDWARE_FOUND || !Ready(port, unit)) return;
+            Send(port, unit, "RESET");
         }
 
+        /// <summary>
+        /// Sends whatever configuration is flagged (CFG, PGD + PGC, TH), clears those flags, then
+        /// arms the unit in the current capture mode.
+        /// </summary>
         public void DSOGoLoop(SerialPort port, Timer t, int unit)
         {
-            if (!Found(unit)) return;
+            if (!Ready(port, unit)) return;
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            if (d.HardwareNeedsConfiguringMSO)
+            {
+                if (!Send(port, unit, BuildCfg(t, unit))) return;
+                d.HardwareNeedsConfiguringMSO = false;
+            }
+            if (d.HardwareNeedsConfiguringPG)
+            {
+                if (!Send(port, unit, BuildPgd(unit)) || !Send(port, unit, BuildPgc(unit, d.PGLoopMode, d.PGLoopCnt, d.PGStartMode))) return;
+                d.HardwareNeedsConfiguringPG = false;
+            }
+            if (d.HardwareNeedsConfiguringDAC)
+            {
+                string th = "";
+                ConfigureThresholdLevel(ref th, unit);
+                if (!Send(port, unit, th.TrimEnd('\n'))) return;
+                d.HardwareNeedsConfiguringDAC = false;
+            }
+            if (Send(port, unit, "ARM " + vars.CaptureMode.ToString(Inv)))
+            {
+                armedAt[unit] = DateTime.Now;
+                forced[unit] = false;
+            }
         }
 
         public void ForceCaptureForAutoMode(SerialPort port, Timer t, int hwStatus, byte ctlBase, int unit)
         {
-            if (hwStatus != vars.HARDWARE_FOUND) return;
+            if (hwStatus != vars.HARDWARE_FOUND || !Ready(port, unit)) return;
+            forced[unit] = Send(port, unit, "FORCE");
         }
 
         public void LEDOff(SerialPort port, Timer t, int unit)
         {
-            if (!Found(unit)) return;
+            if (!Ready(port, unit)) return;
+            Send(port, unit, "LED 0");
+        }
+
+        /// <summary>
+        /// The CFG line for the unit's current settings: every key of the command set.
+        /// </summary>
+        private string BuildCfg(Timer t, int unit)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            int ris = Math.Max(1, vars.RisFactor);
+            double spacing = Math.Max(1, vars.sampleInterval) / (double)ris;
+            int tc = d.TrigChan;
+            byte levelCh = (byte)(tc == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO1 ? 1 : 0);
+
+            var sb = new StringBuilder("CFG");
+            Key(sb, "SI", vars.sampleInterval);
+            Key(sb, "RIS", ris);
+            Key(sb, "TP", vars.TrigPosition);
+            Key(sb, "TC", tc);
+            Key(sb, "TM", d.TrigModeDSO);
+            Key(sb, "SL", d.TrigSlope[tc]);
+            Key(sb, "TL", CalcOffsetRawValueFromVoltage(t, d.TrigLevel[levelCh] + d.OffsetDbl[levelCh], levelCh, unit));
+            Key(sb, "TW", (int)Math.Max(1, Math.Min(BufLen - 1, Math.Round(d.TrigWidth / spacing))));
+            sb.Append(" LAW=").Append(TrigWord(d.TrigLAWord));
+            sb.Append(" SPIW=").Append(TrigWords(d.TrigSpiTrigWords));
+            sb.Append(" I2CW=").Append(TrigWords(d.TrigI2CTrigWords));
+            Key(sb, "SPIM", d.TrigSPIMode);
+            for (byte ch = 0; ch < d.NumDSOCh; ch++)
+            {
+                double range = d.vDiv[ch] / d.ProbeAttn[ch];
+                double offsetStep = d.OffsetVBit[ch] * range / CalRangeMvPerDiv;
+                double of = Math.Round(d.OffsetCenterVal[ch] + d.OffsetDbl[ch] / d.ProbeAttn[ch] / offsetStep);
+                Key(sb, "VD" + ch, (int)Math.Round(range));
+                Key(sb, "OF" + ch, (int)Math.Max(0, Math.Min(hwvarType.ADCMAX, of)));
+                Key(sb, "CP" + ch, d.ACDCMode[ch]);
+            }
+            Key(sb, "TO", d.TrigOutSrc);
+            return sb.ToString();
+        }
+
+        private static void Key(StringBuilder sb, string key, int value)
+        {
+            sb.Append(' ').Append(key).Append('=').Append(value.ToString(Inv));
+        }
+
+        // An 8-char trigger word of 0/1/X, char i = bit i; missing or other chars are X.
+        private static string TrigWord(string w)
+        {
+            var c = new char[8];
+            for (int i = 0; i < 8; i++)
+            {
+                char x = w != null && i < w.Length ? char.ToUpperInvariant(w[i]) : 'X';
+                c[i] = x == '0' || x == '1' ? x : 'X';
+            }
+            return new string(c);
+        }
+
+        private static string TrigWords(string[] words)
+        {
+            var w = new string[4];
+            for (int i = 0; i < 4; i++)
+                w[i] = TrigWord(words != null && i < words.Length ? words[i] : null);
+            return string.Join(",", w);
         }
 
         #endregion
@@ -311,27 +622,148 @@ namespace MSO1800
 
         public void PatternManualGO(SerialPort port, Timer t, int unit)
         {
-            if (!Found(unit)) return;
+            if (!Ready(port, unit)) return;
+            Send(port, unit, "PGGO");
         }
 
+        /// <summary>
+        /// Uploads the pattern and its window (PGD) and the PG control (PGC), and clears the PG flag.
+        /// When the acquisition settings are flagged too, they (trigger-out source included) go
+        /// first; that flag stays set so the capture path still resets and re-arms with them.
+        /// PGIOMode has no place in the command set and is not sent.
+        /// </summary>
         public void PGSendDataToMSO(SerialPort port, Timer t, int unit)
         {
-            if (!Found(unit)) return;
+            if (!Ready(port, unit)) return;
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            if (d.HardwareNeedsConfiguringMSO && !Send(port, unit, BuildCfg(t, unit))) return;
+            if (Send(port, unit, BuildPgd(unit)) && Send(port, unit, BuildPgc(unit, d.PGLoopMode, d.PGLoopCnt, d.PGStartMode)))
+                d.HardwareNeedsConfiguringPG = false;
         }
 
         public void ConfigureHardwarePGBody(SerialPort port, Timer t, byte loopMode, byte loopCount, byte startMode, int unit)
         {
-            if (!Found(unit)) return;
+            if (!Ready(port, unit)) return;
+            Send(port, unit, BuildPgc(unit, loopMode, loopCount, startMode));
         }
 
+        /// <summary>
+        /// Appends the threshold-DAC command for LAThreshold (see ThresholdCodes) to buffer.
+        /// </summary>
         public void ConfigureThresholdLevel(ref string buffer, int unit)
         {
             if (!Found(unit)) return;
+            int index = Math.Min(vars.DSOD[unit].LAThreshold, ThresholdCodes.Length - 1);
+            buffer += "TH " + ThresholdCodes[index].ToString(Inv) + "\n";
         }
 
+        /// <summary>
+        /// Writes data one byte per character (Latin-1), so characters above 127 are kept.
+        /// </summary>
         public void SerialWrite(SerialPort port, Timer t, string data, int hwStatus)
         {
-            if (hwStatus != vars.HARDWARE_FOUND) return;
+            int unit = Array.IndexOf(vars.serialPort1, port);
+            if (hwStatus != vars.HARDWARE_FOUND || unit < 0 || unit >= MaxUnits || !Ready(port, unit) || string.IsNullOrEmpty(data)) return;
+            try
+            {
+                byte[] b = Latin1.GetBytes(data);
+                port.Write(b, 0, b.Length);
+            }
+            catch (Exception)
+            {
+                Fail(unit);
+            }
+        }
+
+        private string BuildPgd(int unit)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            int start = Math.Max(0, Math.Min(BufLen - 1, d.PGStart));
+            int end = Math.Max(start, Math.Min(BufLen - 1, d.PGEnd));
+            var sb = new StringBuilder("PGD " + start.ToString(Inv) + " " + end.ToString(Inv) + " ", 16 + 2 * BufLen);
+            for (int i = 0; i < BufLen; i++)
+                sb.Append(d.PGData[i].ToString("X2", Inv));
+            return sb.ToString();
+        }
+
+        private string BuildPgc(int unit, byte loopMode, byte loopCount, byte startMode)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            int count = Math.Max(1, Math.Min((int)hwvarType.PGLoopModes.maxLoopCount, (int)loopCount));
+            return string.Format(Inv, "PGC {0} {1} {2} {3} {4}", loopMode, count, startMode, d.PGsampleInterval, d.PGOutputEnable);
+        }
+
+        #endregion
+
+        #region Serial link
+
+        // A unit the I/O methods may talk to: found, port open, link not failed.
+        private bool Ready(SerialPort port, int unit)
+        {
+            return unit >= 0 && unit < MaxUnits && Found(unit) && port != null && port.IsOpen && !linkDown[unit];
+        }
+
+        private static void WriteLine(SerialPort port, string line)
+        {
+            byte[] b = Latin1.GetBytes(line + "\n");
+            port.Write(b, 0, b.Length);
+        }
+
+        // Writes one command line; a failure marks the link down and returns false.
+        private bool Send(SerialPort port, int unit, string line)
+        {
+            try
+            {
+                WriteLine(port, line);
+                return true;
+            }
+            catch (Exception)
+            {
+                Fail(unit);
+                return false;
+            }
+        }
+
+        private void Fail(int unit)
+        {
+            vars.USBError = true;
+            linkDown[unit] = true;
+        }
+
+        // One reply line, split at spaces, waiting at most timeoutMs per byte.
+        private static string[] ReadReply(SerialPort port, int timeoutMs)
+        {
+            int saved = port.ReadTimeout;
+            port.ReadTimeout = timeoutMs;
+            try
+            {
+                return port.ReadLine().Trim().Split(' ');
+            }
+            finally
+            {
+                port.ReadTimeout = saved;
+            }
+        }
+
+        // Fills buf from the port within timeoutMs in all, or throws TimeoutException.
+        private static void ReadExactly(SerialPort port, byte[] buf, int timeoutMs)
+        {
+            int saved = port.ReadTimeout;
+            DateTime deadline = DateTime.Now.AddMilliseconds(timeoutMs);
+            try
+            {
+                for (int got = 0; got < buf.Length;)
+                {
+                    int left = (int)(deadline - DateTime.Now).TotalMilliseconds;
+                    if (left <= 0) throw new TimeoutException("RD record");
+                    port.ReadTimeout = left;
+                    got += port.Read(buf, got, buf.Length - got);
+                }
+            }
+            finally
+            {
+                port.ReadTimeout = saved;
+            }
         }
 
         #endregion

@@ -118,7 +118,9 @@ namespace MSO1800.Tests
                 w.Click("btnStatelist");
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     f.Refresh();
-                Assert.Equal(4, Application.OpenForms.Count);
+                Assert.Single(Application.OpenForms.OfType<I2C>());
+                Assert.Single(Application.OpenForms.OfType<SpiDecoderForm>());
+                Assert.Single(Application.OpenForms.OfType<Statelist>());
                 w.Click("btnI2C");
                 w.Click("btnSPI");
                 w.Click("btnStatelist");
