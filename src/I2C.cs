@@ -152,7 +152,7 @@ namespace MSO1800
             // The captured area leaves out the borders, the title bar, the scroll bar and the
             // toolbar.
             Rectangle rectangle1 = new Rectangle(0, 0, Width - x * 2 - vScrollBar1.Width, Height - y - toolStrip1.Height - x * 2);
-            Bitmap rectangle1Image = new Bitmap(Width - x * 2 - vScrollBar1.Width, Height - y - toolStrip1.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            Bitmap rectangle1Image = new Bitmap(Width - x * 2 - vScrollBar1.Width, Height - y - toolStrip1.Height - x * 2, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics G = Graphics.FromImage(rectangle1Image);
             // CopyFromScreen takes pixels from the screen, so anything covering the window is
             // captured as well.

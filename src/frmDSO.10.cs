@@ -448,7 +448,7 @@ namespace MSO1800
             tmpDSODSettings.PGsampleInterval = Hardware.vars.DSOD[ActiveMSO].PGsampleInterval;
             tmpDSODSettings.NumDataPointsPerDivision = Hardware.vars.NumDataPointsPerDivision;
             tmpDSODSettings.PGStartMode = Hardware.vars.DSOD[ActiveMSO].PGStartMode;
-            tmpDSODSettings.PGLoopCnt = Hardware.vars.DSOD[ActiveMSO].PGLoopCnt;
+            tmpDSODSettings.PGLoopMode = Hardware.vars.DSOD[ActiveMSO].PGLoopMode;
             tmpDSODSettings.RisFactor = Hardware.vars.RisFactor;
 
 
@@ -468,15 +468,15 @@ namespace MSO1800
             }
 
             // Fills the velocity-of-propagation list with 99 down to 1, so index i holds 99 - i.
-            // Items are added on each entry to this mode without clearing first.
+            toolStripComboBoxVOP.Items.Clear();
             for (cnt = 99; cnt > 0; cnt--)
             {
                 toolStripComboBoxVOP.Items.Add(cnt.ToString());
             }
             // Turns the velocity factor into a list index; for example 0.66 gives 99 - 66 = 33,
             // the item "66". A factor above 0.99 or below 0.01 gives an index out of range and
-            // SelectedIndex throws. The cast truncates, so 0.655 selects "65".
-            toolStripComboBoxVOP.SelectedIndex = 99 - (int)(Hardware.vars.DSOD[ActiveMSO].TDRVelocityFactor * 100d);
+            // SelectedIndex throws. The factor is rounded, so 0.58 selects "58".
+            toolStripComboBoxVOP.SelectedIndex = 99 - (int)Math.Round(Hardware.vars.DSOD[ActiveMSO].TDRVelocityFactor * 100d);
             // When capture or the pattern generator is running, its Go/Stop button is clicked
             // once, which toggles that state.
             if (Hardware.vars.GoStat == 1)
@@ -514,7 +514,7 @@ namespace MSO1800
                 Hardware.vars.DSOD[ActiveMSO].PGsampleInterval = tmpDSODSettings.PGsampleInterval;
                 Hardware.vars.NumDataPointsPerDivision = tmpDSODSettings.NumDataPointsPerDivision;
                 Hardware.vars.DSOD[ActiveMSO].PGStartMode = tmpDSODSettings.PGStartMode;
-                Hardware.vars.DSOD[ActiveMSO].PGLoopCnt = tmpDSODSettings.PGLoopCnt;
+                Hardware.vars.DSOD[ActiveMSO].PGLoopMode = tmpDSODSettings.PGLoopMode;
                 Hardware.vars.RisFactor = tmpDSODSettings.RisFactor;
                 int cnt = 0;
                 for (cnt = 0; cnt < 1024; cnt++)

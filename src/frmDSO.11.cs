@@ -296,7 +296,8 @@ namespace MSO1800
 			        {
 						// Sample index = ScrollPos + pixel offset / zoom, truncated. For example,
 						// ScrollPos 100, 45 px and zoom 2 give sample 122.
-						Disp.CurAPos = sbTimeCurA.Value = Disp.ScrollPos +  (int)((e.X - MarginLeft) / Disp.HorzZoomFactor);
+						Disp.CurAPos = Disp.ScrollPos +  (int)((e.X - MarginLeft) / Disp.HorzZoomFactor);
+						sbTimeCurA.Value = Disp.CurAPos;
 						if (IsOverDataDSOArea == true)
 						{
                             Disp.CurAVoltsPosDbl = CalcRawCursorValueFromScreenPos(Disp.DataDSOArea.Top, Disp.DataDSOArea.Height, e.Y, ActiveMSO);
@@ -305,7 +306,8 @@ namespace MSO1800
 					}
 					else if (IsBPressed == true)
 				    {
-						Disp.CurBPos = sbTimeCurB.Value = Disp.ScrollPos +  (int)((e.X - MarginLeft) / Disp.HorzZoomFactor);
+						Disp.CurBPos = Disp.ScrollPos +  (int)((e.X - MarginLeft) / Disp.HorzZoomFactor);
+						sbTimeCurB.Value = Disp.CurBPos;
 						if (IsOverDataDSOArea == true)
 						{
                             Disp.CurBVoltsPosDbl = CalcRawCursorValueFromScreenPos(Disp.DataDSOArea.Top, Disp.DataDSOArea.Height, e.Y, ActiveMSO);

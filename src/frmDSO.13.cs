@@ -225,15 +225,6 @@ namespace MSO1800
 														Disp.DataLogFileLastOpened = fname;
 													}
 													break;
-
-												case "capturetime":
-													// The capture time is taken as the rest of the raw
-													// line after its first 12 characters, so it can hold
-													// spaces and commas that the word split would break
-													// apart. This depends on the key and '=' together
-													// being exactly 12 characters wide.
-													Hardware.vars.DSOD[indexOffset].CaptureTime = stg.Substring(12, stg.Length - 12);
-													break;
 											}
 										}
 
@@ -297,6 +288,15 @@ namespace MSO1800
 										{
 											switch (words[0].ToLower())
 											{
+												case "capturetime":
+													// The capture time is taken as the rest of the raw
+													// line after its first 12 characters, so it can hold
+													// spaces and commas that the word split would break
+													// apart. This depends on the key and '=' together
+													// being exactly 12 characters wide.
+													Hardware.vars.DSOD[indexOffset].CaptureTime = stg.Substring(12, stg.Length - 12);
+													break;
+
 												case "ch1disp":
 													Hardware.vars.DSOD[indexOffset].Display[0] = ConvertStringToBoolean(stringToParse);
 													break;
@@ -1572,6 +1572,11 @@ namespace MSO1800
 														indexDSO = i;
 														break;
 
+													case "dso memory(mv)":
+														DSOLoadMemoryFound = true;
+														indexDSOMem = i;
+														break;
+
 													case "la(decimal)":
 														LALoadInfoFound = true;
 														indexLA = i;
@@ -1880,32 +1885,19 @@ namespace MSO1800
 						if (Hardware.vars.TrigPosition < 0)
 						{
 							// A negative trigger position is shifted by 1024 and divided by 100 to
-							// get the leading number shown in a trigger delay item. For example, a
-							// TrigPosition of -524 gives (500)/100 = 5, which selects the item
-							// whose text starts with "5 ". Integer division truncates, so nearby
-							// positions map to the same item.
+							// get the delay in divisions; item n holds n - 1 divisions. For example,
+							// a TrigPosition of -1524 gives (-500)/100 = -5, which selects item 6.
+							// Integer division truncates, so nearby positions map to the same item.
 							i = (Hardware.vars.TrigPosition + 1024) / 100;
 							if (i < 0)
 							{
 								// The sign is dropped in case the position was below -1024, so the
-								// result can be compared with the unsigned number in the item
-								// text.
+								// result can be compared with the divisions of each item.
 								i *= -1;
 							}
 							for(index=0; index<cbTrigDelay.Items.Count; index++)
 							{
-								stg = cbTrigDelay.Items[index].ToString();
-								// Item text without a space is read as 0, so such an item is
-								// chosen only when the computed step is 0.
-								z = stg.IndexOf(' ');
-								if (z >= 0)
-								{
-									r = ConvertStringToInt(stg.Substring(0, z));
-								}
-								else
-								{
-									r = 0;
-								}
+								r = index - 1;
 								if (i == r)
 								{
 									// it matches
@@ -1932,12 +1924,10 @@ namespace MSO1800
 					MessageBox.Show("Error opening file [" + fname + "]");
 				}
 
-				// Capture files (.msd) mark the unit at the final indexOffset as holding valid
-				// data. After a full load that index is TotalMSO from the pattern loop, not a
-				// particular unit.
+				// Capture files (.msd) mark every unit as holding valid data.
 				if (fileExtension == ".msd")
 				{
-					Hardware.vars.DSOD[indexOffset].DataValid = true;
+					for (indexOffset = 0; indexOffset < Hardware.vars.TotalMSO; indexOffset++) Hardware.vars.DSOD[indexOffset].DataValid = true;
 				}
 				btnDataLogMinus.Visible = btnDataLogPlus.Visible = Disp.DataLogFileOpen;
 			}

@@ -485,30 +485,30 @@ namespace MSO1800
                         {
                             stg = "\r\nIndex,Frequency(MHz),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTDispFFTBuf[0])
-                                stg += "FFT(dBm)";
+                                stg += "FFT(dBm),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTDispAvg[0])
-                                stg += "FFT AVG(dBm)";
+                                stg += "FFT AVG(dBm),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTDispMem[0])
-                                stg += "FFT Memory(dBm)";
+                                stg += "FFT Memory(dBm),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTMath[0] == 1)
-                                stg += "FFT AVG-MEM(dBm)";
+                                stg += "FFT AVG-MEM(dBm),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTMath[0] == 2)
-                                stg += "FFT MEM-AVG(dBm)";
+                                stg += "FFT MEM-AVG(dBm),";
                             // The second channel's columns appear only when the scope reports more
                             // than one DSO channel. The row loop below uses the same NumDSOCh
                             // limit.
                             if (Hardware.vars.DSOD[CurrentMSO].NumDSOCh > 1)
                             {
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispFFTBuf[1])
-                                    stg += "FFT2(dBm)";
+                                    stg += "FFT2(dBm),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispAvg[1])
-                                    stg += "FFT2 AVG(dBm)";
+                                    stg += "FFT2 AVG(dBm),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispMem[1])
-                                    stg += "FFT2 Memory(dBm)";
+                                    stg += "FFT2 Memory(dBm),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTMath[1] == 1)
-                                    stg += "FFT2 AVG-MEM(dBm)";
+                                    stg += "FFT2 AVG-MEM(dBm),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTMath[1] == 2)
-                                    stg += "FFT2 MEM-AVG(dBm)";
+                                    stg += "FFT2 MEM-AVG(dBm),";
                             }
                             sw.Write(stg);
                         }
@@ -516,27 +516,27 @@ namespace MSO1800
                         {
                             stg = "\r\nIndex,Frequency(MHz),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTDispFFTBuf[0])
-                                stg += "FFT(V)";
+                                stg += "FFT(V),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTDispAvg[0])
-                                stg += "FFT AVG(V)";
+                                stg += "FFT AVG(V),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTDispMem[0])
-                                stg += "FFT Memory(V)";
+                                stg += "FFT Memory(V),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTMath[0] == 1)
-                                stg += "FFT AVG-MEM(V)";
+                                stg += "FFT AVG-MEM(V),";
                             if (Hardware.vars.DSOD[CurrentMSO].FFTMath[0] == 2)
-                                stg += "FFT MEM-AVG(V)";
+                                stg += "FFT MEM-AVG(V),";
                             if (Hardware.vars.DSOD[CurrentMSO].NumDSOCh > 1)
                             {
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispFFTBuf[1])
-                                    stg += "FFT2(V)";
+                                    stg += "FFT2(V),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispAvg[1])
-                                    stg += "FFT2 AVG(V)";
+                                    stg += "FFT2 AVG(V),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispMem[1])
-                                    stg += "FFT2 Memory(V)";
+                                    stg += "FFT2 Memory(V),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTMath[1] == 1)
-                                    stg += "FFT2 AVG-MEM(V)";
+                                    stg += "FFT2 AVG-MEM(V),";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTMath[1] == 2)
-                                    stg += "FFT2 MEM-AVG(V)";
+                                    stg += "FFT2 MEM-AVG(V),";
                             }
                             sw.Write(stg);
                         }
@@ -561,17 +561,17 @@ namespace MSO1800
                             for (ch = 0; ch < Hardware.vars.DSOD[CurrentMSO].NumDSOCh; ch++)
                             {
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispFFTBuf[ch])
-                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTDataRe[ch][i].ToString() + ",";
+                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTDataRe[ch][i + 1].ToString() + ",";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispAvg[ch])
-                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTAvgRe[ch][i].ToString() + ",";
+                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTAvgRe[ch][i + 1].ToString() + ",";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTDispMem[ch])
-                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTMemRe[ch][i].ToString() + ",";
+                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTMemRe[ch][i + 1].ToString() + ",";
                                 // Math modes 1 and 2 both read FFTMathBuf. The mode only changes
                                 // the header label.
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTMath[ch] == 1)
-                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTMathBuf[ch][i].ToString() + ",";
+                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTMathBuf[ch][i + 1].ToString() + ",";
                                 if (Hardware.vars.DSOD[CurrentMSO].FFTMath[ch] == 2)
-                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTMathBuf[ch][i].ToString() + ",";
+                                    stg = stg + Hardware.vars.DSOD[CurrentMSO].FFTMathBuf[ch][i + 1].ToString() + ",";
                             }
                             sw.Write(stg);
                         }

@@ -166,20 +166,20 @@ namespace MSO1800
             switch ((int)Hardware.vars.DSOD[UnitNum].TrigModeDSO)
             {
                 case 1:   // Rising or Falling Edge with Pulse total Width <,>,< >
-                    // The slope is read through the TrigChan stored before this call. The new
-                    // TrigChanVal is only written after the replayed handler has run.
-                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 0)
+                    // The slope is read for the new channel TrigChanVal, which is only written
+                    // to TrigChan after the replayed handler has run.
+                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 0)
                         TrigEdgeRisingWGE_Body(UnitNum);
-                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 1)
+                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 1)
                         this.TrigEdgeFallingWGE.PerformClick();
                     // TrigChan is assigned in every branch after any replayed handler. This keeps
                     // the caller's channel as the final value.
                     Hardware.vars.DSOD[UnitNum].TrigChan = TrigChanVal;
                     break;
                 case 2:   // Rising or Falling Edge with Low Level Width  <,>,< >
-                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 0)
+                    if (Hardware.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 0)
                         this.TrigEdgeRisingWLT.PerformClick();
-                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[Hardware.vars.DSOD[ActiveMSO].TrigChan] == 1)
+                    else if (Hardware.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 1)
                         this.TrigEdgeFallingWLT.PerformClick();
                     Hardware.vars.DSOD[UnitNum].TrigChan = TrigChanVal;
                     break;

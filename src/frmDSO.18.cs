@@ -303,7 +303,8 @@ namespace MSO1800
 			else if(e.ClickedItem.Text == "Window")
 			{
                 // Puts the cursor one division past the current scroll position.
-                Disp.CurAPos = sbTimeCurA.Value = Disp.ScrollPos + Hardware.vars.NumDataPointsPerDivision;
+                Disp.CurAPos = Disp.ScrollPos + Hardware.vars.NumDataPointsPerDivision;
+                sbTimeCurA.Value = Disp.CurAPos;
 			}
 			Refresh();
 		}
@@ -328,7 +329,8 @@ namespace MSO1800
 
 			else if(e.ClickedItem.Text == "Window")
 			{
-                Disp.CurBPos = sbTimeCurB.Value = Disp.ScrollPos + Hardware.vars.NumDataPointsPerDivision;
+                Disp.CurBPos = Disp.ScrollPos + Hardware.vars.NumDataPointsPerDivision;
+                sbTimeCurB.Value = Disp.CurBPos;
 			}
 			Refresh();
 		}

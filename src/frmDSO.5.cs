@@ -469,7 +469,7 @@ namespace MSO1800
                             ty += Disp.FontText.Height;
                             if (ty < MeasurementBottom)
                             {
-                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[0], p, r, Ch1_50Percent, Ch1_80Percent, Ch1_20Percent, 'F', Hardware.vars.sampleInterval / Hardware.vars.RisFactor, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[0]);
+                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[0], p, r, Ch1_50Percent, Ch1_80Percent, Ch1_20Percent, 'F', (double)Hardware.vars.sampleInterval / Hardware.vars.RisFactor, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[0]);
                                 ggg.DrawString(TimeStg, Disp.FontText, Setup.GetBrush(0, i, 9),
                             Left - Disp.MarginLeft, ty);
                             }
@@ -481,7 +481,7 @@ namespace MSO1800
                             {
                                 // Memory readouts use sampleIntervalMem and RisFactorMem, so a
                                 // stored trace keeps the timebase it was captured with.
-                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], p, r, Ch1Mem_50Percent, Ch1Mem_80Percent, Ch1Mem_20Percent, 'F', Hardware.vars.sampleIntervalMem / Hardware.vars.RisFactorMem, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[0]);
+                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], p, r, Ch1Mem_50Percent, Ch1Mem_80Percent, Ch1Mem_20Percent, 'F', (double)Hardware.vars.sampleIntervalMem / Hardware.vars.RisFactorMem, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[0]);
 
 
                                 ggg.DrawString(TimeStg, Disp.FontText, Setup.GetBrush(0, i, 10),
@@ -495,7 +495,7 @@ namespace MSO1800
                             ty += Disp.FontText.Height;
                             if (ty < MeasurementBottom)
                             {
-                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[1], p, r, Ch2_50Percent, Ch2_80Percent, Ch2_20Percent, 'F', Hardware.vars.sampleInterval / Hardware.vars.RisFactor, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[1]);
+                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[1], p, r, Ch2_50Percent, Ch2_80Percent, Ch2_20Percent, 'F', (double)Hardware.vars.sampleInterval / Hardware.vars.RisFactor, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[1]);
                                 ggg.DrawString(TimeStg, Disp.FontText, Setup.GetBrush(1, i, 9),
                                     Left - Disp.MarginLeft, ty);
                             }
@@ -505,7 +505,7 @@ namespace MSO1800
                             ty += Disp.FontText.Height;
                             if (ty < MeasurementBottom)
                             {
-                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[1], p, r, Ch2Mem_50Percent, Ch2Mem_80Percent, Ch2Mem_20Percent, 'F', Hardware.vars.sampleIntervalMem / Hardware.vars.RisFactorMem, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[1]);
+                                MeasureSetup.GetPeriodOrCycles(Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[1], p, r, Ch2Mem_50Percent, Ch2Mem_80Percent, Ch2Mem_20Percent, 'F', (double)Hardware.vars.sampleIntervalMem / Hardware.vars.RisFactorMem, 1000, ref X1, ref X2, ref TimeStg, Hardware.vars.DSOD[ActiveMSO].OffsetDbl[1]);
 
 
                                 ggg.DrawString(TimeStg, Disp.FontText, Setup.GetBrush(1, i, 10),

@@ -142,42 +142,42 @@ namespace MSO1800
       // places. Channel 2 rows appear only when two channels exist.
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurAPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurAPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
 
@@ -193,43 +193,43 @@ namespace MSO1800
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[0][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTDataRe[1][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFT2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[0][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispAvg[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[1][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTAvg2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[0]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[0][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[1]))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[1][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMem2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
 
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[0] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[0][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       if (((baseLine + ((Line + 1) * Disp.FontText.Height)) < hScrollBar1.Top) && (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1) && ((Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[1] == 2)))
       {
-        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurBPos] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
+        ggg.DrawString(FmtFFTNumStg(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[1][Disp.CurBPos + 1] * vdivStgMult, vdivUnits, 3), Disp.FontText, Setup.GetBrush(0, ActiveMSO, (int)frmSetup.ColorListDef.FFTMath2), dispLeft - Disp.MarginLeft, baseLine + (Line * Disp.FontText.Height));
         Line++;
       }
       Line++;

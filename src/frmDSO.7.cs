@@ -764,7 +764,7 @@ namespace MSO1800
                                 halfhz = ((frp + frn) / 2d);
                                 // A correction smaller than one offset step cannot be applied, so
                                 // the offset counts as settled.
-                                if (halfhz < tmp1)
+                                if (Math.Abs(halfhz) < tmp1)
                                 {
                                     OffsetAtEnd = true;
                                     Exitnow = true;

@@ -367,7 +367,7 @@ namespace MSO1800
             // Setup may not exist yet during start up, so the grid pen is updated only once it
             // does.
             if (Setup != null)
-                Setup.SetupGridPen(Disp.DivHeight, Disp.DivHeight);
+                Setup.SetupGridPen(Disp.DivWidth, Disp.DivHeight);
 
             // The screen is redrawn with the new geometry on every call.
             RefreshScreen();
@@ -420,12 +420,12 @@ namespace MSO1800
                     cbPulseWidth.Items.Add(CalcTimeFromPosition(i, 'T', true));
                 }
                 // The trigger width in samples is cast to a byte to stay within the 256 positions
-                // and then shifted by 3 to match the list; any value of 3 or less selects index 3.
+                // and then shifted by 3 to match the list; any value of 3 or less selects index 0.
                 int Index = (byte)(Hardware.vars.DSOD[ActiveMSO].TrigWidth / Hardware.vars.sampleInterval);
                 if (Index > 3)
                     Index = Index - 3;
                 else
-                    Index = 3;
+                    Index = 0;
                 cbPulseWidth.SelectedIndex = Index;
                 // The list is filled in any mode but is enabled only for the pulse width trigger
                 // modes.

@@ -653,9 +653,8 @@ namespace MSO1800
 						max = 0;
 						min = 0;
 
-						// maxmag starts at 0, so each later "smaller" test keeps 0 unless the FFT
-						// buffer was measured first. With nothing displayed, the range stays 0 and
-						// the smallest step, -0.001, is picked.
+						// The largest range of the displayed traces is kept. With nothing
+						// displayed, the range stays 0 and the smallest step, -0.001, is picked.
 						if (Hardware.vars.DSOD[ActiveMSO].FFTDispFFTBuf[Chan])  // if FFT is displayed, load into min-max check
 						{
 							FindFFTMinMax(buf, ref min, ref max);
@@ -665,21 +664,21 @@ namespace MSO1800
 						{
 							FindFFTMinMax(Hardware.vars.DSOD[ActiveMSO].FFTAvgRe[Chan], ref min, ref max);
 							tmpyrange = (Math.Abs(min) + Math.Abs(max)) / NumDivisionsTall;
-							if (tmpyrange < maxmag)     // calculate smallest range setting
+							if (tmpyrange > maxmag)     // calculate largest range setting
 								maxmag = tmpyrange;
 						}
 						if (Hardware.vars.DSOD[ActiveMSO].FFTDispMem[Chan])  // if Memory is displayed, load into min-max check
 						{
 							FindFFTMinMax(Hardware.vars.DSOD[ActiveMSO].FFTMemRe[Chan], ref min, ref max);
 							tmpyrange = (Math.Abs(min) + Math.Abs(max)) / NumDivisionsTall;
-							if (tmpyrange < maxmag)     // calculate smallest range setting
+							if (tmpyrange > maxmag)     // calculate largest range setting
 								maxmag = tmpyrange;
 						}
 						if ((Hardware.vars.DSOD[ActiveMSO].FFTMath[Chan] == 1) || (Hardware.vars.DSOD[ActiveMSO].FFTMath[Chan] == 2))  // if Math Buffer is displayed, load into min-max check
 						{
 							FindFFTMinMax(Hardware.vars.DSOD[ActiveMSO].FFTMathBuf[Chan], ref min, ref max);
 							tmpyrange = (Math.Abs(min) + Math.Abs(max)) / NumDivisionsTall;
-							if (tmpyrange < maxmag)     // calculate smallest range setting
+							if (tmpyrange > maxmag)     // calculate largest range setting
 								maxmag = tmpyrange;
 						}
 

@@ -94,9 +94,6 @@ namespace MSO1800
                                 sw.Write("\r\nModel=" + Hardware.vars.DSOD[i].Model.ToString());
                                 sw.Write("\r\nHW=" + Hardware.vars.DSOD[i].HWRevision.ToString());
                                 sw.Write("\r\nCaptureTime=" + Hardware.vars.DSOD[i].CaptureTime.ToString());
-                                // Time per division is divided by RisFactor, but the CSV header
-                                // further down omits that division. For example, 20 ns × 50 points
-                                // ÷ 4 gives 250 here but 1000 in the CSV.
                                 // Hardware.vars.sampleInterval is integral, so the division
                                 // truncates.
                                 sw.Write("\r\nTime/Division(ns)=" + (Hardware.vars.sampleInterval * Hardware.vars.NumDataPointsPerDivision / Hardware.vars.RisFactor).ToString());
@@ -369,7 +366,7 @@ namespace MSO1800
                                 sw.Write("\r\nColorText=" + Setup.GetColor(0, i, 0).A.ToString() + "," + Setup.GetColor(0, i, 0).R.ToString() + "," + Setup.GetColor(0, i, 0).G.ToString() + "," + Setup.GetColor(0, i, 0).B.ToString());
                                 sw.Write("\r\nColorCurA=" + Setup.GetColor(0, i, 1).A.ToString() + "," + Setup.GetColor(0, i, 1).R.ToString() + "," + Setup.GetColor(0, i, 1).G.ToString() + "," + Setup.GetColor(0, i, 1).B.ToString());
                                 sw.Write("\r\nColorCurB=" + Setup.GetColor(0, i, 2).A.ToString() + "," + Setup.GetColor(0, i, 2).R.ToString() + "," + Setup.GetColor(0, i, 2).G.ToString() + "," + Setup.GetColor(0, i, 2).B.ToString());
-                                sw.Write("\r\nColorCurTrig=" + Setup.GetColor(0, i, 8).A.ToString() + "," + Setup.GetColor(0, i, 8).R.ToString() + "," + Setup.GetColor(0, i, 8).G.ToString() + "," + Setup.GetColor(0, i, 8).B.ToString());
+                                sw.Write("\r\nColorTrig=" + Setup.GetColor(0, i, 8).A.ToString() + "," + Setup.GetColor(0, i, 8).R.ToString() + "," + Setup.GetColor(0, i, 8).G.ToString() + "," + Setup.GetColor(0, i, 8).B.ToString());
                                 sw.Write("\r\nColorGrid=" + Setup.GetColor(0, i, 3).A.ToString() + "," + Setup.GetColor(0, i, 3).R.ToString() + "," + Setup.GetColor(0, i, 3).G.ToString() + "," + Setup.GetColor(0, i, 3).B.ToString());
                                 sw.Write("\r\nColorOffset=" + Setup.GetColor(0, i, 13).A.ToString() + "," + Setup.GetColor(0, i, 13).R.ToString() + "," + Setup.GetColor(0, i, 13).G.ToString() + "," + Setup.GetColor(0, i, 13).B.ToString());
                                 sw.Write("\r\nColorBackgroundPGOut=" + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).A.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).R.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).G.ToString() + "," + Setup.GetColor(0, i, (int)frmSetup.ColorListDef.BackgroundPGOut).B.ToString());
@@ -423,6 +420,7 @@ namespace MSO1800
                                 sw.Write("\r\nMeasurementdispmean=" + Disp.Measurements[(int)MeasurementDefines.DispMean].ToString());
                                 sw.Write("\r\nMeasurementdispmedian=" + Disp.Measurements[(int)MeasurementDefines.DispMedian].ToString());
                                 sw.Write("\r\nMeasurementdisprisetime=" + Disp.Measurements[(int)MeasurementDefines.DispRisetime].ToString());
+                                sw.Write("\r\nMeasurementdispfalltime=" + Disp.Measurements[(int)MeasurementDefines.DispFalltime].ToString());
                                 sw.Write("\r\nMeasurementdispacrms=" + Disp.Measurements[(int)MeasurementDefines.DispACRMS].ToString());
                                 sw.Write("\r\nmeasurementdispvat=" + Disp.Measurements[(int)MeasurementDefines.DispVoltageAtCurAt].ToString());
                                 sw.Write("\r\nmeasurementdispvbt=" + Disp.Measurements[(int)MeasurementDefines.DispVoltageAtCurBt].ToString());
@@ -510,9 +508,7 @@ namespace MSO1800
                             {
                                 sw.Write("\r\nDate," + currtime.ToString() + ",,,");
                                 sw.Write("\r\nModel," + Hardware.vars.DSOD[i].Model.ToString() + ",,,");
-                                // Unlike the .mss/.msd key, this figure is not divided by
-                                // RisFactor.
-                                sw.Write("\r\nTime/Division(ns)," + (Hardware.vars.sampleInterval * Hardware.vars.NumDataPointsPerDivision).ToString() + ",,,");
+                                sw.Write("\r\nTime/Division(ns)," + (Hardware.vars.sampleInterval * Hardware.vars.NumDataPointsPerDivision / Hardware.vars.RisFactor).ToString() + ",,,");
                                 sw.Write("\r\nSample rate(ns)," + Hardware.vars.sampleInterval.ToString() + ",,,");
                                 sw.Write("\r\nTrigger position(ns)," + (Hardware.vars.TrigPosition * Hardware.vars.sampleInterval).ToString() + ",,,");
                                 sw.Write("\r\nLA Threshold level," + Hardware.vars.DSOD[i].LAThreshold.ToString() + ",,,");
@@ -573,15 +569,13 @@ namespace MSO1800
                                 // entries.
                                 for (k = 0; k < 1000; k++)
                                 {
-                                    long secs;
+                                    double secs;
                                     string secstr = "        ";
                                     double mids;
 
-                                    // The product k × sampleInterval is computed in the type of
-                                    // sampleInterval before it is widened to long. For example,
-                                    // 999 × 1000000 ns is about 1e9 and fits in 32 bits, but a
-                                    // much larger interval would not.
-                                    secs = k * Hardware.vars.sampleInterval;
+                                    // Samples are sampleInterval / RisFactor ns apart, so at RIS
+                                    // rates a row time can hold fractions of a ns.
+                                    secs = (double)k * Hardware.vars.sampleInterval / Hardware.vars.RisFactor;
 
                                     // Sample 0's unit is chosen from the sample interval, so the
                                     // first row matches the unit the following rows are likely to

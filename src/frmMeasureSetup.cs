@@ -42,7 +42,7 @@ namespace MSO1800
         /// <returns>Miminum signal level</returns>
         public double GetMin(double[] Buf, int start, int end, double offset)
         {
-            double Min = Buf[0];
+            double Min = Buf[start];
             int i;
             // A reversed range is collapsed onto start rather than swapped.
             if (start > end) end = start;
@@ -65,7 +65,7 @@ namespace MSO1800
         /// <returns>Maximum signal level</returns>
         public double GetMax(double[] Buf, int start, int end, double offset)
         {
-            double Max = Buf[0];
+            double Max = Buf[start];
             int i;
             // A reversed range is collapsed onto start rather than swapped.
             if (start > end) end = start;
@@ -94,7 +94,7 @@ namespace MSO1800
             int i;
             // A reversed range is collapsed onto start rather than swapped.
             if (start > end) end = start;
-            for (i = start; i < end; i++)    
+            for (i = start; i <= end; i++)    
             {
                 Sum += Buf[i];             
             }
@@ -131,7 +131,7 @@ namespace MSO1800
             // The range includes end, so Buf[end] must be a valid index.
             for (i = start; i <= end; i++)
             {
-                Sample = Buf[i] - midpoint;
+                Sample = Buf[i] - offset - midpoint;
                 Sum += (Sample * Sample);
             }
             // Square root of the mean square over end - start + 1 samples, e.g. samples 20 and 100

@@ -658,7 +658,7 @@ namespace MSO1800
             }
             // This must run after the pens are created, because SetupGridPen sets dash styles on
             // these pen objects and a new Pen starts solid.
-            this.SetupGridPen(DsoForm.Disp.DivHeight, DsoForm.Disp.DivHeight);
+            this.SetupGridPen(DsoForm.Disp.DivWidth, DsoForm.Disp.DivHeight);
 
         }// SetupPens()
 
@@ -1244,7 +1244,7 @@ namespace MSO1800
             this.myColorList[0][(int)ColorListDef.hGrid] =
             this.myColorList[0][(int)ColorListDef.vGridLA] =
             this.myColorList[0][(int)ColorListDef.vGrid];
-            this.SetupGridPen(DsoForm.Disp.DivHeight, DsoForm.Disp.DivHeight);
+            this.SetupGridPen(DsoForm.Disp.DivWidth, DsoForm.Disp.DivHeight);
             this.SetupPens();
         }
 
@@ -2400,29 +2400,30 @@ namespace MSO1800
             }
             //must also invert the LA cursor -invert the string for the cursor
             string temp;
-            // TrigLAWord holds one character per channel, indexed by bit, and must be 8 characters
-            // long for Substring(bit + 1, 7 - bit). Only '1' and '0' are swapped; any other
-            // character is kept. Example: bit 5 of "11001010" gives "11001" + "1" + "10" =
-            // "11001110".
-            if (MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord[bit] == '1') {
+            // TrigLAWord holds one character per channel, MSB first, so channel 'bit' is
+            // character c = 7 - bit, and the word must be 8 characters long for
+            // Substring(c + 1, 7 - c). Only '1' and '0' are swapped; any other character is kept.
+            // Example: bit 2 (c 5) of "11001010" gives "11001" + "1" + "10" = "11001110".
+            int c = 7 - bit;
+            if (MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord[c] == '1') {
                 //replace 1 with 0 in the string
-                temp =  MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(0, bit); //if bit =5, first 5
+                temp =  MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(0, c); //if c =5, first 5
                 temp += '0';
-                // For bit 7 nothing follows the flipped character.
-                if (bit <7 ){ //if bit<=6
-                temp += MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(bit + 1, 7-bit); 
+                // For bit 0 (c 7) nothing follows the flipped character.
+                if (c <7 ){ //if c<=6
+                temp += MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(c + 1, 7-c); 
                 }
                 MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord = temp;
             }
-            else if (MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord[bit] == '0')
+            else if (MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord[c] == '0')
             {
                 //replace 0 with 1 in the string
-                temp =  MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(0, bit);
+                temp =  MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(0, c);
                 temp += '1';
 
-                if (bit < 7)
+                if (c < 7)
                 {
-                    temp += MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(bit + 1, 7 - bit);
+                    temp += MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord.Substring(c + 1, 7 - c);
                 }
 
                 MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].TrigLAWord = temp;

@@ -303,10 +303,10 @@ namespace MSO1800
             if (Disp.DisplayMode == 2)
                 tpoints /= 2;
 
-            // Zoom styles 1 to 4 print one page width of points per page; the page count is the
-            // points divided by page width and zoom factor, plus one for any remainder. E.g. 1000
-            // points with a 400-pixel page at style 1 gives 2 pages, then 3 after the remainder
-            // check.
+            // Zoom styles 1 to 4 print one page width of pixels per page, that is the page width
+            // divided by the zoom factor in points; the page count is the points times the zoom
+            // factor divided by page width, plus one for any remainder. E.g. 1000 points with a
+            // 400-pixel page at style 1 gives 2 pages, then 3 after the remainder check.
             switch (Disp.HorzZoomStyle)
             {
                 case 0:
@@ -321,25 +321,22 @@ namespace MSO1800
                     Disp.PrintPointsPerPage = PageWidth;
                     break;
                 case 2:
-                    Disp.PrintNumPages = tpoints / PageWidth / 2;
-                    // The remainder check compares against the unzoomed page width, so for styles
-                    // 2 to 4 it adds a page whenever the divided count times page width is under
-                    // the point total.
-                    if ((Disp.PrintNumPages * PageWidth) < tpoints)
+                    Disp.PrintNumPages = tpoints * 2 / PageWidth;
+                    if ((Disp.PrintNumPages * PageWidth) < tpoints * 2)
                         Disp.PrintNumPages++;
-                    Disp.PrintPointsPerPage = PageWidth;
+                    Disp.PrintPointsPerPage = PageWidth / 2;
                     break;
                 case 3:
-                    Disp.PrintNumPages = tpoints / PageWidth / 5;
-                    if ((Disp.PrintNumPages * PageWidth) < tpoints)
+                    Disp.PrintNumPages = tpoints * 5 / PageWidth;
+                    if ((Disp.PrintNumPages * PageWidth) < tpoints * 5)
                         Disp.PrintNumPages++;
-                    Disp.PrintPointsPerPage = PageWidth;
+                    Disp.PrintPointsPerPage = PageWidth / 5;
                     break;
                 case 4:
-                    Disp.PrintNumPages = tpoints / PageWidth / 10;
-                    if ((Disp.PrintNumPages * PageWidth) < tpoints)
+                    Disp.PrintNumPages = tpoints * 10 / PageWidth;
+                    if ((Disp.PrintNumPages * PageWidth) < tpoints * 10)
                         Disp.PrintNumPages++;
-                    Disp.PrintPointsPerPage = PageWidth;
+                    Disp.PrintPointsPerPage = PageWidth / 10;
                     break;
             }
             // ScreenDisplay is false while printing so the drawing code renders for paper, and
@@ -380,22 +377,20 @@ namespace MSO1800
             s = now.Hour.ToString() + ":" + now.Minute.ToString();
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;
-            // Per-division time is the sample interval divided by the RIS factor times the points
-            // per division.
-            s = "Time/Div=" + (Hardware.vars.sampleInterval / Hardware.vars.RisFactor * Hardware.vars.NumDataPointsPerDivision).ToString();
+            // Per-division time is the sample interval times the points per division, divided by
+            // the RIS factor.
+            s = "Time/Div=" + (Hardware.vars.sampleInterval * Hardware.vars.NumDataPointsPerDivision / Hardware.vars.RisFactor).ToString();
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;
-            s = "Trig(ns)=" + (Hardware.vars.sampleInterval / Hardware.vars.RisFactor * Hardware.vars.TrigPosition).ToString();
+            s = "Trig(ns)=" + (Hardware.vars.sampleInterval * Hardware.vars.TrigPosition / Hardware.vars.RisFactor).ToString();
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;
             s = "TriggerSource";
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;
-            // The inner tests repeat the outer TrigChan value, so only the first inner branch of
-            // each of these two groups can run.
             if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 0)
             {
-                if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 0)
+                if (Hardware.vars.DSOD[ActiveMSO].TrigModeDSO == 0)
                 {
                     if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1)
                         s = "DSO(A1)(" + Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan].ToString() + "mv)";
@@ -410,21 +405,21 @@ namespace MSO1800
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
                     y += Disp.FontText.Height;
                 }
-                else if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 1)
+                else if (Hardware.vars.DSOD[ActiveMSO].TrigModeDSO == 1)
                 {
                     if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1)
-                        s = "DSO(A1) - GE(" + (Hardware.vars.DSOD[ActiveMSO].TrigWidth * Hardware.vars.sampleInterval).ToString() + "ns)";
+                        s = "DSO(A1) - GE(" + Hardware.vars.DSOD[ActiveMSO].TrigWidth.ToString() + "ns)";
                     else
-                        s = "DSO - GE(" + (Hardware.vars.DSOD[ActiveMSO].TrigWidth * Hardware.vars.sampleInterval).ToString() + "ns)";
+                        s = "DSO - GE(" + Hardware.vars.DSOD[ActiveMSO].TrigWidth.ToString() + "ns)";
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
                     y += Disp.FontText.Height;
                 }
-                else if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 2)
+                else if (Hardware.vars.DSOD[ActiveMSO].TrigModeDSO == 2)
                 {
                     if (Hardware.vars.DSOD[ActiveMSO].NumDSOCh > 1)
-                        s = "DSO(A1) - LT(" + (Hardware.vars.DSOD[ActiveMSO].TrigWidth * Hardware.vars.sampleInterval).ToString() + "ns)";
+                        s = "DSO(A1) - LT(" + Hardware.vars.DSOD[ActiveMSO].TrigWidth.ToString() + "ns)";
                     else
-                        s = "DSO - LT(" + (Hardware.vars.DSOD[ActiveMSO].TrigWidth * Hardware.vars.sampleInterval).ToString() + "ns)";
+                        s = "DSO - LT(" + Hardware.vars.DSOD[ActiveMSO].TrigWidth.ToString() + "ns)";
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
                     y += Disp.FontText.Height;
                 }

@@ -574,7 +574,10 @@ namespace MSO1800
             Key(sb, "SL", d.TrigSlope[tc]);
             Key(sb, "TL", CalcOffsetRawValueFromVoltage(t, d.TrigLevel[levelCh] + d.OffsetDbl[levelCh], levelCh, unit));
             Key(sb, "TW", (int)Math.Max(1, Math.Min(BufLen - 1, Math.Round(d.TrigWidth / spacing))));
-            sb.Append(" LAW=").Append(TrigWord(d.TrigLAWord));
+            // The LA word is typed most significant channel first; LAW sends char i = bit i.
+            char[] law = TrigWord(d.TrigLAWord).ToCharArray();
+            Array.Reverse(law);
+            sb.Append(" LAW=").Append(law);
             sb.Append(" SPIW=").Append(TrigWords(d.TrigSpiTrigWords));
             sb.Append(" I2CW=").Append(TrigWords(d.TrigI2CTrigWords));
             Key(sb, "SPIM", d.TrigSPIMode);
@@ -596,7 +599,7 @@ namespace MSO1800
             sb.Append(' ').Append(key).Append('=').Append(value.ToString(Inv));
         }
 
-        // An 8-char trigger word of 0/1/X, char i = bit i; missing or other chars are X.
+        // An 8-char trigger word of 0/1/X as typed; missing or other chars are X.
         private static string TrigWord(string w)
         {
             var c = new char[8];

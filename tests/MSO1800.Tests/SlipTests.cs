@@ -1,0 +1,366 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+using static MSO1800.Tests.MainWindow;
+
+namespace MSO1800.Tests
+{
+    // Places where a job gave a wrong result (slips.md, class A), each checked through the job's own code.
+    public class SlipTests
+    {
+        // A folder of its own: the window writes its settings beside the last file opened.
+        static void InFolder(Action<string> body)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "mso1800-slips");
+            Directory.CreateDirectory(folder);
+            try { body(folder); }
+            finally { Directory.Delete(folder, true); }
+        }
+
+        static byte[] Pixels(Size size, Action<Graphics> draw)
+        {
+            using (var bmp = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    draw(g);
+                }
+                var data = bmp.LockBits(new Rectangle(Point.Empty, size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+                var bytes = new byte[data.Stride * data.Height];
+                Marshal.Copy(data.Scan0, bytes, 0, bytes.Length);
+                bmp.UnlockBits(data);
+                return bytes;
+            }
+        }
+
+        // A7-A12: an .msd file opens back the DSO memory, capture time, trigger colour, fall-time
+        // flag and Holdoff delay it was saved with, and its data counts as valid.
+        [Fact]
+        public void MsdFileOpensBackWhatItSaved()
+        {
+            InFolder(folder =>
+            {
+                string file = Path.Combine(folder, "slips.msd");
+                using (var w = new MainWindow())
+                {
+                    w.Form.GoCap.PerformClick();
+                    Assert.True(w.Capture(1));
+                    w.Form.GoCap.PerformClick();
+                    w.Click("copyDSODataToMemoryToolStripMenuItem");
+                    w.Click("displayDSOMemoryToolStripMenuItem");
+                    var memory = (double[])w.Unit.AnalogVoltageDataMem[0].Clone();
+                    string captureTime = w.Unit.CaptureTime;
+                    var trigColour = Color.FromArgb(255, 10, 200, 30);
+                    w.Form.Setup.SetColor(0, (byte)frmSetup.ColorListDef.Trig, trigColour);
+                    frmDSO.Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFalltime] = true;
+                    var delay = w.Get<ComboBox>("cbTrigDelay");
+                    delay.SelectedIndex = 2;
+                    int trigPosition = w.Vars.TrigPosition;
+                    w.Call("FileSaveBody", file, ".msd", false);
+
+                    Array.Clear(w.Unit.AnalogVoltageDataMem[0], 0, 1000);
+                    w.Form.Setup.SetColor(0, (byte)frmSetup.ColorListDef.Trig, Color.Red);
+                    frmDSO.Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFalltime] = false;
+                    delay.SelectedIndex = 5;
+                    w.Form.FileOpenBody(file);
+
+                    for (int i = 0; i < 1000; i++)
+                        Assert.Equal(memory[i], w.Unit.AnalogVoltageDataMem[0][i], 3);
+                    Assert.NotEqual("", captureTime);
+                    Assert.Equal(captureTime, w.Unit.CaptureTime);
+                    Assert.Equal(trigColour.ToArgb(), w.Form.Setup.GetColor(0, 0, (byte)frmSetup.ColorListDef.Trig).ToArgb());
+                    Assert.True(frmDSO.Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFalltime]);
+                    Assert.Equal(2, delay.SelectedIndex);
+                    Assert.Equal(trigPosition, w.Vars.TrigPosition);
+                    Assert.True(w.Unit.DataValid);
+                }
+            });
+        }
+
+        // A17-A19: the measurements look only at the samples of the range and take the offset out.
+        [Fact]
+        public void MeasurementsUseTheirRangeAndTheOffset()
+        {
+            var m = new frmMeasureSetup();
+            const double offset = 1000;
+            var buf = new double[1024];
+            for (int i = 10; i < 20; i++) buf[i] = offset + (i % 2 == 0 ? -100 : 100);
+            buf[0] = offset - 5000;
+            Assert.Equal(-100, m.GetMin(buf, 10, 20, offset));
+            buf[0] = offset + 5000;
+            Assert.Equal(100, m.GetMax(buf, 10, 20, offset));
+            // Samples 10 to 19 average to the offset.
+            Assert.Equal(0, m.GetMeanV(buf, 10, 19, offset), 6);
+            Assert.Equal(100, m.GetACRMS(buf, 10, 19, offset, -100, 100), 6);
+        }
+
+        // A13, A14: the .fft export labels each value column, and row i holds bin i (kept at [i + 1]).
+        [Fact]
+        public void FftExportLabelsEachColumnAndPairsEachFrequencyWithItsBin()
+        {
+            InFolder(folder =>
+            {
+                string file = Path.Combine(folder, "slips.fft");
+                using (var w = new MainWindow())
+                {
+                    var u = w.Unit;
+                    u.FFTDispFFTBuf[0] = u.FFTDispAvg[0] = true;
+                    u.FFTDispMem[0] = false;
+                    u.FFTMath[0] = 0;
+                    for (int k = 0; k < u.FFTDataRe[0].Length; k++)
+                    {
+                        u.FFTDataRe[0][k] = k;
+                        u.FFTAvgRe[0][k] = 1000 + k;
+                    }
+                    w.Call("FileSaveBodyFFT", file, ".fft");
+
+                    var lines = File.ReadAllLines(file).SkipWhile(l => !l.StartsWith("Index,")).ToArray();
+                    var header = lines[0].Split(',');
+                    Assert.StartsWith("FFT(", header[2]);
+                    Assert.StartsWith("FFT AVG(", header[3]);
+                    Assert.Equal(513, lines.Length);
+                    foreach (int bin in new[] { 0, 1, 511 })
+                    {
+                        var row = lines[bin + 1].Split(',');
+                        Assert.Equal(header.Length, row.Length);
+                        Assert.Equal((bin + 1).ToString(), row[2]);
+                        Assert.Equal((1000 + bin + 1).ToString(), row[3]);
+                    }
+                }
+            });
+        }
+
+        // A15: the FFT cursor readout shows the bin plotted under the cursor ([CurAPos + 1]).
+        [Fact]
+        public void FftCursorReadoutShowsThePlottedBin()
+        {
+            using (var w = new MainWindow())
+            {
+                var u = w.Unit;
+                u.FFTDispFFTBuf[0] = true;
+                u.FFTDispAvg[0] = u.FFTDispMem[0] = false;
+                u.FFTMath[0] = 0;
+                frmDSO.Disp.CurAPos = 100;
+                frmDSO.Disp.CurBPos = 300;
+                var pen = w.Form.Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.hGrid);
+                var size = new Size(300, w.Get<HScrollBar>("hScrollBar1").Top);
+                Func<int, byte[]> readout = bin =>
+                {
+                    Array.Clear(u.FFTDataRe[0], 0, u.FFTDataRe[0].Length);
+                    if (bin >= 0) u.FFTDataRe[0][bin] = 0.5;
+                    return Pixels(size, g => w.Call("DisplayFFTMeasurements", g, frmDSO.Disp.MarginLeft, 0, 0, 0, 0, 1.0, 0, 1.0, "V", 1.0, 0.1, pen, pen, -1.0));
+                };
+                var none = readout(-1);
+                Assert.False(none.SequenceEqual(readout(101)));
+                Assert.True(none.SequenceEqual(readout(100)));
+            }
+        }
+
+        // A16: the linear FFT auto scale fits the largest of the traces shown.
+        [Fact]
+        public void FftAutoScaleFitsTheLargestTraceShown()
+        {
+            using (var w = new MainWindow())
+            {
+                var u = w.Unit;
+                w.Vars.DSOD[0].FFTMode = (int)hwvarType.FFTModeTypes.FFTMag;
+                frmDSO.Disp.FFTVertZoomDex = 0;
+                u.FFTMath[0] = 0;
+                u.FFTDispAvg[0] = false;
+                Array.Clear(u.FFTDataRe[0], 0, u.FFTDataRe[0].Length);
+                Array.Clear(u.FFTMemRe[0], 0, u.FFTMemRe[0].Length);
+                u.FFTDataRe[0][5] = 0.01;
+                u.FFTMemRe[0][5] = 0.3;
+                // 0.3 V over 8 divisions needs 50 mV/div.
+                foreach (bool fftShown in new[] { false, true })
+                {
+                    u.FFTDispFFTBuf[0] = fftShown;
+                    u.FFTDispMem[0] = true;
+                    double fact = 0, mult = 1, vdiv = 0;
+                    string units = "";
+                    w.Form.CalcFFTFactBody(ref fact, 8, ref mult, ref units, ref vdiv, 50, 0);
+                    Assert.Equal(50, vdiv, 9);
+                    Assert.Equal("mV", units);
+                }
+            }
+        }
+
+        // A20, A30: at RIS rates samples are sampleInterval / RisFactor ns apart, in the frequency
+        // readout and in the CSV export.
+        [Fact]
+        public void RisRatesUseTheFractionalSampleSpacing()
+        {
+            InFolder(folder =>
+            {
+                string file = Path.Combine(folder, "slips.csv");
+                using (var w = new MainWindow())
+                {
+                    w.Get<KnobControl.KnobControl>("knobRate").Value = Array.IndexOf(frmDSO.Disp.TimeDivList, 50);
+                    Assert.Equal(10, w.Vars.RisFactor);
+                    w.Call("FileSaveBody", file, ".csv", false);
+                    var lines = File.ReadAllLines(file);
+                    Assert.Contains("Time/Division(ns),50,,,", lines);
+                    Assert.Equal("5.000ns", lines.First(l => l.StartsWith("10,")).Split(',')[1].Trim());
+
+                    // A square wave of period 100 samples is 20 MHz, one of 50 samples 40 MHz.
+                    for (int i = 0; i < frmDSO.Disp.Measurements.Length; i++) frmDSO.Disp.Measurements[i] = false;
+                    frmDSO.Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFreq] = true;
+                    frmDSO.Disp.MeasurementDispRange = 0;
+                    var area = frmDSO.Disp.DataDSOArea;
+                    var pen = w.Form.Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.hGrid);
+                    Func<int, byte[]> readout = period =>
+                    {
+                        for (int i = 0; i < 1024; i++)
+                            w.Unit.AnalogVoltageData[0][i] = w.Unit.OffsetDbl[0] + ((i / (period / 2)) % 2 == 0 ? 0 : 1000);
+                        return Pixels(w.Form.ClientSize, g => w.Form.DisplayDSOGrid(g, area.Left, area.Top, area.Width, area.Height, frmDSO.Disp.HorzZoomFactor, 0, frmDSO.Disp.DivWidth, frmDSO.Disp.DivHeight, pen, pen, pen, Brushes.Black));
+                    };
+                    Assert.False(readout(100).SequenceEqual(readout(50)));
+                }
+            });
+        }
+
+        // A21: auto setup centres a signal whose middle sits above 0 V (the demo A1 sine has 300 mV
+        // DC, which DC coupling passes).
+        [Fact]
+        public void AutoSetupCentresASignalAboveZero()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Click("toolStripCoupleDC");
+                w.Click("btnAutoSetup");
+                Assert.True(Pump(20000, () => !w.Get<bool>("AutoSetupMode")));
+                var trace = w.Unit.AnalogVoltageData[0].Take(1000);
+                double middle = (trace.Max() + trace.Min()) / 2;
+                double step = w.Unit.OffsetList[0][1] - w.Unit.OffsetList[0][0];
+                Assert.InRange(middle, -step, step);
+            }
+        }
+
+        // A2, A6: re-selecting the DSO source keeps a falling pulse-width trigger and its
+        // shortest width (3 samples, list entry 0).
+        [Fact]
+        public void PulseWidthTriggerSurvivesReselectingTheSource()
+        {
+            using (var w = new MainWindow())
+            {
+                var width = w.Get<ComboBox>("cbPulseWidth");
+                w.Click("TrigEdgeFallingWGE");
+                Assert.Equal(0, width.SelectedIndex);
+                Assert.Equal(3 * w.Vars.sampleInterval, w.Unit.TrigWidth);
+                w.Click("TrigSourceLA");
+                w.Click("TrigEdgeFT");
+                w.Click("TrigSourceDSO");
+                Assert.Equal(0, w.Unit.TrigChan);
+                Assert.Equal(1, w.Unit.TrigModeDSO);
+                Assert.Equal(1, w.Unit.TrigSlope[0]);
+                Assert.Equal(0, width.SelectedIndex);
+                Assert.Equal(3 * w.Vars.sampleInterval, w.Unit.TrigWidth);
+            }
+        }
+
+        // A22-A24: entering TDR again shows the VOP list once with the chosen value, and leaving
+        // TDR gives back the pattern generator loop mode.
+        [Fact]
+        public void TdrKeepsItsVopListAndRestoresTheLoopMode()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Vars.DSOD[0].PGLoopMode = (byte)hwvarType.PGLoopModes.PGLoop;
+                var vop = w.Get<ToolStripComboBox>("toolStripComboBoxVOP");
+                w.Click("btnTDR");
+                vop.SelectedIndex = 99 - 58;
+                w.Click("btnTimingDSO");
+                Assert.Equal((byte)hwvarType.PGLoopModes.PGLoop, w.Unit.PGLoopMode);
+                w.Click("btnTDR");
+                Assert.Equal(99, vop.Items.Count);
+                Assert.Equal("58", vop.SelectedItem);
+                Assert.Equal(0.58, w.Unit.TDRVelocityFactor, 9);
+                w.Click("btnTimingDSO");
+            }
+        }
+
+        // A25: inverting LA channel n flips its own character of the trigger word, which is typed
+        // MSB first (channel 0 is the last character).
+        [Fact]
+        public void LaInvertFlipsTheChannelsOwnTriggerCharacter()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Vars.DSOD[0].TrigLAWord = "1XXXXX10";
+                Control<CheckBox>(w.Form.Setup, "Invert1").Checked = true;
+                Assert.Equal("1XXXXX11", w.Unit.TrigLAWord);
+                Control<CheckBox>(w.Form.Setup, "Invert2").Checked = true;
+                Assert.Equal("1XXXXX01", w.Unit.TrigLAWord);
+                Control<CheckBox>(w.Form.Setup, "Invert8").Checked = true;
+                Assert.Equal("0XXXXX01", w.Unit.TrigLAWord);
+            }
+        }
+
+        // A26: the ticks on the horizontal grid lines are sized from the division width.
+        [Fact]
+        public void HorizontalGridTicksFollowTheDivisionWidth()
+        {
+            using (var w = new MainWindow())
+            {
+                Assert.NotEqual(frmDSO.Disp.DivWidth, frmDSO.Disp.DivHeight);
+                var pens = (Pen[][])typeof(frmSetup).GetField("myPenList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(w.Form.Setup);
+                Assert.Equal(frmDSO.Disp.DivWidth / 13.0, pens[0][(int)frmSetup.ColorListDef.hGrid].DashPattern[0], 3);
+            }
+        }
+
+        // A5: printing the entire buffer zoomed 1:2, 1:5 or 1:10 puts page width / zoom points on
+        // each page and enough pages for all 1000 points (the plan is made before the print dialog).
+        [Fact]
+        public void PrintSplitsTheBufferIntoPagesAtEveryZoom()
+        {
+            using (var w = new MainWindow())
+            {
+                foreach (var zoom in new[] { Tuple.Create("Zoom1to2", 2), Tuple.Create("Zoom1to5", 5), Tuple.Create("Zoom1to10", 10) })
+                {
+                    w.Click(zoom.Item1);
+                    int pageWidth = frmDSO.Disp.DataArea.Width - (frmDSO.Disp.MarginLeft + frmDSO.Disp.MarginRight);
+                    Modal(() => w.Click("printToolStripButton"), () =>
+                    {
+                        var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                        if (dialog == null) return false;
+                        dialog.BeginInvoke((Action)(() => dialog.Close()));
+                        return true;
+                    });
+                    Assert.Equal(pageWidth / zoom.Item2, frmDSO.Disp.PrintPointsPerPage);
+                    Assert.True(frmDSO.Disp.PrintNumPages * frmDSO.Disp.PrintPointsPerPage >= 1000);
+                }
+            }
+        }
+
+        // A28: "Window" on the cursor time bars, scrolled to the right end, moves the cursor
+        // instead of throwing. (A27, the A/B + click, needs GetKeyState, which mono lacks.)
+        [Fact]
+        public void CursorWindowItemWorksScrolledToTheEnd()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Click("Zoom1to1");
+                var bar = w.Get<HScrollBar>("hScrollBar1");
+                bar.Value = bar.Maximum - bar.LargeChange + 1;
+                w.Call("hScrollBar1_Scroll", bar, new ScrollEventArgs(ScrollEventType.EndScroll, bar.Value));
+                Assert.True(frmDSO.Disp.ScrollPos + w.Vars.NumDataPointsPerDivision > 1000);
+                foreach (var cursor in new[] { Tuple.Create("contextMenuStripCurATime", "sbTimeCurA"), Tuple.Create("contextMenuStripsbTimeCurB", "sbTimeCurB") })
+                {
+                    var menu = w.Get<ContextMenuStrip>(cursor.Item1);
+                    var window = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Window");
+                    w.Call(cursor.Item1 + "_ItemClicked", menu, new ToolStripItemClickedEventArgs(window));
+                    Assert.Equal(1000, w.Get<ScrollBar>(cursor.Item2).Value);
+                }
+                Assert.Equal(1000, frmDSO.Disp.CurAPos);
+                Assert.Equal(1000, frmDSO.Disp.CurBPos);
+            }
+        }
+    }
+}
