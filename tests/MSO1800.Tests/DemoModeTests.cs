@@ -54,6 +54,21 @@ namespace MSO1800.Tests
         }
 
         [Fact]
+        public void CursorADragsWithTheMouse()
+        {
+            using (var w = new MainWindow())
+            {
+                var area = frmDSO.Disp.DataDSOArea;
+                int x = area.X + (int)((frmDSO.Disp.CurAPos - frmDSO.Disp.ScrollPos) * frmDSO.Disp.HorzZoomFactor);
+                int y = area.Y + area.Height / 4;
+                w.Call("frmDSO_MouseDown", w.Form, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                w.Call("frmDSO_MouseMove", w.Form, new MouseEventArgs(MouseButtons.Left, 0, x + 50, y, 0));
+                w.Call("frmDSO_MouseUp", w.Form, new MouseEventArgs(MouseButtons.Left, 1, x + 50, y, 0));
+                Assert.Equal(x + 50, area.X + (int)((frmDSO.Disp.CurAPos - frmDSO.Disp.ScrollPos) * frmDSO.Disp.HorzZoomFactor), 2.0);
+            }
+        }
+
+        [Fact]
         public void ViewButtonsSwitchTheDisplayMode()
         {
             using (var w = new MainWindow())
