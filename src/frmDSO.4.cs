@@ -352,7 +352,7 @@ namespace MSO1800
             double tmp;
 
             tmp = Height / 1023d;
-            Vert = (int)(RawValue / tmp) + Top;
+            Vert = (int)(RawValue * tmp) + Top;
 
             return Vert;
         }

@@ -69,6 +69,19 @@ namespace MSO1800.Tests
         }
 
         [Fact]
+        public void VoltCursorReadsTheVoltageWhereItIsPlaced()
+        {
+            using (var w = new MainWindow())
+            {
+                // A volt cursor dropped one division above the centre line reads one V/div (500 mV).
+                var area = frmDSO.Disp.DataDSOArea;
+                int y = area.Top + area.Height / 2 - (int)frmDSO.Disp.DivHeight;
+                frmDSO.Disp.CurAVoltsPosDbl = (double)w.Call("CalcRawCursorValueFromScreenPos", area.Top, area.Height, y, 0);
+                Assert.Equal(500, (double)w.Call("CalcVoltageFromRawCursorValue", frmDSO.Disp.CurAVoltsPosDbl, (byte)0, 0), 20.0);
+            }
+        }
+
+        [Fact]
         public void ViewButtonsSwitchTheDisplayMode()
         {
             using (var w = new MainWindow())
