@@ -760,8 +760,11 @@ namespace MSO1800
                     else if (Tdown == true)
                     {
                         frm1.Hardware.vars.TrigPosition = APos;
-                        frm1.Hardware.vars.DSOD[DsoForm.ActiveMSO].HardwareNeedsConfiguringMSO = true;
-                        frm1.Hardware.vars.DSOD[DsoForm.ActiveMSO].DataValid = false;
+                        for (int u = 0; u < frm1.Hardware.vars.TotalMSO; u++)
+                        {
+                            frm1.Hardware.vars.DSOD[u].HardwareNeedsConfiguringMSO = true;
+                            frm1.Hardware.vars.DSOD[u].DataValid = false;
+                        }
                         frm1.RefreshScreen();
                         return;
                     }

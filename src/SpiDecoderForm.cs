@@ -536,10 +536,13 @@ namespace MSO1800
                     else if (tT == true)
                     {
                         MainForm.Hardware.vars.TrigPosition = addr;
-                        // Moving the trigger asks for the hardware to be set up again and marks
-                        // the capture data invalid.
-                        MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].HardwareNeedsConfiguringMSO = true;
-                        MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].DataValid = false;
+                        // The trigger position is shared, so moving it asks for every unit to be
+                        // set up again and marks their capture data invalid.
+                        for (int u = 0; u < MainForm.Hardware.vars.TotalMSO; u++)
+                        {
+                            MainForm.Hardware.vars.DSOD[u].HardwareNeedsConfiguringMSO = true;
+                            MainForm.Hardware.vars.DSOD[u].DataValid = false;
+                        }
                         MainForm.RefreshScreen();
                     }
                     else

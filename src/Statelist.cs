@@ -132,10 +132,13 @@ namespace MSO1800
                     else if (AltState)
                     {
                         DsoForm.Hardware.vars.TrigPosition = line;
-                        // A new trigger position makes the device need reconfiguring and marks the
-                        // captured data as invalid.
-                        DsoForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].HardwareNeedsConfiguringMSO = true;
-                        DsoForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].DataValid = false;
+                        // The trigger position is shared, so a new one makes every unit need
+                        // reconfiguring and marks their captured data as invalid.
+                        for (int u = 0; u < DsoForm.Hardware.vars.TotalMSO; u++)
+                        {
+                            DsoForm.Hardware.vars.DSOD[u].HardwareNeedsConfiguringMSO = true;
+                            DsoForm.Hardware.vars.DSOD[u].DataValid = false;
+                        }
                         DsoForm.RefreshScreen();
                     }
                     else

@@ -833,10 +833,9 @@ namespace MSO1800
 				// Current MSO has just been set up above
 				if (i != ActiveMSO)
 				{
-					// Fills trigger lists for eight MSO slots using this MSO's offset and step.
-					// Only the lower bound uses each slot's own vDiv.
-					Vset = -4 * Hardware.vars.DSOD[i].vDiv[Chan] - Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Chan];
-					smallscale = (4 * Hardware.vars.DSOD[ActiveMSO].vDiv[Chan] / 16);
+					// Fills trigger lists for eight MSO slots, each from that slot's own vDiv and offset.
+					Vset = -4 * Hardware.vars.DSOD[i].vDiv[Chan] - Hardware.vars.DSOD[i].OffsetDbl[Chan];
+					smallscale = (4 * Hardware.vars.DSOD[i].vDiv[Chan] / 16);
 					for (j = 0; j < 33; j++)
 					{
 						Hardware.vars.DSOD[i].TrigLevelList[j] = (Vset + (j * (smallscale)));

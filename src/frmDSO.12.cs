@@ -220,7 +220,7 @@ namespace MSO1800
 
         /// <summary>
         /// Reads the three digits just before the last character as a unit number, e.g. "MSO002]"
-        /// gives 2, clamped to 0..TotalMSO. A string too short or non-numeric yields 0.
+        /// gives 2, clamped to 0..TotalMSO-1. A string too short or non-numeric yields 0.
         /// </summary>
         private int GetUnitNumFromSectionStg(string stg)
         {
@@ -228,8 +228,8 @@ namespace MSO1800
             try
             {
                 t = Convert.ToInt32(stg.Substring(stg.Length - 4, 3));
-                if (t > Hardware.vars.TotalMSO)
-                    t = Hardware.vars.TotalMSO;
+                if (t >= Hardware.vars.TotalMSO)
+                    t = Hardware.vars.TotalMSO - 1;
                 if (t < 0)
                     t = 0;
             }

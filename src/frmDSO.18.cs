@@ -719,8 +719,8 @@ namespace MSO1800
         private void vScrollBarLA_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
         {
             // The new value is divided by SmallChange to give a unit index, then clamped to 0 to
-            // TotalMSO - 1.
-            int ValA = vScrollBarLA.Value - (e.OldValue - e.NewValue);
+            // TotalMSO - 1; the bar then settles on that unit's step.
+            int ValA = e.NewValue;
             if (ValA > 0)
             {
                 ValA = ValA / vScrollBarLA.SmallChange;
@@ -733,9 +733,9 @@ namespace MSO1800
             {
                 ValA = 0;
             }
-            vScrollBarLA.Value = ValA;
+            e.NewValue = ValA * vScrollBarLA.SmallChange;
 
-            Disp.VertScrollPosLA = vScrollBarLA.Value;
+            Disp.VertScrollPosLA = ValA;
 
 
 

@@ -369,8 +369,10 @@ namespace MSO1800
 			label8.Visible = lUser2.Visible = lUser1.Visible = bWriteEEPUser.Visible = false;
 
 
-			// The two branches hide almost the same set of controls. Only the normal-mode branch
-			// also hides the cal buttons and cal data boxes.
+			// Normal mode hides every calibration control. CAL mode shows the first channel's
+			// calibration buttons and result boxes; the second channel's (its tab is removed above),
+			// the 200 MSa V-bit box (its button is hidden below) and the EEPROM buttons, whose
+			// handlers are empty, stay hidden.
 			if(Disp.EnableCalMode == false) // disable cal features in Normal Mode
 			{
 				CalOffsetBoth.Visible = btnCalVbit200.Visible = btnCalibrate200.Visible = btnCalVbit.Visible = 
@@ -386,12 +388,14 @@ namespace MSO1800
 			}
 			else
 			{
-				labelCalCH1.Visible = tbCalVbit10_CH1.Visible = tbCalVbit_CH1.Visible = tbCalVbit200msa_CH1.Visible =
+				labelCalCH1.Visible = tbCalVbit10_CH1.Visible = tbCalVbit_CH1.Visible =
 					tbCalOffset10_CH1.Visible = tbCalOffset_CH1.Visible = btnCalVbit10.Visible = ebSerialNum.Visible = 
-					labelCALSN.Visible = bEraseEPP.Visible = bReadEprom.Visible = bWriteEEP.Visible = bClearStatBoxes.Visible = 
+					labelCALSN.Visible = bClearStatBoxes.Visible = label_offset10_CH1.Visible = true;
+
+				tbCalVbit200msa_CH1.Visible = bEraseEPP.Visible = bReadEprom.Visible = bWriteEEP.Visible = 
 					labelCalCH2.Visible = tbCalOffset10_CH2.Visible = 
 					tbCalVbit10_CH2.Visible = tbCalVbit_CH2.Visible = btnCalVbit10_CH2.Visible = btnCalVbit_CH2.Visible = 
-					btnCalibrate_CH2.Visible = tbCalOffset_CH2.Visible = label_offset10_CH1.Visible = label_offset10_CH2.Visible = false;
+					btnCalibrate_CH2.Visible = tbCalOffset_CH2.Visible = label_offset10_CH2.Visible = false;
 			}
 
 

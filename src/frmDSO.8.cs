@@ -121,18 +121,15 @@ namespace MSO1800
 
 						d = d + Disp.FontText.Height;
 					}
-					// These two labels are drawn at ab, the Period row, although d still advances.
-					// With Period and a width measurement both on, the labels share one row and
-					// the row reserved for them stays empty.
 					if (Disp.Measurements[17])
 					{
-						ggg.DrawString("Width Falling", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ab);
+						ggg.DrawString("Width Falling", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], d);
 
 						d = d + Disp.FontText.Height;
 					}
 					if (Disp.Measurements[18])
 					{
-						ggg.DrawString("Width Rising", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], ab);
+						ggg.DrawString("Width Rising", Disp.FontText, Setup.GetBrush(0, 0, (byte)frmSetup.ColorListDef.Text), da_left[0], d);
 
 						d = d + Disp.FontText.Height;
 					}
@@ -346,9 +343,6 @@ namespace MSO1800
 			{
 				//first grid
 				DisplayDSOGrid(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, Disp.DivWidth, Disp.DivHeight, p, EmphGridPen, OutlinePen, TextBrush);
-				// In overlay and tiled modes each scope draws the active scope's channel 0 data,
-				// and only the pen changes with the scope index a, which also goes to the drawing
-				// routine.
 				for (a = 0; a < Hardware.vars.TotalMSO; a++)  //loop through all DSO MSOs
 				{
 					TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSO);
@@ -359,13 +353,13 @@ namespace MSO1800
 					}
 					//Write the data. data starts at none zero voltage and decrements for rising data.
 					DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-						Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
+						Hardware.vars.DSOD[a].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
 					//now display memory data
 					if (Disp.DispDSOMem)
 					{
 						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOMem);
 						DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-							Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
+							Hardware.vars.DSOD[a].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
 					}
 				}
 				//and the cursors
@@ -388,13 +382,13 @@ namespace MSO1800
 					}
 					//Write the data. data starts at none zero voltage and decrements for rising data.
 					DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-						Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
+						Hardware.vars.DSOD[a].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
 					//now display memory data
 					if (Disp.DispDSOMem)
 					{
 						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOMem);
 						DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-							Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
+							Hardware.vars.DSOD[a].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
 					}
 				}
 			}

@@ -68,7 +68,7 @@ namespace MSO1800
             Pen penCurA = Setup.GetPen(0, UnitNum, 1);
             Pen penCurB = Setup.GetPen(0, UnitNum, 2);
             Pen penPathLA0, penPathLA1, penPathLA2, penPathLA3, penPathLA4, penPathLA5, penPathLA6, penPathLA7;
-            if (Hardware.vars.DSOD[ActiveMSO].DataValid == true)
+            if (Hardware.vars.DSOD[UnitNum].DataValid == true)
             {
                 penPathLA0 = Setup.GetPen(0, UnitNum, 27);
                 penPathLA1 = Setup.GetPen(0, UnitNum, 28);

@@ -35,6 +35,8 @@
 //     code = 512 - mV / (GetVbit * ProbeAttn), rounded and clamped to 0..1023
 // The offset DAC code sent for an offset of OffsetDbl mV is
 //     OF = OffsetCenterVal + (OffsetDbl / ProbeAttn) / (OffsetVBit * VD / 500),  VD = vDiv / ProbeAttn
+// except while an offset calibration runs, when it is the code the calibration holds the channel
+// at (see the Calibration region: its reference signal and how each calibration steps).
 using System;
 using System.Globalization;
 using System.IO.Ports;
@@ -585,7 +587,8 @@ namespace MSO1800
             {
                 double range = d.vDiv[ch] / d.ProbeAttn[ch];
                 double offsetStep = d.OffsetVBit[ch] * range / CalRangeMvPerDiv;
-                double of = Math.Round(d.OffsetCenterVal[ch] + d.OffsetDbl[ch] / d.ProbeAttn[ch] / offsetStep);
+                int calDac = CalOffsetDac(unit, ch);
+                double of = calDac >= 0 ? calDac : Math.Round(d.OffsetCenterVal[ch] + d.OffsetDbl[ch] / d.ProbeAttn[ch] / offsetStep);
                 Key(sb, "VD" + ch, (int)Math.Round(range));
                 Key(sb, "OF" + ch, (int)Math.Max(0, Math.Min(hwvarType.ADCMAX, of)));
                 Key(sb, "CP" + ch, d.ACDCMode[ch]);
@@ -773,32 +776,512 @@ namespace MSO1800
 
         #region Calibration
 
-        public void CalVdivBody(Timer t, int millivolts, int divider, byte ch, int unit)
+        // The calibration reference: the signal at the channel input while the factory calibrations
+        // run. The instrument stand-in's A1 is a 1 kHz sine of 1000 mV amplitude (2000 mV peak to
+        // peak at the ADC, x1 probe, no DC level), and the driver takes that sine as its documented
+        // reference: the offset calibration uses its DC level as 0 V, the V-bit calibration its
+        // peak to peak. A real unit is calibrated against its own reference, with these two
+        // constants set to it.
+        private const double CalRefHz = 1000;
+        private const double CalRefMvPP = 2000;
+
+        private const int CalHeadroomCodes = 40;    // codes a range must leave free at each end of the reference
+        private const int CalGuardCodes = 8;        // codes kept free when the offset step is chosen
+        private const int CalMaxStep = 100;         // largest offset DAC step between measurement points
+        private const int CalFitCaptures = 48;      // captures per point when a record holds less than a cycle
+        private const int CalMaxMoves = 8;          // offset moves allowed to bring the reference off the ADC limits
+        private const int CalTopBottomCodes = 200;  // CalOffsetDacTop/Bottom put 0 V this many codes off mid scale
+
+        // The points of the offset calibration, one per CalStage (the callers start it at 1; 0 when
+        // no offset calibration runs): the offset DAC at the start value, the start value plus and
+        // minus a step, then at the centre those three give.
+        private const byte StageStart = 1, StagePlus = 2, StageMinus = 3, StageCheck = 4;
+
+        // One offset calibration in progress: CalVdivBody starts it, CalBody / CalBody200 step it
+        // once per capture.
+        private sealed class OffsetCalRun
         {
-            if (!Found(unit)) return;
+            public bool Fast;               // 200 MSa/s path (sample interval 5 ns): the *200 fields
+            public bool Div10;              // /10 input path: the *Div10 fields
+            public byte[] Chans;            // the channels calibrated, all measured on each capture
+            public int Millivolts, Divisions;
+            public int Window;              // samples holding whole reference cycles; 0: the record holds less than one
+            public double Shrink;           // Window 0: a record's mean over its sine, sin(h)/h, h = half its phase span
+            public double SlopeScale;       // Window 0: slope (codes per sample) to the mean's units
+            public int PerPoint;            // captures per measurement point
+            public int Taken;               // captures folded into the current point
+            public DateTime Last;           // capture time of the last capture folded in
+            public int Step;                // offset DAC step of the plus and minus points
+            public int Moves;
+            public readonly int[] Start = new int[MaxCh];       // DAC code of the start point
+            public readonly int[] Check = new int[MaxCh];       // DAC code of the check point
+            public readonly double[] K = new double[MaxCh];     // codes per DAC step (a higher DAC code gives a lower code)
+            public readonly double[] Lo = new double[MaxCh], Hi = new double[MaxCh], Sum = new double[MaxCh];
+            public readonly int[] N = new int[MaxCh];
+            // Window 0: sums of the circle fit over the captures (y mean level, r = y^2 + slope^2)
+            public readonly double[] Sy = new double[MaxCh], Syy = new double[MaxCh], Sr = new double[MaxCh], Syr = new double[MaxCh];
+            public readonly int[] M = new int[MaxCh];
+            public readonly double[,] Code = new double[MaxCh, StageCheck + 1];   // 0 V code measured at each point
         }
 
-        public void CalBody(Timer t, byte ch, int unit)
-        {
-            if (!Found(unit)) return;
-        }
+        private const int MaxCh = (int)hwvarType.Defines.MaxDSOChan;
+        private readonly OffsetCalRun[] offsetCal = new OffsetCalRun[MaxUnits];
 
-        public void CalBody200(Timer t, int unit)
+        /// <summary>
+        /// Prepares the channel for the calibration step the caller has set up (flags, sample
+        /// interval, coupling, CalStage). millivolts is the calibration reference's peak to peak
+        /// (2000: CalRefMvPP) and millivolts / divisions the V/div asked for. The channel goes to
+        /// a range of the input path being calibrated (up to 250 mV/div at the ADC, or above it for
+        /// the …Div10 calibrations) at which the reference stays CalHeadroomCodes off both ADC
+        /// limits: the range it has if that one qualifies, else the qualifying range nearest the
+        /// one asked for (the path's largest when none does). The V/div knob follows.
+        /// For an offset calibration it also starts the run: the channel (every channel of the
+        /// unit on the 200 MSa/s path and for Cal Offset both) is held at the offset DAC code the
+        /// path's calibration gives for 0 V, with CalStage at the first point.
+        /// </summary>
+        public void CalVdivBody(Timer t, int millivolts, int divisions, byte ch, int unit)
         {
             if (!Found(unit)) return;
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            bool fast = vars.sampleInterval <= FastSampleInterval;
+            bool offset = d.CalibrateDSOOffset || d.CalibrateDSOOffsetDiv10;
+            if (!offset)
+            {
+                // V-bit calibration: only the range. vbit200 belongs to the 200 MSa/s path.
+                bool vbitDiv10 = d.CalibrateDSOVBitDiv10 && !d.CalibrateDSOVBit && !d.CalibrateDSOVBit200;
+                if (d.CalibrateDSOVBit || d.CalibrateDSOVBitDiv10 || d.CalibrateDSOVBit200)
+                    SetCalRange(unit, ch, millivolts, divisions, d.CalibrateDSOVBit200 && !d.CalibrateDSOVBit, vbitDiv10);
+                return;
+            }
+
+            var run = new OffsetCalRun { Fast = fast, Div10 = d.CalibrateDSOOffsetDiv10, Millivolts = millivolts, Divisions = divisions };
+            bool all = fast || d.CalibrateDSOOffsetBothStage1 || d.CalibrateDSOOffsetBothDiv10;
+            run.Chans = new byte[all ? d.NumDSOCh : 1];
+            for (int i = 0; i < run.Chans.Length; i++)
+                run.Chans[i] = all ? (byte)i : ch;
+
+            // Whole reference cycles in the record give the 0 V code as their mean. A shorter record
+            // is a piece of the sine, DC + A sin(phase): its mean level y and its least-squares slope
+            // (scaled to the same units, a quarter cycle ahead) give a point y, q on a circle round
+            // (DC, 0). The centre is fitted over several captures, each at another phase of the
+            // reference (the captures are forced). The mean over the piece and the slope shrink
+            // the sine by sin(h)/h and 3(sin h - h cos h)/h^3 (h half the piece's phase span); the
+            // slope is scaled so that both shrink alike and the points stay on a circle.
+            double dt = Math.Max(1, vars.sampleInterval) / (double)Math.Max(1, vars.RisFactor);
+            double perCycle = 1e9 / CalRefHz / dt;
+            int cycles = (int)(BufLen / perCycle);
+            run.Window = cycles >= 1 ? (int)Math.Min(BufLen, Math.Round(cycles * perCycle)) : 0;
+            run.PerPoint = cycles >= 1 ? 1 : CalFitCaptures;
+            double w = 2 * Math.PI / perCycle, h = w * BufLen / 2;
+            run.Shrink = Math.Sin(h) / h;
+            run.SlopeScale = run.Shrink / (w * 3 * (Math.Sin(h) - h * Math.Cos(h)) / (h * h * h));
+
+            foreach (byte c in run.Chans)
+            {
+                d.ACDCMode[c] = (byte)hwvarType.byteDefines.COUPLE_DC;
+                SetCalRange(unit, c, millivolts, divisions, run.Fast, run.Div10);
+                double vbit = VbitOf(ref d, run.Fast, run.Div10)[c], step = OffsetVBitOf(ref d, run.Fast, run.Div10)[c];
+                run.K[c] = vbit > 0 && step > 0 ? step / vbit : 7.8125 / DefaultVbit;
+                run.Start[c] = ClampDac(CentreOf(ref d, run.Fast, run.Div10)[c]);
+            }
+            offsetCal[unit] = run;
+            SetPoint(run, unit, StageStart);
+            ShowCalProgress(run, unit);
         }
 
         /// <summary>
-        /// One mV-per-code reading (referred to 500 mV/div, like vbit) for the calibration in
-        /// progress. Without a measurement it is the value being calibrated, so the caller's
-        /// running mean keeps it.
+        /// One step of the offset calibration per capture (sample intervals above 5 ns): the
+        /// capture is folded into the current point and, when the point is complete, the next
+        /// point is set up, until the check point gives the result; see OffsetCalStep.
+        /// </summary>
+        public void CalBody(Timer t, byte ch, int unit)
+        {
+            if (!Found(unit)) return;
+            OffsetCalStep(t, ch, false, unit);
+        }
+
+        /// <summary>
+        /// CalBody for the 200 MSa/s path: every channel of the unit, results in the *200 fields
+        /// and tbCalData200.
+        /// </summary>
+        public void CalBody200(Timer t, int unit)
+        {
+            if (!Found(unit)) return;
+            OffsetCalStep(t, vars.DSOD[unit].ActiveCh, true, unit);
+        }
+
+        /// <summary>
+        /// Offset calibration, one capture per call. Points (CalStage): the offset DAC at the
+        /// path's current centre, that plus and minus a step as large as the reference's headroom
+        /// allows, then at the centre those three give; each point measures the code of 0 V (the
+        /// reference's DC level). The slope gives the codes per DAC step, the check point the
+        /// DAC code that puts 0 V at code 512. Results: OffsetCenterVal*, OffsetVBit* (mV per DAC
+        /// step referred to 500 mV/div: codes per step times the code size in use, so run the
+        /// V-bit calibration first), CalOffsetDacCenter/Top/Bottom (0 V at 512, 312, 712) and
+        /// OffsetDacVal*, shown in tbCalOffset_CHn / tbCalOffset10_CHn / tbCalData200 with the
+        /// progress in tbCalData / tbCalData200. While it runs the configuration sends the held
+        /// DAC code (CalOffsetDac); each step re-arms with GO and forces the capture. At the end
+        /// (or when the reference cannot be measured) the flags and CalStage are cleared, except
+        /// that Cal Offset both goes on with the /10 path before that.
+        /// </summary>
+        private void OffsetCalStep(Timer t, byte ch, bool fast, int unit)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            OffsetCalRun run = offsetCal[unit];
+            if (run == null || run.Fast != fast || run.Div10 != d.CalibrateDSOOffsetDiv10)
+            {
+                // Not started by CalVdivBody: start now; this capture was not taken for it.
+                CalVdivBody(t, (int)CalRefMvPP, fast ? 5 : 10, ch, unit);
+                ReArm(t, unit);
+                return;
+            }
+            if (d.CaptureTimeDT != run.Last)
+            {
+                run.Last = d.CaptureTimeDT;
+                foreach (byte c in run.Chans)
+                    Fold(run, d.AnalogData[c], c);
+                if (++run.Taken >= run.PerPoint && !NextPoint(t, run, ch, unit))
+                    return;
+                ShowCalProgress(offsetCal[unit], unit);     // Cal Offset both may have started the /10 run
+            }
+            ReArm(t, unit);
+        }
+
+        private static void Fold(OffsetCalRun run, ushort[] data, byte c)
+        {
+            int n = run.Window > 0 ? run.Window : BufLen;
+            double lo = run.N[c] == 0 ? double.MaxValue : run.Lo[c], hi = run.N[c] == 0 ? double.MinValue : run.Hi[c], sum = 0;
+            for (int i = 0; i < n; i++)
+            {
+                lo = Math.Min(lo, data[i]);
+                hi = Math.Max(hi, data[i]);
+                sum += data[i];
+            }
+            run.Lo[c] = lo;
+            run.Hi[c] = hi;
+            run.Sum[c] += sum;
+            run.N[c] += n;
+            if (run.Window > 0) return;
+
+            double mid = (n - 1) / 2.0, y = sum / n, sxy = 0, sxx = 0;
+            for (int i = 0; i < n; i++)
+            {
+                sxy += (i - mid) * (data[i] - y);
+                sxx += (i - mid) * (i - mid);
+            }
+            double q = sxy / sxx * run.SlopeScale, r = y * y + q * q;
+            run.Sy[c] += y;
+            run.Syy[c] += y * y;
+            run.Sr[c] += r;
+            run.Syr[c] += y * r;
+            run.M[c]++;
+        }
+
+        // The code of 0 V at the point just completed, and the codes of the reference's trough
+        // and crest (lo, hi); NaN when the captures' phases hardly differ (not forced).
+        private static double ZeroCode(OffsetCalRun run, byte c, out double lo, out double hi)
+        {
+            lo = run.Lo[c];
+            hi = run.Hi[c];
+            if (run.Window > 0) return run.Sum[c] / run.N[c];
+            // Least squares of r = 2 DC y + (A^2 - DC^2) over the captures.
+            int m = run.M[c];
+            double spread = m * run.Syy[c] - run.Sy[c] * run.Sy[c];
+            if (!(spread > m * m)) return double.NaN;
+            double dc = (m * run.Syr[c] - run.Sy[c] * run.Sr[c]) / (2 * spread);
+            double radius = Math.Sqrt(Math.Max(0, (run.Sr[c] - 2 * dc * run.Sy[c]) / m + dc * dc));
+            lo = dc - radius / run.Shrink;
+            hi = dc + radius / run.Shrink;
+            return dc;
+        }
+
+        private static double ZeroCode(OffsetCalRun run, byte c)
+        {
+            double lo, hi;
+            return ZeroCode(run, c, out lo, out hi);
+        }
+
+        private static bool Clipped(OffsetCalRun run, byte c)
+        {
+            return run.Lo[c] <= 0 || run.Hi[c] >= hwvarType.ADCMAX;
+        }
+
+        // Evaluates the point just completed and sets up the next; false when the run has ended.
+        private bool NextPoint(Timer t, OffsetCalRun run, byte ch, int unit)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            byte stage = d.CalStage;
+            bool clipped = false;
+            foreach (byte c in run.Chans)
+                clipped |= Clipped(run, c);
+
+            if (stage == StagePlus || stage == StageMinus)
+            {
+                if (clipped)
+                {
+                    // The step took the reference onto an ADC limit: a smaller one.
+                    run.Step /= 2;
+                    if (run.Step < 2) return EndOffsetCal(run, unit, "no room to step the offset DAC");
+                    SetPoint(run, unit, StagePlus);
+                    return true;
+                }
+                foreach (byte c in run.Chans)
+                    if (double.IsNaN(run.Code[c, stage] = ZeroCode(run, c))) return EndOffsetCal(run, unit, NotForced);
+                if (stage == StagePlus)
+                {
+                    SetPoint(run, unit, StageMinus);
+                    return true;
+                }
+                foreach (byte c in run.Chans)
+                {
+                    double k = (run.Code[c, StageMinus] - run.Code[c, StagePlus]) / (2.0 * run.Step);
+                    if (!(k > 0.05)) return EndOffsetCal(run, unit, "the offset DAC does not move CH" + (c + 1));
+                    run.K[c] = k;
+                    double atStart = (run.Code[c, StageStart] + run.Code[c, StagePlus] + run.Code[c, StageMinus]) / 3;
+                    run.Check[c] = ClampDac(run.Start[c] + (atStart - RawZero) / k);
+                }
+                SetPoint(run, unit, StageCheck);
+                return true;
+            }
+
+            if (stage == StageCheck)
+            {
+                if (clipped) return EndOffsetCal(run, unit, "the reference reaches the ADC limits");
+                foreach (byte c in run.Chans)
+                    if (double.IsNaN(run.Code[c, StageCheck] = ZeroCode(run, c))) return EndOffsetCal(run, unit, NotForced);
+                foreach (byte c in run.Chans)
+                    CommitOffsetCal(t, run, c, unit);
+                if (!run.Fast && !run.Div10 && d.CalibrateDSOOffsetBothStage1)
+                {
+                    // Cal Offset both: the /10 input path follows, on the same channels.
+                    d.CalibrateDSOOffsetBothStage1 = false;
+                    d.CalibrateDSOOffsetBothDiv10 = true;
+                    d.CalibrateDSOOffset = false;
+                    d.CalibrateDSOOffsetDiv10 = true;
+                    d.CalStage = StageStart;
+                    CalVdivBody(t, run.Millivolts, run.Divisions, ch, unit);
+                    return true;
+                }
+                return EndOffsetCal(run, unit, null);
+            }
+
+            // StageStart (or a CalStage changed from outside): the reference must be clear of both
+            // ADC limits before the step can be chosen.
+            bool moved = false;
+            foreach (byte c in run.Chans)
+            {
+                bool low = run.Lo[c] <= 0, high = run.Hi[c] >= hwvarType.ADCMAX;
+                if (low && high) return EndOffsetCal(run, unit, "the reference does not fit the ADC range");
+                if (low || high)
+                {
+                    // Codes at 1023 are below the range: a higher DAC code raises the trace.
+                    int move = (int)Math.Max(1, Math.Ceiling(CalHeadroomCodes / run.K[c]));
+                    run.Start[c] = ClampDac(run.Start[c] + (high ? move : -move));
+                    moved = true;
+                }
+            }
+            if (moved)
+            {
+                if (++run.Moves > CalMaxMoves) return EndOffsetCal(run, unit, "the reference stays on the ADC limits");
+                SetPoint(run, unit, StageStart);
+                return true;
+            }
+            int step = CalMaxStep;
+            foreach (byte c in run.Chans)
+            {
+                double lo, hi;
+                if (double.IsNaN(run.Code[c, StageStart] = ZeroCode(run, c, out lo, out hi))) return EndOffsetCal(run, unit, NotForced);
+                double room = Math.Min(lo, hwvarType.ADCMAX - hi) - CalGuardCodes;
+                step = Math.Min(step, (int)Math.Floor(room / run.K[c]));
+            }
+            if (step < 2) return EndOffsetCal(run, unit, "no room to step the offset DAC");
+            run.Step = step;
+            SetPoint(run, unit, StagePlus);
+            return true;
+        }
+
+        private const string NotForced = "the captures do not differ in phase";
+
+        // Sets CalStage and the DAC code of each channel for the point, and clears the point's sums.
+        private void SetPoint(OffsetCalRun run, int unit, byte stage)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            d.CalStage = stage;
+            run.Taken = 0;
+            foreach (byte c in run.Chans)
+            {
+                int dac = stage == StagePlus ? run.Start[c] + run.Step
+                    : stage == StageMinus ? run.Start[c] - run.Step
+                    : stage == StageCheck ? run.Check[c] : run.Start[c];
+                (run.Fast ? d.OffsetDacVal200 : d.OffsetDacVal)[c] = ClampDac(dac);
+                run.N[c] = run.M[c] = 0;
+                run.Sum[c] = run.Sy[c] = run.Syy[c] = run.Sr[c] = run.Syr[c] = 0;
+            }
+            d.HardwareNeedsConfiguringMSO = true;
+        }
+
+        // Stores the channel's result from the check point.
+        private void CommitOffsetCal(Timer t, OffsetCalRun run, byte c, int unit)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            double k = run.K[c];
+            ushort centre = ClampDac(run.Check[c] + (run.Code[c, StageCheck] - RawZero) / k);
+            double zeroAt = run.Code[c, StageCheck] - k * (centre - run.Check[c]);
+            double range = d.vDiv[c] / d.ProbeAttn[c];
+            double mvPerStep = k * GetVbit(t, c, unit) * CalRangeMvPerDiv / range;
+            ushort top = ClampDac(centre + CalTopBottomCodes / k), bottom = ClampDac(centre - CalTopBottomCodes / k);
+
+            CentreOf(ref d, run.Fast, run.Div10)[c] = centre;
+            OffsetVBitOf(ref d, run.Fast, run.Div10)[c] = mvPerStep;
+            (run.Fast ? d.OffsetDacVal200 : d.OffsetDacVal)[c] = centre;
+            if (!run.Div10)
+            {
+                (run.Fast ? d.CalOffsetDacCenter200 : d.CalOffsetDacCenter)[c] = centre;
+                (run.Fast ? d.CalOffsetDacTop200 : d.CalOffsetDacTop)[c] = top;
+                (run.Fast ? d.CalOffsetDacBottom200 : d.CalOffsetDacBottom)[c] = bottom;
+            }
+            if (frm1 == null || unit != frmDSO.ActiveMSO) return;
+            string text = string.Format("{0}  {1:F3} mV/step  (0 V at {2:F1})", centre, mvPerStep, zeroAt);
+            if (run.Fast)
+                frm1.tbCalData200.Text = (c == run.Chans[0] ? "200 MSa/s" : frm1.tbCalData200.Text) + "  CH" + (c + 1) + ": " + text;
+            else if (run.Div10)
+                (c == 0 ? frm1.tbCalOffset10_CH1 : frm1.tbCalOffset10_CH2).Text = text;
+            else
+                (c == 0 ? frm1.tbCalOffset_CH1 : frm1.tbCalOffset_CH2).Text = text;
+        }
+
+        // Ends the run, done (why null) or not; the channels go back to the offset their
+        // calibration gives at the next configuration.
+        private bool EndOffsetCal(OffsetCalRun run, int unit, string why)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            d.CalibrateDSOOffset = d.CalibrateDSOOffsetDiv10 = false;
+            d.CalibrateDSOOffsetBothStage1 = d.CalibrateDSOOffsetBothDiv10 = false;
+            d.CalStage = 0;
+            d.HardwareNeedsConfiguringMSO = true;
+            offsetCal[unit] = null;
+            if (frm1 != null && unit == frmDSO.ActiveMSO)
+            {
+                string text = why == null ? "Offset calibration done" : "Offset calibration stopped: " + why;
+                if (run.Fast) frm1.tbCalData200.Text = why == null ? frm1.tbCalData200.Text : text;
+                else frm1.tbCalData.Text = text;
+            }
+            return false;
+        }
+
+        private void ShowCalProgress(OffsetCalRun run, int unit)
+        {
+            if (frm1 == null || unit != frmDSO.ActiveMSO) return;
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            var sb = new StringBuilder(run.Fast ? "Offset 200 MSa/s" : run.Div10 ? "Offset /10" : "Offset");
+            sb.Append(" point ").Append(d.CalStage).Append("/").Append(StageCheck).Append(':');
+            foreach (byte c in run.Chans)
+                sb.Append(" CH").Append(c + 1).Append(" DAC ").Append((run.Fast ? d.OffsetDacVal200 : d.OffsetDacVal)[c]);
+            if (run.PerPoint > 1)
+                sb.Append(", capture ").Append(run.Taken + 1).Append('/').Append(run.PerPoint);
+            (run.Fast ? frm1.tbCalData200 : frm1.tbCalData).Text = sb.ToString();
+        }
+
+        // Next capture of a calibration step: GO (which sends the flagged configuration and arms
+        // every unit), then forced, so it comes at once and at any phase of the reference. While
+        // capture still runs (capture modes other than single) the capture loop re-arms instead.
+        private void ReArm(Timer t, int unit)
+        {
+            if (frm1 == null || vars.GoStat != 0) return;
+            frm1.GoCap.PerformClick();
+            if (vars.GoStat != 1) return;
+            vars.ForceCaptureCalled = 1;
+            ForceCaptureForAutoMode(vars.serialPort1[unit], t, vars.DSOD[unit].HardwareStatus, vars.DSOD[unit].DSOCtlBase, unit);
+        }
+
+        // The offset DAC code a running offset calibration holds the channel at (OffsetDacVal, or
+        // OffsetDacVal200 on the 200 MSa/s path), or -1. A calibration stopped by clearing its
+        // flags holds nothing.
+        private int CalOffsetDac(int unit, byte ch)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            OffsetCalRun run = offsetCal[unit];
+            if (run == null || !(d.CalibrateDSOOffset || d.CalibrateDSOOffsetDiv10) || Array.IndexOf(run.Chans, ch) < 0)
+                return -1;
+            return (run.Fast ? d.OffsetDacVal200 : d.OffsetDacVal)[ch];
+        }
+
+        // The range rule of CalVdivBody, for one channel.
+        private void SetCalRange(int unit, byte ch, int millivolts, int divisions, bool fast, bool div10)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            double vbit = VbitOf(ref d, fast, div10)[ch];
+            if (!(vbit > 0)) vbit = DefaultVbit;
+            int attn = d.ProbeAttn[ch];
+            double now = d.vDiv[ch] / attn, want = millivolts / (double)Math.Max(1, divisions);
+            Func<double, bool> qualifies = r => (r > Div10AboveMvPerDiv) == div10
+                && millivolts / (vbit * r / CalRangeMvPerDiv) <= hwvarType.ADCMAX + 1 - 2 * CalHeadroomCodes;
+            if (qualifies(now)) return;
+            double best = 0;
+            for (int i = 0; i <= (int)hwvarType.Defines.NumVDivs; i++)
+            {
+                double r = 50 * (i + 1);    // the ranges at the ADC, 50..500 mV/div
+                if (qualifies(r) && (best == 0 || Math.Abs(r - want) < Math.Abs(best - want)))
+                    best = r;
+            }
+            if (best == 0) best = div10 ? 50 * ((int)hwvarType.Defines.NumVDivs + 1) : Div10AboveMvPerDiv;
+            double vdiv = best * attn;
+            if (frm1 != null && unit == frmDSO.ActiveMSO)
+            {
+                // Through the knob, as a user would turn it: it shows the range and re-scales the
+                // offset and trigger knobs.
+                KnobControl.KnobControl knob = frm1.GetVDivKnob(ch);
+                for (int i = 0; i <= (int)hwvarType.Defines.NumVDivs; i++)
+                    if (d.VDivList[ch][i] == vdiv && knob.Value != i) knob.Value = i;
+            }
+            d.vDiv[ch] = vdiv;
+            d.HardwareNeedsConfiguringMSO = true;
+        }
+
+        private static ushort ClampDac(double code)
+        {
+            return (ushort)Math.Max(0, Math.Min(hwvarType.ADCMAX, Math.Round(code)));
+        }
+
+        private static ushort[] CentreOf(ref hwvarType.MSO_1800_TYPE d, bool fast, bool div10)
+        {
+            return fast ? (div10 ? d.OffsetCenterVal200Div10 : d.OffsetCenterVal200) : (div10 ? d.OffsetCenterValDiv10 : d.OffsetCenterVal);
+        }
+
+        private static double[] OffsetVBitOf(ref hwvarType.MSO_1800_TYPE d, bool fast, bool div10)
+        {
+            return fast ? (div10 ? d.OffsetVBit200Div10 : d.OffsetVBit200) : (div10 ? d.OffsetVBitDiv10 : d.OffsetVBit);
+        }
+
+        private static double[] VbitOf(ref hwvarType.MSO_1800_TYPE d, bool fast, bool div10)
+        {
+            return fast ? (div10 ? d.vbit200Div10 : d.vbit200) : (div10 ? d.vbitDiv10 : d.vbit);
+        }
+
+        /// <summary>
+        /// One mV-per-code reading (referred to 500 mV/div, like vbit) for the V-bit calibration
+        /// in progress, from the current capture: the reference's peak to peak (CalRefMvPP) over
+        /// the capture's peak-to-peak codes at the channel's range. The record must hold half a
+        /// reference cycle with the crest and the trough in it, as the callers' set-up gives (500
+        /// ns samples, triggered at the zero crossing at sample 500). A capture too short or too
+        /// small to read, or reaching an ADC limit, gives no reading: the value being calibrated
+        /// is returned, so the caller's running mean keeps it.
         /// </summary>
         public double CalVBit(byte ch, int unit)
         {
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
-            if (d.CalibrateDSOVBitDiv10) return d.vbitDiv10[ch];
-            if (d.CalibrateDSOVBit200) return d.vbit200[ch];
-            return d.vbit[ch];
+            double current = d.CalibrateDSOVBitDiv10 ? d.vbitDiv10[ch] : d.CalibrateDSOVBit200 ? d.vbit200[ch] : d.vbit[ch];
+            double dt = Math.Max(1, vars.sampleInterval) / (double)Math.Max(1, vars.RisFactor);
+            int lo = (int)hwvarType.ADCMAX, hi = 0;
+            for (int i = 0; i < BufLen; i++)
+            {
+                lo = Math.Min(lo, d.AnalogData[ch][i]);
+                hi = Math.Max(hi, d.AnalogData[ch][i]);
+            }
+            double range = d.vDiv[ch] / d.ProbeAttn[ch];
+            if (BufLen * dt * 1e-9 * CalRefHz < 0.5 || lo <= 0 || hi >= hwvarType.ADCMAX || hi - lo < 16 || !(range > 0))
+                return current;
+            return CalRefMvPP / (hi - lo) * CalRangeMvPerDiv / range;
         }
 
         #endregion
