@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static MSO1800.Tests.MainWindow;
@@ -16,65 +15,17 @@ namespace MSO1800.Tests
     {
         const double TrueVbit = 4.35, TrueVbitDiv10 = 4.20, TrueCentre = 530, TrueOffsetVBit = 7.9;
 
-        // The main window as "MSO1800.exe CAL" starts it. frmDSO_Load turns the CAL option into
-        // Disp.EnableCalMode = true; the constructor clears that field, so it is set between construction and
-        // Show, which runs Load.
-        sealed class CalWindow : IDisposable
+        // The main window as "MSO1800.exe CAL" starts it.
+        static MainWindow CalWindow()
         {
-            public readonly frmDSO Form;
-            bool closed;
+            return new MainWindow(calMode: true);
+        }
 
-            public CalWindow()
-            {
-                DeleteSettings();
-                Form = new frmDSO();
-                frmDSO.Disp.EnableCalMode = true;
-                Form.Show();
-                Pump(100);
-            }
-
-            public hwvarType Vars { get { return Form.Hardware.vars; } }
-            public hwvarType.MSO_1800_TYPE Unit { get { return Form.Hardware.vars.DSOD[0]; } }
-
-            public T Get<T>(string name)
-            {
-                return (T)typeof(frmDSO).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
-            }
-
-            public void Click(string button)
-            {
-                Get<Button>(button).PerformClick();
-            }
-
-            // caldata.ini as frmDSO_FormClosing names it: the folder of FilePath, '\\', caldata.ini (without
-            // MONO_IOMAP a file of that name beside the folder).
-            public string CalData { get { return new FileInfo(Get<string>("FilePath")).DirectoryName + "\\caldata.ini"; } }
-
-            // The window closes as the user closes it, which writes caldata.ini.
-            public void Close()
-            {
-                if (closed) return;
-                closed = true;
-                if (Vars.GoStat == 1) Form.GoCap.PerformClick();
-                frmDSO.timer1.Stop();
-                Form.Close();
-                Form.Dispose();
-                Pump(50);
-                frmDSO.Disp.EnableCalMode = false;
-                DeleteSettings();
-            }
-
-            public void Dispose()
-            {
-                Close();
-            }
-
-            static void DeleteSettings()
-            {
-                foreach (var folder in new[] { Application.StartupPath, Path.GetDirectoryName(Application.CommonAppDataPath) })
-                    foreach (var name in new[] { "MSO.ini", "MSO_Settings.msd" })
-                        File.Delete(folder + "\\" + name);
-            }
+        // caldata.ini as frmDSO_FormClosing names it: the folder of FilePath, '\\', caldata.ini (without
+        // MONO_IOMAP a file of that name beside the folder).
+        static string CalData(MainWindow w)
+        {
+            return new FileInfo(w.Get<string>("FilePath")).DirectoryName + "\\caldata.ini";
         }
 
         static bool OffsetCalibrating(hwvarType.MSO_1800_TYPE u)
@@ -94,7 +45,7 @@ namespace MSO1800.Tests
         [Fact]
         public void CalModeShowsTheCalibrationButtonsAndResultBoxes()
         {
-            using (var w = new CalWindow())
+            using (var w = CalWindow())
             {
                 foreach (var name in new[] { "btnCalibrate", "btnCalibrate200", "CalOffsetBoth", "btnCalVbit", "btnCalVbit10", "btnCalibrateStop" })
                     Assert.True(w.Get<Button>(name).Visible, name);
@@ -110,9 +61,9 @@ namespace MSO1800.Tests
             {
                 string calData;
                 double vbit, vbitDiv10;
-                using (var w = new CalWindow())
+                using (var w = CalWindow())
                 {
-                    calData = w.CalData;
+                    calData = CalData(w);
                     File.Delete(calData);
 
                     // Cal VBit is set up at 500 mV/div; vbit is the gain up to 250 mV/div at the ADC, where the
@@ -149,9 +100,9 @@ namespace MSO1800.Tests
             {
                 string calData;
                 hwvarType.MSO_1800_TYPE u;
-                using (var w = new CalWindow())
+                using (var w = CalWindow())
                 {
-                    calData = w.CalData;
+                    calData = CalData(w);
                     File.Delete(calData);
 
                     w.Click("btnCalibrate");
@@ -198,9 +149,9 @@ namespace MSO1800.Tests
             {
                 string calData;
                 hwvarType.MSO_1800_TYPE u;
-                using (var w = new CalWindow())
+                using (var w = CalWindow())
                 {
-                    calData = w.CalData;
+                    calData = CalData(w);
                     File.Delete(calData);
 
                     w.Click("btnCalibrate200");
@@ -225,7 +176,7 @@ namespace MSO1800.Tests
         public void CalibrateStopEndsTheRunAndReleasesTheOffsetDac()
         {
             using (new Instrument())
-            using (var w = new CalWindow())
+            using (var w = CalWindow())
             {
                 w.Click("btnCalibrate200");
                 Assert.True(Pump(10000, () => w.Get<TextBox>("tbCalData200").Text.Contains("capture 3/")));

@@ -15,10 +15,13 @@ namespace MSO1800.Tests
     {
         public readonly frmDSO Form;
 
-        public MainWindow()
+        // calMode: as "MSO1800.exe CAL" starts it. Load turns that option into Disp.EnableCalMode, which the
+        // constructor clears, so it is set between the two.
+        public MainWindow(bool calMode = false)
         {
             DeleteSettings();
             Form = new frmDSO();
+            frmDSO.Disp.EnableCalMode = calMode;
             Form.Show();
             Pump(100);
         }
@@ -36,9 +39,11 @@ namespace MSO1800.Tests
             return typeof(frmDSO).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
         }
 
-        public void Click(string toolStripItem)
+        public void Click(string control)
         {
-            Get<ToolStripItem>(toolStripItem).PerformClick();
+            var item = Get<object>(control);
+            if (item is Button) ((Button)item).PerformClick();
+            else ((ToolStripItem)item).PerformClick();
             Pump(50);
         }
 
