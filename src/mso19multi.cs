@@ -216,11 +216,7 @@ namespace MSO1800
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             double range = d.vDiv[ch] / d.ProbeAttn[ch];
             bool div10 = range > Div10AboveMvPerDiv;
-            double cal;
-            if (vars.sampleInterval <= FastSampleInterval)
-                cal = div10 ? d.vbit200Div10[ch] : d.vbit200[ch];
-            else
-                cal = div10 ? d.vbitDiv10[ch] : d.vbit[ch];
+            double cal = VbitOf(ref d, vars.sampleInterval <= FastSampleInterval, div10)[ch];
             if (!(cal > 0))
                 cal = DefaultVbit;
             return cal * range / CalRangeMvPerDiv;
@@ -254,8 +250,7 @@ namespace MSO1800
 
         private static ushort RawFromMillivolts(double millivolts, double mvPerCode)
         {
-            double raw = Math.Round(RawZero - millivolts / mvPerCode);
-            return (ushort)Math.Max(0, Math.Min(hwvarType.ADCMAX, raw));
+            return ClampDac(RawZero - millivolts / mvPerCode);
         }
 
         #endregion
@@ -590,7 +585,7 @@ namespace MSO1800
                 int calDac = CalOffsetDac(unit, ch);
                 double of = calDac >= 0 ? calDac : Math.Round(d.OffsetCenterVal[ch] + d.OffsetDbl[ch] / d.ProbeAttn[ch] / offsetStep);
                 Key(sb, "VD" + ch, (int)Math.Round(range));
-                Key(sb, "OF" + ch, (int)Math.Max(0, Math.Min(hwvarType.ADCMAX, of)));
+                Key(sb, "OF" + ch, ClampDac(of));
                 Key(sb, "CP" + ch, d.ACDCMode[ch]);
             }
             Key(sb, "TO", d.TrigOutSrc);
