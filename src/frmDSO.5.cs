@@ -44,13 +44,14 @@ namespace MSO1800
 
             // p and r bound the sample range that every analog measurement below uses. Case 0 and
             // any unknown value take 0..1000. The other cases use the cursor positions and the
-            // trigger position, so the range follows the cursors.
+            // trigger position, so the range follows the cursors; a trigger before the record (a
+            // Holdoff delay) counts as sample 0.
             switch (Disp.MeasurementDispRange)
             {
                 case 0: p = 0; r = 1000; break;
                 case 1: p = Disp.CurAPos; r = Disp.CurBPos; break;
-                case 2: p = Disp.CurAPos; r = Hardware.vars.TrigPosition; break;
-                case 3: p = Disp.CurBPos; r = Hardware.vars.TrigPosition; break;
+                case 2: p = Disp.CurAPos; r = Math.Max(0, Hardware.vars.TrigPosition); break;
+                case 3: p = Disp.CurBPos; r = Math.Max(0, Hardware.vars.TrigPosition); break;
                 default:
                     p = 0; r = 1000; break;
             }
