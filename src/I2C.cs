@@ -300,11 +300,11 @@ namespace MSO1800
                         if (AddrField)
                         {
                             // In an address field only the first AddrLen bits enter Result. A
-                            // later 0 bit sets " Read" and a later 1 bit sets " Write". Example:
-                            // AddrLen 7 with bits 1010000 then 1 gives "(0x50) Write".
+                            // later 0 bit sets " Write" and a later 1 bit sets " Read". Example:
+                            // AddrLen 7 with bits 1010000 then 1 gives "(0x50) Read".
                             if (Bitcount >= AddrLen)
                             {
-                                Tail = " Read";
+                                Tail = " Write";
                             }
                             else Result <<= 1;
                         }
@@ -323,7 +323,7 @@ namespace MSO1800
                         {
                             if (Bitcount >= AddrLen)
                             {
-                                Tail = " Write";
+                                Tail = " Read";
                             }
                             else { Result <<= 1; Result++; }
                         }
