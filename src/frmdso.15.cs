@@ -373,8 +373,8 @@ namespace MSO1800
             s = now.Date.ToString("d");
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;
-            // Minutes are not zero-padded, so 9:05 prints as 9:5.
-            s = now.Hour.ToString() + ":" + now.Minute.ToString();
+            // Minutes are zero-padded, so 9:05 prints as 9:05.
+            s = now.Hour.ToString() + ":" + now.Minute.ToString("00");
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;
             // Per-division time is the sample interval times the points per division, divided by
