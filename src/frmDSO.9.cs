@@ -417,7 +417,7 @@ namespace MSO1800
                 // Items start at position 3, so list index i stands for position i + 3.
                 for (int i = 3; i < 256; i++)
                 {
-                    cbPulseWidth.Items.Add(CalcTimeFromPosition(i, 'T', true));
+                    cbPulseWidth.Items.Add(CalcTimeFromPosition(i * Hardware.vars.RisFactor, 'T', true));
                 }
                 // The trigger width in samples is cast to a byte to stay within the 256 positions
                 // and then shifted by 3 to match the list; any value of 3 or less selects index 0.
