@@ -337,6 +337,7 @@ namespace MSO1800
             else
             {
                 FFToolStripAvgOn.Checked = Hardware.vars.DSOD[ActiveMSO].FFTAvgStat[0] = true;
+                Hardware.vars.DSOD[ActiveMSO].FFTAVGCaptureCount[0] = 0;
             }
         }
 

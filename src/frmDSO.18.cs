@@ -838,6 +838,7 @@ namespace MSO1800
             else
             {
                 FFToolStripAvgOn2.Checked = Hardware.vars.DSOD[ActiveMSO].FFTAvgStat[1] = true;
+                Hardware.vars.DSOD[ActiveMSO].FFTAVGCaptureCount[1] = 0;
             }
         }
         private void storeFFTToMemoryToolStripMenuItem2_Click(object sender, System.EventArgs e)
