@@ -360,9 +360,9 @@ namespace MSO1800
                 sbVoltCurA.SmallChange = 3;
             }
             
-            // Moves by the scroll delta instead of copying Value, so the fractional part of the
-            // double is kept.
-            Disp.CurAVoltsPosDbl = Disp.CurAVoltsPosDbl - (e.OldValue - e.NewValue);
+            // Moves by the step from the bar's previous position, the cursor's integer part (mono
+            // gives OldValue -1), instead of copying Value, so the fractional part is kept.
+            Disp.CurAVoltsPosDbl = Disp.CurAVoltsPosDbl - ((int)Disp.CurAVoltsPosDbl - e.NewValue);
             if (Disp.CurAVoltsPosDbl > 1023) {
                 Disp.CurAVoltsPosDbl = 1023;
             }
@@ -379,7 +379,7 @@ namespace MSO1800
 			if(sbVoltCurB.SmallChange == 0) 
 				sbVoltCurB.SmallChange = 3;
 
-            Disp.CurBVoltsPosDbl = Disp.CurBVoltsPosDbl - (e.OldValue - e.NewValue);
+            Disp.CurBVoltsPosDbl = Disp.CurBVoltsPosDbl - ((int)Disp.CurBVoltsPosDbl - e.NewValue);
             if (Disp.CurBVoltsPosDbl > 1023) {
                 Disp.CurBVoltsPosDbl = 1023;
             }
