@@ -1,0 +1,109 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using static MSO1800.Tests.MainWindow;
+
+namespace MSO1800.Tests
+{
+    // Readouts of the main window and its lists that showed a wrong value or ended the program.
+    public class ReadoutTests
+    {
+        // Measurements over "Cursor A to T" with a Holdoff delay, whose trigger sits before the record.
+        [Fact]
+        public void CursorToTriggerMeasurementsDrawWithAHoldoffDelay()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Get<ComboBox>("cbTrigDelay").SelectedIndex = 2;
+                Assert.True(w.Vars.TrigPosition < 0);
+                frmDSO.Disp.MeasurementDispRange = 2;
+                try
+                {
+                    var area = frmDSO.Disp.DataDSOArea;
+                    var pen = w.Form.Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.hGrid);
+                    using (var bmp = new Bitmap(w.Form.ClientSize.Width, w.Form.ClientSize.Height))
+                    using (var g = Graphics.FromImage(bmp))
+                        w.Form.DisplayDSOGrid(g, area.Left, area.Top, area.Width, area.Height, frmDSO.Disp.HorzZoomFactor, 0, frmDSO.Disp.DivWidth, frmDSO.Disp.DivHeight, pen, pen, pen, Brushes.Black);
+                }
+                finally { frmDSO.Disp.MeasurementDispRange = 0; }
+            }
+        }
+
+        // The I2C list names the address byte of the simulated write to 0x50 (7-bit mode) a write.
+        [Fact]
+        public void I2CListMarksTheAddressOfAWriteAsWrite()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                w.Form.GoCap.PerformClick();
+                w.Click("btnI2C");
+                var data = w.Unit.I2CDecodedData;
+                int start = Array.IndexOf(data, (ushort)1);
+                int ack = Array.IndexOf(data, (ushort)15, start);
+                string address = "";
+                frmDSO.I2CDlg.I2CSubtotalBits(data, ack, ref address, true, 7);
+                Assert.Equal("(0x50) Write", address);
+                w.Click("btnI2C");
+            }
+        }
+
+        // At 50 ns/div (RIS) the pulse-width list labels each entry with the width it stores.
+        [Fact]
+        public void PulseWidthListAtRisRatesShowsTheStoredWidth()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Click("TrigEdgeRisingWGE");
+                w.Get<KnobControl.KnobControl>("knobRate").Value = Array.IndexOf(frmDSO.Disp.TimeDivList, 50);
+                Assert.Equal(10, w.Vars.RisFactor);
+                var list = w.Get<ComboBox>("cbPulseWidth");
+                list.SelectedIndex = list.Items.Count - 1;
+                Assert.Equal(1275, w.Unit.TrigWidth);
+                Assert.Equal("1.275uS", list.SelectedItem);
+            }
+        }
+
+        // Average > On after some captures in FFT view starts the average from the live spectrum.
+        [Fact]
+        public void FftAverageSwitchedOnFollowsTheLiveSpectrum()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Click("btnFFT");
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(10));
+                w.Click("FFToolStripAvgOn");
+                Assert.True(w.Capture(2));
+                w.Form.GoCap.PerformClick();
+                int n = w.Unit.FFTSamples;
+                Assert.InRange(w.Unit.FFTAvgRe[0].Take(n).Max() / w.Unit.FFTDataRe[0].Take(n).Max(), 0.8, 1.25);
+                w.Click("btnTimingDSO");
+            }
+        }
+
+        // One click on the up arrow of a volt cursor bar, as mono raises it (Scroll twice, OldValue -1),
+        // moves the cursor one step.
+        [Fact]
+        public void VoltCursorArrowMovesTheCursorOneStep()
+        {
+            using (var w = new MainWindow())
+            {
+                foreach (var name in new[] { "sbVoltCurA", "sbVoltCurB" })
+                {
+                    var bar = w.Get<VScrollBar>(name);
+                    frmDSO.Disp.CurAVoltsPosDbl = frmDSO.Disp.CurBVoltsPosDbl = bar.Value = 500;
+                    var press = new MouseEventArgs(MouseButtons.Left, 1, bar.Width / 2, 2, 0);
+                    foreach (var raise in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { press });
+                    double cursor = name == "sbVoltCurA" ? frmDSO.Disp.CurAVoltsPosDbl : frmDSO.Disp.CurBVoltsPosDbl;
+                    Assert.Equal(500 - bar.SmallChange, cursor);
+                }
+            }
+        }
+    }
+}
