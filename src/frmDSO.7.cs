@@ -313,28 +313,7 @@ namespace MSO1800
                             }
                         }
 
-                        // Cal VBit and Cal VBit 10 both set 500 mV/div (frmDSO.16.cs), a range of the
-                        // /10 input path, while vbit is the gain of the ranges up to 250 mV/div at
-                        // the ADC. Before the first reading CalVdivBody puts the channel on a range
-                        // of the path being calibrated; when that changes the range, this capture
-                        // is not averaged and the next one is taken on the new range.
-                        bool vbitRangeMoved = false;
-                        if ((Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBit || Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBitDiv10 || Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBit200)
-                            && Hardware.vars.DSOD[ActiveMSO].CalStage == 0)
-                        {
-                            double vDivBefore = Hardware.vars.DSOD[ActiveMSO].vDiv[Hardware.vars.DSOD[ActiveMSO].ActiveCh];
-                            Hardware.CalVdivBody(timer1, 2000, 10, Hardware.vars.DSOD[ActiveMSO].ActiveCh, ActiveMSO);
-                            if (Hardware.vars.DSOD[ActiveMSO].vDiv[Hardware.vars.DSOD[ActiveMSO].ActiveCh] != vDivBefore)
-                            {
-                                vbitRangeMoved = true;
-                                if (Hardware.vars.GoStat == 0)
-                                {
-                                    GoCap.PerformClick();
-                                }
-                            }
-                        }
-
-                        if (Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBit == true && !vbitRangeMoved)
+                        if (Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBit == true)
                         {
                             if (Hardware.vars.DSOD[ActiveMSO].CalStage == 0)
                             {
@@ -378,7 +357,7 @@ namespace MSO1800
 
                         // Same ten-reading incremental mean as above, written to vbitDiv10. The
                         // CalStage counter is shared between these calibration modes.
-                        if (Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBitDiv10 == true && !vbitRangeMoved)
+                        if (Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBitDiv10 == true)
                         {
                             if (Hardware.vars.DSOD[ActiveMSO].CalStage == 0)
                             {
@@ -412,7 +391,7 @@ namespace MSO1800
 
                         // Same averaging, written to vbit200. The result always goes to the CH1
                         // box whatever the active channel is.
-                        if (Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBit200 == true && !vbitRangeMoved)
+                        if (Hardware.vars.DSOD[ActiveMSO].CalibrateDSOVBit200 == true)
                         {
                             if (Hardware.vars.DSOD[ActiveMSO].CalStage == 0)
                             {

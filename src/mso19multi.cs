@@ -17,6 +17,7 @@
 //                      code; TW width in samples; LAW 8 chars 0/1/X, char i = bit i; SPIW, I2CW four
 //                      8-char words joined by ','; SPIM 0..3; per channel n: VDn ADC-side mV/div
 //                      (V/div / probe), OFn offset DAC code, CPn 0 AC 128 DC; TO trigger out 0..3
+//                      ATn input path of channel n: 0 x1, 1 through the /10 attenuator
 //   ARM <mode>         start a capture (0 normal, 1 auto, 2 single; the host forces in auto)
 //   FORCE              complete the armed capture now
 //   ST              -> "ST <s>": 0 idle, 1 armed, 2 capture complete
@@ -208,15 +209,14 @@ namespace MSO1800
         /// mV per ADC code for the channel's current range, before probe attenuation. The front
         /// end's gain follows V/div, so every range spans the same codes per division; the vbit*
         /// calibration values hold the code size referred to the 500 mV/div range. The 200 MSa/s
-        /// path (sample interval 5 ns, also used by RIS) has its own values (vbit200*), and ranges
-        /// above 250 mV/div at the ADC go through the /10 attenuator (*Div10). Never returns 0.
+        /// path (sample interval 5 ns, also used by RIS) has its own values (vbit200*), and the /10
+        /// input path its own (*Div10, see Div10). Never returns 0.
         /// </summary>
         public double GetVbit(Timer t, byte ch, int unit)
         {
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             double range = d.vDiv[ch] / d.ProbeAttn[ch];
-            bool div10 = range > Div10AboveMvPerDiv;
-            double cal = VbitOf(ref d, vars.sampleInterval <= FastSampleInterval, div10)[ch];
+            double cal = VbitOf(ref d, vars.sampleInterval <= FastSampleInterval, Div10(ref d, ch))[ch];
             if (!(cal > 0))
                 cal = DefaultVbit;
             return cal * range / CalRangeMvPerDiv;
@@ -251,6 +251,17 @@ namespace MSO1800
         private static ushort RawFromMillivolts(double millivolts, double mvPerCode)
         {
             return ClampDac(RawZero - millivolts / mvPerCode);
+        }
+
+        // The input path of the channel: the /10 attenuator for ranges above 250 mV/div at the ADC,
+        // except while a calibration runs, when its flag names the path whatever the range.
+        private static bool Div10(ref hwvarType.MSO_1800_TYPE d, byte ch)
+        {
+            if (d.CalibrateDSOOffset || d.CalibrateDSOOffsetDiv10)
+                return d.CalibrateDSOOffsetDiv10;
+            if (d.CalibrateDSOVBit || d.CalibrateDSOVBitDiv10 || d.CalibrateDSOVBit200)
+                return d.CalibrateDSOVBitDiv10;
+            return d.vDiv[ch] / d.ProbeAttn[ch] > Div10AboveMvPerDiv;
         }
 
         #endregion
@@ -587,6 +598,7 @@ namespace MSO1800
                 Key(sb, "VD" + ch, (int)Math.Round(range));
                 Key(sb, "OF" + ch, ClampDac(of));
                 Key(sb, "CP" + ch, d.ACDCMode[ch]);
+                Key(sb, "AT" + ch, Div10(ref d, ch) ? 1 : 0);
             }
             Key(sb, "TO", d.TrigOutSrc);
             return sb.ToString();
@@ -826,28 +838,19 @@ namespace MSO1800
         /// Prepares the channel for the calibration step the caller has set up (flags, sample
         /// interval, coupling, CalStage). millivolts is the calibration reference's peak to peak
         /// (2000: CalRefMvPP) and millivolts / divisions the V/div asked for. The channel goes to
-        /// a range of the input path being calibrated (up to 250 mV/div at the ADC, or above it for
-        /// the …Div10 calibrations) at which the reference stays CalHeadroomCodes off both ADC
-        /// limits: the range it has if that one qualifies, else the qualifying range nearest the
-        /// one asked for (the path's largest when none does). The V/div knob follows.
-        /// For an offset calibration it also starts the run: the channel (every channel of the
-        /// unit on the 200 MSa/s path and for Cal Offset both) is held at the offset DAC code the
-        /// path's calibration gives for 0 V, with CalStage at the first point.
+        /// a range at which the reference stays CalHeadroomCodes off both ADC limits: the range it
+        /// has if that one qualifies, else the qualifying range nearest the one asked for (the
+        /// largest when none does). The V/div knob follows. The flag, not the range, picks the
+        /// input path calibrated (Div10). It starts the offset calibration: the channel (every
+        /// channel of the unit on the 200 MSa/s path and for Cal Offset both) is held at the
+        /// offset DAC code the path's calibration gives for 0 V, with CalStage at the first point.
         /// </summary>
         public void CalVdivBody(Timer t, int millivolts, int divisions, byte ch, int unit)
         {
             if (!Found(unit)) return;
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             bool fast = vars.sampleInterval <= FastSampleInterval;
-            bool offset = d.CalibrateDSOOffset || d.CalibrateDSOOffsetDiv10;
-            if (!offset)
-            {
-                // V-bit calibration: only the range. vbit200 belongs to the 200 MSa/s path.
-                bool vbitDiv10 = d.CalibrateDSOVBitDiv10 && !d.CalibrateDSOVBit && !d.CalibrateDSOVBit200;
-                if (d.CalibrateDSOVBit || d.CalibrateDSOVBitDiv10 || d.CalibrateDSOVBit200)
-                    SetCalRange(unit, ch, millivolts, divisions, d.CalibrateDSOVBit200 && !d.CalibrateDSOVBit, vbitDiv10);
-                return;
-            }
+            if (!(d.CalibrateDSOOffset || d.CalibrateDSOOffsetDiv10)) return;
 
             var run = new OffsetCalRun { Fast = fast, Div10 = d.CalibrateDSOOffsetDiv10, Millivolts = millivolts, Divisions = divisions };
             bool all = fast || d.CalibrateDSOOffsetBothStage1 || d.CalibrateDSOOffsetBothDiv10;
@@ -1209,8 +1212,8 @@ namespace MSO1800
             if (!(vbit > 0)) vbit = DefaultVbit;
             int attn = d.ProbeAttn[ch];
             double now = d.vDiv[ch] / attn, want = millivolts / (double)Math.Max(1, divisions);
-            Func<double, bool> qualifies = r => (r > Div10AboveMvPerDiv) == div10
-                && millivolts / (vbit * r / CalRangeMvPerDiv) <= hwvarType.ADCMAX + 1 - 2 * CalHeadroomCodes;
+            Func<double, bool> qualifies = r =>
+                millivolts / (vbit * r / CalRangeMvPerDiv) <= hwvarType.ADCMAX + 1 - 2 * CalHeadroomCodes;
             if (qualifies(now)) return;
             double best = 0;
             for (int i = 0; i <= (int)hwvarType.Defines.NumVDivs; i++)
@@ -1219,7 +1222,7 @@ namespace MSO1800
                 if (qualifies(r) && (best == 0 || Math.Abs(r - want) < Math.Abs(best - want)))
                     best = r;
             }
-            if (best == 0) best = div10 ? 50 * ((int)hwvarType.Defines.NumVDivs + 1) : Div10AboveMvPerDiv;
+            if (best == 0) best = 50 * ((int)hwvarType.Defines.NumVDivs + 1);
             double vdiv = best * attn;
             if (frm1 != null && unit == frmDSO.ActiveMSO)
             {

@@ -13,7 +13,7 @@
 //                      (may be <0), TC 0 A1/1 A2/2 LA/3 I2C/4 SPI, TM 0 edge/1 width>=/2 width<, SL 0 rising/
 //                      1 falling, TL raw code 0..1023, TW width in samples, LAW 8 chars 0/1/X (char i = bit i),
 //                      SPIW, I2CW, SPIM, VD<n> mV/div at the ADC (50..500), OF<n> offset DAC 0..1023,
-//                      CP<n> 0 AC/128 DC, TO trigger-out source
+//                      CP<n> 0 AC/128 DC, AT<n> input path 0 x1/1 /10, TO trigger-out source
 //   ARM <mode>         start a capture (0 normal, 1 auto, 2 single: all wait for the trigger)
 //   FORCE              complete the armed capture now
 //   ST                 -> ST <s>   0 idle, 1 armed/waiting, 2 complete
@@ -28,8 +28,8 @@
 // Unit model: A1 = 1 kHz sine of 1000 mV amplitude (x1 probe), or the level of PG bit 7 (0/3300 mV) while
 // output 7 is enabled and the pattern runs; AC coupling (CP 0) removes the DC level. Front end, with the unit's
 // true calibration (not the stored one that ID reports): offset mV = (OF - centre) * offsetVBit * VD/500,
-// code = round(512 - (vin + offset) / (vbit * VD/500)) clamped 0..1023, vbit = TrueVbit for VD <= 250 else
-// TrueVbitDiv10. Trigger on A1: crossing of TL ("rising" = voltage rising = code falling), placed at sample TP;
+// code = round(512 - (vin + offset) / (vbit * VD/500)) clamped 0..1023, vbit = TrueVbitDiv10 if AT0=1
+// else TrueVbit. Trigger on A1: crossing of TL ("rising" = voltage rising = code falling), placed at sample TP;
 // on LA: the word becomes true (all X never); A2, I2C, SPI never trigger (use FORCE). Logic inputs: PG output
 // where enabled and running, else bit b of a counter stepping every 8 samples. The pattern runs from the
 // record's sample 0 (startmode 1, or 3 after PGGO), so LA sample i shows step floor(i*SI/RIS/interval) of the
@@ -227,7 +227,7 @@ namespace MSO19Instrument
         {
             int vd = Math.Max(1, I("VD0"));
             Dt = Math.Max(0.1, I("SI") / (double)Math.Max(1, I("RIS")));
-            Gain = (vd <= 250 ? TrueVbit : TrueVbitDiv10) * vd / 500.0;
+            Gain = (I("AT0") == 1 ? TrueVbitDiv10 : TrueVbit) * vd / 500.0;
             OffsetMv = (I("OF0") - TrueCenter) * TrueOffsetVBit * vd / 500.0;
             AC = I("CP0") == 0;
             int hi = 0;

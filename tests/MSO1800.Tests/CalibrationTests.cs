@@ -8,8 +8,8 @@ using static MSO1800.Tests.MainWindow;
 namespace MSO1800.Tests
 {
     // The calibrations against the instrument stand-in: the factory calibrations of the CAL option and the
-    // probe calibration. The stand-in's true front end (stubs/instrument/Program.cs) is 4.35 mV per code up to
-    // 250 mV/div at the ADC, 4.20 above, offset DAC centre 530 and 7.9 mV per DAC step at 500 mV/div; its ID
+    // probe calibration. The stand-in's true front end (stubs/instrument/Program.cs) is 4.35 mV per code on the
+    // x1 input path, 4.20 on the /10 path, offset DAC centre 530 and 7.9 mV per DAC step at 500 mV/div; its ID
     // reports the program's defaults (4.26881, 536, 7.8125).
     public class CalibrationTests
     {
@@ -66,17 +66,16 @@ namespace MSO1800.Tests
                     calData = CalData(w);
                     File.Delete(calData);
 
-                    // Cal VBit is set up at 500 mV/div; vbit is the gain up to 250 mV/div at the ADC, where the
-                    // readings are taken, with the V/div knob on that range.
+                    // Cal VBit and Cal VBit 10 are both set up at 500 mV/div; the flag, not the range, puts the
+                    // unit on the x1 path for vbit and on the /10 path for vbitDiv10.
                     w.Click("btnCalVbit");
                     Assert.True(Pump(30000, () => !w.Unit.CalibrateDSOVBit));
                     Assert.Equal(10, w.Unit.CalStage);
                     vbit = w.Unit.vbit[0];
                     Assert.InRange(vbit, TrueVbit * 0.99, TrueVbit * 1.01);
                     Assert.Equal(vbit.ToString("F4"), w.Get<TextBox>("tbCalVbit_CH1").Text);
-                    Assert.Equal(250, w.Unit.vDiv[0]);
-                    Assert.Equal(4, w.Form.GetVDivKnob(0).Value);
-                    Assert.True(Instrument.Logged(0, "VD0=250"));
+                    Assert.Equal(500, w.Unit.vDiv[0]);
+                    Assert.Matches(" VD0=500 OF0=\\d+ CP0=0 AT0=0 ", Instrument.Log(0));
 
                     w.Click("btnCalVbit10");
                     Assert.True(Pump(30000, () => !w.Unit.CalibrateDSOVBitDiv10));
