@@ -640,7 +640,6 @@ namespace MSO1800
 
             int PGStart = Hardware.vars.DSOD[ActiveMSO].PGStart;
             int PGEnd = Hardware.vars.DSOD[ActiveMSO].PGEnd;
-            byte savedDisplayMode = Disp.DisplayMode;
             //dso is in an undesireable display mode
             if (Disp.DisplayMode != (byte)DispModes.DISP_DSO_TIMING && Disp.DisplayMode != (byte)DispModes.DISP_MSO_TIMING)
             {
@@ -701,26 +700,19 @@ namespace MSO1800
             Hardware.vars.DSOD[ActiveMSO].PGStart = 0;
             Hardware.vars.DSOD[ActiveMSO].PGEnd = 1023;
 
-            // The square wave on PG bit 7 is 0 / 3.3 V. While calibrating, the V/div nearest 500 mV
-            // and the offset nearest -1650 mV put all of it on the screen, its middle at the centre
-            // line, so the top the trimmer is set by is in view; both are set back to the nearest
-            // allowed values to the saved ones afterwards. The offset is saved first: a V/div
-            // change snaps it to the new range's steps.
             double save1 = Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh];
-            double saveVDiv = Hardware.vars.DSOD[ActiveMSO].vDiv[Hardware.vars.DSOD[ActiveMSO].ActiveCh];
-            Hardware.vars.DSOD[ActiveMSO].vDiv[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestVDiv(500, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             SetupKnobOffset(Hardware.vars.DSOD[ActiveMSO].ActiveCh);
-            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(-1650, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
+            // The offset is moved to the nearest allowed value to 0 while calibrating, and set
+            // back to the nearest allowed value to save1 afterwards.
+            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(0, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             double TrigLevel = 0;
 
-            // The trigger level is only saved and moved when an analog channel (0 or 1) is the
-            // trigger source; other sources keep their level untouched. It goes halfway up the
-            // square wave: at 0 V, its bottom, no edge crosses it and capture waits for ever in
-            // normal and single mode.
+            // The trigger level is only saved and cleared when an analog channel (0 or 1) is the
+            // trigger source; other sources keep their level untouched.
             if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 0 || Hardware.vars.DSOD[ActiveMSO].TrigChan == 1)
             {
                 TrigLevel = Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan];
-                Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 1650;
+                Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan] = 0;
                 SetupknobTriggerLevel();
                 SetKnobTriggerLevelPosition(Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan]);
             }
@@ -750,10 +742,7 @@ namespace MSO1800
             Hardware.PGSendDataToMSO(Hardware.vars.serialPort1[ActiveMSO], timer1, ActiveMSO);
 
             // Capture was stopped above if it was running, so this click always starts capture for
-            // the calibration dialog, in auto mode so that it runs on while the dialog is open (a
-            // single capture, as the factory calibrations leave it, would stop after one).
-            byte savedCaptureMode = Hardware.vars.CaptureMode;
-            this.btnAuto.PerformClick();
+            // the calibration dialog.
             this.GoCap.PerformClick();
 
             // ShowDialog blocks until the user closes the calibration window; every value saved
@@ -782,16 +771,7 @@ namespace MSO1800
             Hardware.vars.DSOD[ActiveMSO].PGLoopMode = savedLoopMode;
             Hardware.vars.DSOD[ActiveMSO].PGOutputEnable = save4;
             Hardware.vars.DSOD[ActiveMSO].LAThreshold = save5;
-            Hardware.vars.CaptureMode = savedCaptureMode;
-            SetupCaptureModeButtons();
 
-            // A display mode left at the start is chosen again.
-            if (savedDisplayMode == (byte)DispModes.DISP_FFT) this.btnFFT.PerformClick();
-            else if (savedDisplayMode == (byte)DispModes.DISP_LA_TIMING) this.btnTimingLA.PerformClick();
-            else if (savedDisplayMode == (byte)DispModes.DISP_TDR) this.btnTDR.PerformClick();
-            else if (savedDisplayMode == (byte)DispModes.DISP_XY) this.btnXY.PerformClick();
-
-            Hardware.vars.DSOD[ActiveMSO].vDiv[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestVDiv(saveVDiv, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             SetupKnobOffset(Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(save1, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             SetupknobTriggerLevel();

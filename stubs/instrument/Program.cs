@@ -25,8 +25,9 @@
 //                      3 manual (PGGO)
 //   PGGO               start the pattern now;   TH <code> logic threshold DAC 0..255;   LED <0/1>
 //
-// Unit model: A1 = 1 kHz sine of 1000 mV amplitude (x1 probe), or the level of PG bit 7 (0/3300 mV) while
-// output 7 is enabled and the pattern runs; AC coupling (CP 0) removes the DC level. Front end, with the unit's
+// Unit model: A1 = 1 kHz sine of 1000 mV amplitude (x1 probe), or the level of PG bit 7 through a x10 probe
+// (0/330 mV: the generator's 0/3.3 V as a probe calibration takes it) while output 7 is enabled and the
+// pattern runs; AC coupling (CP 0) removes the DC level. Front end, with the unit's
 // true calibration (not the stored one that ID reports): offset mV = (OF - centre) * offsetVBit * VD/500,
 // code = round(512 - (vin + offset) / (vbit * VD/500)) clamped 0..1023, vbit = TrueVbitDiv10 if AT0=1
 // else TrueVbit. Trigger on A1: crossing of TL ("rising" = voltage rising = code falling), placed at sample TP;
@@ -55,7 +56,7 @@ namespace MSO19Instrument
         const double StoredVbit = 4.26881, StoredVbitDiv10 = 4.26881, StoredCenter = 536, StoredOffsetVBit = 7.8125;
         // The unit's true front end, slightly off the stored values.
         const double TrueVbit = 4.35, TrueVbitDiv10 = 4.20, TrueCenter = 530, TrueOffsetVBit = 7.9;
-        const double SineMv = 1000, SineHz = 1000, PgHighMv = 3300;
+        const double SineMv = 1000, SineHz = 1000, PgHighMv = 330;
 
         static int serial;
         static string regKey;

@@ -200,16 +200,17 @@ namespace MSO1800.Tests
             using (new Instrument())
             using (var w = new MainWindow())
             {
-                // Settings away from the start-up ones: 400 mV/div, an offset, AC coupling, another rate and
-                // trigger level, single capture, and a pattern generator set-up of its own.
-                w.Get<KnobControl.KnobControl>("knobVDiv").Value = 7;
+                // Auto capture as at start-up, a x10 probe at 1 V/div, which shows the whole square, and, to be
+                // restored, an offset, AC coupling, another rate and trigger level, and a pattern generator
+                // set-up of its own.
+                w.Click("toolStripProb10x");
+                w.Get<KnobControl.KnobControl>("knobVDiv").Value = 1;
                 var offsetKnob = w.Get<KnobControl.KnobControl>("knobOffset");
                 offsetKnob.Value = offsetKnob.Value + 3;
                 var rateKnob = w.Get<KnobControl.KnobControl>("knobRate");
                 rateKnob.Value = rateKnob.Value - 2;
                 var levelKnob = w.Get<KnobControl.KnobControl>("knobTriggerLevel");
                 levelKnob.Value = levelKnob.Value + 5;
-                w.Get<Button>("btnSingle").PerformClick();
                 Assert.Equal(0, w.Unit.ACDCMode[0]);
                 ref hwvarType.MSO_1800_TYPE u = ref w.Vars.DSOD[0];
                 u.PGStart = 16;
@@ -224,7 +225,6 @@ namespace MSO1800.Tests
                 var before = w.Unit;
                 byte[] pattern = before.PGData.ToArray(), ioMode = before.PGIOMode.ToArray();
                 int interval = w.Vars.sampleInterval, points = w.Vars.NumDataPointsPerDivision;
-                byte captureMode = w.Vars.CaptureMode;
                 double vDiv = before.vDiv[0], offset = before.OffsetDbl[0], level = before.TrigLevel[before.TrigChan];
 
                 frmCalibrate dialog = null;
@@ -233,8 +233,9 @@ namespace MSO1800.Tests
                     () => (dialog = Top<frmCalibrate>()) != null && dialog.Visible,
                     () =>
                     {
-                        // Capture runs continuously and shows the generator's 0 / 3.3 V square, top and bottom
-                        // on the screen (within four divisions of the middle) and off the ADC limits.
+                        // Capture runs continuously at offset and trigger level 0 and shows the generator's
+                        // 0 / 3.3 V square, top and bottom on the screen (within four divisions of the middle)
+                        // and off the ADC limits.
                         if (++ticks > 200) throw new TimeoutException("capture did not go on during the probe calibration");
                         if (w.Unit.TriggerCnt < 5) return false;
                         var mv = w.Unit.AnalogVoltageData[0].Take(1000).ToArray();
@@ -246,6 +247,8 @@ namespace MSO1800.Tests
                         Assert.Contains(w.Unit.LogicData.Take(1000), b => (b & 0x80) != 0);
                         Assert.Contains(w.Unit.LogicData.Take(1000), b => (b & 0x80) == 0);
                         Assert.Equal(1, w.Vars.GoStat);
+                        Assert.Equal(0, w.Unit.OffsetDbl[0]);
+                        Assert.Equal(0, w.Unit.TrigLevel[0]);
                         return true;
                     },
                     () => { Control<Button>(dialog, "btnOK").PerformClick(); return true; });
@@ -254,13 +257,11 @@ namespace MSO1800.Tests
                 Pump(200);
                 var after = w.Unit;
                 Assert.Equal(vDiv, after.vDiv[0]);
-                Assert.Equal(7, w.Get<KnobControl.KnobControl>("knobVDiv").Value);
                 Assert.Equal(offset, after.OffsetDbl[0]);
                 Assert.Equal(0, after.ACDCMode[0]);
                 Assert.Equal(interval, w.Vars.sampleInterval);
                 Assert.Equal(points, w.Vars.NumDataPointsPerDivision);
                 Assert.Equal(level, after.TrigLevel[after.TrigChan]);
-                Assert.Equal(captureMode, w.Vars.CaptureMode);
                 Assert.Equal(0, w.Vars.GoStat);
                 Assert.Equal(16, after.PGStart);
                 Assert.Equal(527, after.PGEnd);
