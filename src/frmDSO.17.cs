@@ -7,9 +7,7 @@ namespace MSO1800
     public partial class frmDSO : Form
     {
         /// <summary>
-        /// Cal Offset both: sets the 0 point of every channel of the unit, on the x1 input path and
-        /// then on the /10 path (CalibrateDSOOffsetBothStage1, then CalibrateDSOOffsetBothDiv10;
-        /// the driver's CalBody hands over between them). The offset must initially equal 0.
+        /// sets 0 point in both channels. offset must initially equal 0
         /// </summary>
         private void CalOffsetBoth_Click(object sender, EventArgs e)
         {
