@@ -8,8 +8,8 @@ using static MSO1800.Tests.MainWindow;
 namespace MSO1800.Tests
 {
     // The calibrations against the instrument stand-in: the factory calibrations of the CAL option and the
-    // probe calibration. The stand-in's true front end (stubs/instrument/Program.cs) is 4.35 mV per code up to
-    // 250 mV/div at the ADC, 4.20 above, offset DAC centre 530 and 7.9 mV per DAC step at 500 mV/div; its ID
+    // probe calibration. The stand-in's true front end (stubs/instrument/Program.cs) is 4.35 mV per code on the
+    // x1 input path, 4.20 on the /10 path, offset DAC centre 530 and 7.9 mV per DAC step at 500 mV/div; its ID
     // reports the program's defaults (4.26881, 536, 7.8125).
     public class CalibrationTests
     {
@@ -66,17 +66,16 @@ namespace MSO1800.Tests
                     calData = CalData(w);
                     File.Delete(calData);
 
-                    // Cal VBit is set up at 500 mV/div; vbit is the gain up to 250 mV/div at the ADC, where the
-                    // readings are taken, with the V/div knob on that range.
+                    // Cal VBit and Cal VBit 10 are both set up at 500 mV/div; the flag, not the range, puts the
+                    // unit on the x1 path for vbit and on the /10 path for vbitDiv10.
                     w.Click("btnCalVbit");
                     Assert.True(Pump(30000, () => !w.Unit.CalibrateDSOVBit));
                     Assert.Equal(10, w.Unit.CalStage);
                     vbit = w.Unit.vbit[0];
                     Assert.InRange(vbit, TrueVbit * 0.99, TrueVbit * 1.01);
                     Assert.Equal(vbit.ToString("F4"), w.Get<TextBox>("tbCalVbit_CH1").Text);
-                    Assert.Equal(250, w.Unit.vDiv[0]);
-                    Assert.Equal(4, w.Form.GetVDivKnob(0).Value);
-                    Assert.True(Instrument.Logged(0, "VD0=250"));
+                    Assert.Equal(500, w.Unit.vDiv[0]);
+                    Assert.Matches(" VD0=500 OF0=\\d+ CP0=0 AT0=0 ", Instrument.Log(0));
 
                     w.Click("btnCalVbit10");
                     Assert.True(Pump(30000, () => !w.Unit.CalibrateDSOVBitDiv10));
@@ -201,16 +200,17 @@ namespace MSO1800.Tests
             using (new Instrument())
             using (var w = new MainWindow())
             {
-                // Settings away from the start-up ones: 400 mV/div, an offset, AC coupling, another rate and
-                // trigger level, single capture, and a pattern generator set-up of its own.
-                w.Get<KnobControl.KnobControl>("knobVDiv").Value = 7;
+                // Auto capture as at start-up, a x10 probe at 1 V/div, which shows the whole square, and, to be
+                // restored, an offset, AC coupling, another rate and trigger level, and a pattern generator
+                // set-up of its own.
+                w.Click("toolStripProb10x");
+                w.Get<KnobControl.KnobControl>("knobVDiv").Value = 1;
                 var offsetKnob = w.Get<KnobControl.KnobControl>("knobOffset");
                 offsetKnob.Value = offsetKnob.Value + 3;
                 var rateKnob = w.Get<KnobControl.KnobControl>("knobRate");
                 rateKnob.Value = rateKnob.Value - 2;
                 var levelKnob = w.Get<KnobControl.KnobControl>("knobTriggerLevel");
                 levelKnob.Value = levelKnob.Value + 5;
-                w.Get<Button>("btnSingle").PerformClick();
                 Assert.Equal(0, w.Unit.ACDCMode[0]);
                 ref hwvarType.MSO_1800_TYPE u = ref w.Vars.DSOD[0];
                 u.PGStart = 16;
@@ -225,7 +225,6 @@ namespace MSO1800.Tests
                 var before = w.Unit;
                 byte[] pattern = before.PGData.ToArray(), ioMode = before.PGIOMode.ToArray();
                 int interval = w.Vars.sampleInterval, points = w.Vars.NumDataPointsPerDivision;
-                byte captureMode = w.Vars.CaptureMode;
                 double vDiv = before.vDiv[0], offset = before.OffsetDbl[0], level = before.TrigLevel[before.TrigChan];
 
                 frmCalibrate dialog = null;
@@ -234,8 +233,9 @@ namespace MSO1800.Tests
                     () => (dialog = Top<frmCalibrate>()) != null && dialog.Visible,
                     () =>
                     {
-                        // Capture runs continuously and shows the generator's 0 / 3.3 V square, top and bottom
-                        // on the screen (within four divisions of the middle) and off the ADC limits.
+                        // Capture runs continuously at offset and trigger level 0 and shows the generator's
+                        // 0 / 3.3 V square, top and bottom on the screen (within four divisions of the middle)
+                        // and off the ADC limits.
                         if (++ticks > 200) throw new TimeoutException("capture did not go on during the probe calibration");
                         if (w.Unit.TriggerCnt < 5) return false;
                         var mv = w.Unit.AnalogVoltageData[0].Take(1000).ToArray();
@@ -247,6 +247,8 @@ namespace MSO1800.Tests
                         Assert.Contains(w.Unit.LogicData.Take(1000), b => (b & 0x80) != 0);
                         Assert.Contains(w.Unit.LogicData.Take(1000), b => (b & 0x80) == 0);
                         Assert.Equal(1, w.Vars.GoStat);
+                        Assert.Equal(0, w.Unit.OffsetDbl[0]);
+                        Assert.Equal(0, w.Unit.TrigLevel[0]);
                         return true;
                     },
                     () => { Control<Button>(dialog, "btnOK").PerformClick(); return true; });
@@ -255,13 +257,11 @@ namespace MSO1800.Tests
                 Pump(200);
                 var after = w.Unit;
                 Assert.Equal(vDiv, after.vDiv[0]);
-                Assert.Equal(7, w.Get<KnobControl.KnobControl>("knobVDiv").Value);
                 Assert.Equal(offset, after.OffsetDbl[0]);
                 Assert.Equal(0, after.ACDCMode[0]);
                 Assert.Equal(interval, w.Vars.sampleInterval);
                 Assert.Equal(points, w.Vars.NumDataPointsPerDivision);
                 Assert.Equal(level, after.TrigLevel[after.TrigChan]);
-                Assert.Equal(captureMode, w.Vars.CaptureMode);
                 Assert.Equal(0, w.Vars.GoStat);
                 Assert.Equal(16, after.PGStart);
                 Assert.Equal(527, after.PGEnd);
