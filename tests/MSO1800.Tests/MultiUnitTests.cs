@@ -39,28 +39,6 @@ namespace MSO1800.Tests
             Pump(50);
         }
 
-        static Bitmap Render(Size size, Action<Graphics> draw, Color background = default(Color))
-        {
-            var bmp = new Bitmap(size.Width, size.Height);
-            using (var g = Graphics.FromImage(bmp))
-            {
-                g.Clear(background.IsEmpty ? Color.White : background);
-                draw(g);
-            }
-            return bmp;
-        }
-
-        // Whether the cell at (x, y) of the screen holds exactly the text, drawn as the window draws it.
-        static bool Shows(Bitmap screen, int x, int y, int width, string text, Brush brush, Color background)
-        {
-            var font = frmDSO.Disp.FontText;
-            using (var expected = Render(screen.Size, g => g.DrawString(text, font, brush, x, y), background))
-                for (int j = y; j < Math.Min(y + font.Height, screen.Height); j++)
-                    for (int i = x; i < Math.Min(x + width, screen.Width); i++)
-                        if (expected.GetPixel(i, j) != screen.GetPixel(i, j)) return false;
-            return true;
-        }
-
         // The parts of mono's colour dialog (its window, its OK button).
         static T Picker<T>(ColorDialog picker, string name)
         {

@@ -84,30 +84,60 @@ namespace MSO1800.Tests
             });
         }
 
-        // A17-A19: the measurements look only at the samples of the range and take the offset out.
+        // The measurement readouts, set to the range between the time cursors, measure only those
+        // samples (the mean and AC RMS both ends) and take the channel's offset out. The trace is a
+        // trapezoid raised by the offset: 0 to 1000 mV, period 100 samples, rising over samples 0 to
+        // 10 and falling over 30 to 40, with one wild sample before cursor A. Times are shown in
+        // samples; edges are timed from 20 % to 80 %. Each value sits below its label, after the two
+        // trigger rows.
         [Fact]
-        public void MeasurementsUseTheirRangeAndTheOffset()
+        public void MeasurementReadoutsShowTheCursorRangeLessTheOffset()
         {
-            var m = new frmMeasureSetup();
-            const double offset = 1000;
-            var buf = new double[1024];
-            for (int i = 10; i < 20; i++) buf[i] = offset + (i % 2 == 0 ? -100 : 100);
-            buf[0] = offset - 5000;
-            Assert.Equal(-100, m.GetMin(buf, 10, 20, offset));
-            buf[0] = offset + 5000;
-            Assert.Equal(100, m.GetMax(buf, 10, 20, offset));
-            // Samples 10 to 19 average to the offset.
-            Assert.Equal(0, m.GetMeanV(buf, 10, 19, offset), 6);
-            Assert.Equal(100, m.GetACRMS(buf, 10, 19, offset, -100, 100), 6);
+            using (var w = new MainWindow())
+            {
+                var knob = w.Get<KnobControl.KnobControl>("knobOffset");
+                knob.Value = knob.Value + 4;
+                double offset = w.Unit.OffsetDbl[0];
+                Assert.NotEqual(0, offset);
+                var trace = w.Unit.AnalogVoltageData[0];
+                for (int i = 0; i < trace.Length; i++)
+                {
+                    int p = i % 100;
+                    trace[i] = offset + (p < 10 ? p * 100 : p < 30 ? 1000 : p < 40 ? 1000 - (p - 30) * 100 : 0);
+                }
+                var shown = new[] { frmDSO.MeasurementDefines.DispPeriod, frmDSO.MeasurementDefines.DispRisetime, frmDSO.MeasurementDefines.DispFalltime,
+                    frmDSO.MeasurementDefines.DispACRMS, frmDSO.MeasurementDefines.DispMin, frmDSO.MeasurementDefines.DispMax, frmDSO.MeasurementDefines.DispMean };
+                // AC RMS about the 500 mV middle: the square root of 217000 mV².
+                string[] values = { "100", "6", "6", "465.833mv", "0.000mv", "1000.000mv", "300.000mv" };
+                for (int i = 0; i < frmDSO.Disp.Measurements.Length; i++)
+                    frmDSO.Disp.Measurements[i] = shown.Contains((frmDSO.MeasurementDefines)i);
+                frmDSO.Disp.MeasurementDispRange = 1;
+                frmDSO.Disp.CurAPos = 100;
+                frmDSO.Disp.CurBPos = 399;
+                frmDSO.Disp.TimeOrSamples = 'S';
+                frmDSO.Disp.DispDSOMem = false;
+
+                var area = frmDSO.Disp.DataDSOArea;
+                var pen = w.Form.Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.hGrid);
+                var brush = w.Form.Setup.GetBrush(0, 0, 9);
+                int h = frmDSO.Disp.FontText.Height, left = area.Left - frmDSO.Disp.MarginLeft;
+                foreach (double wild in new[] { -5000, 5000 })
+                {
+                    trace[0] = offset + wild;
+                    using (var screen = Render(w.Form.ClientSize, g => w.Form.DisplayDSOGrid(g, area.Left, area.Top, area.Width, area.Height, frmDSO.Disp.HorzZoomFactor, 0, frmDSO.Disp.DivWidth, frmDSO.Disp.DivHeight, pen, pen, pen, Brushes.Black)))
+                        for (int row = 0; row < values.Length; row++)
+                            Assert.True(Shows(screen, left, area.Top + (2 * row + 3) * h, frmDSO.Disp.MarginLeft, values[row], brush, Color.White), shown[row] + ": " + values[row]);
+                }
+            }
         }
 
-        // A13, A14: the .fft export labels each value column, and row i holds bin i (kept at [i + 1]).
+        // The .fft export labels each value column, and row i holds bin i (kept at [i + 1]).
         [Fact]
         public void FftExportLabelsEachColumnAndPairsEachFrequencyWithItsBin()
         {
             InFolder(folder =>
             {
-                string file = Path.Combine(folder, "slips.fft");
+                string file = Path.Combine(folder, "saved.fft");
                 using (var w = new MainWindow())
                 {
                     var u = w.Unit;
