@@ -68,15 +68,23 @@ namespace MSO1800.Tests
             }
         }
 
+        // Volt cursor A, put at the bottom from its scroll bar's menu, is drawn on the bottom edge of
+        // the plot; picked up there with the mouse and dropped one division above the centre line,
+        // it reads one V/div (500 mV). The press is away from the time cursors and trigger position.
         [Fact]
-        public void VoltCursorReadsTheVoltageWhereItIsPlaced()
+        public void VoltCursorDragsWithTheMouseAndReadsWhereItIsDropped()
         {
             using (var w = new MainWindow())
             {
-                // A volt cursor dropped one division above the centre line reads one V/div (500 mV).
+                var menu = w.Get<ContextMenuStrip>("contextMenuStripsbVoltCurA");
+                w.Call("contextMenuStripsbVoltCurA_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Bottom")));
                 var area = frmDSO.Disp.DataDSOArea;
+                var marks = new[] { w.Vars.TrigPosition, frmDSO.Disp.CurAPos, frmDSO.Disp.CurBPos }.Select(p => area.X + (p - frmDSO.Disp.ScrollPos) * frmDSO.Disp.HorzZoomFactor);
+                int x = Enumerable.Range(area.Left + 20, area.Width - 40).First(px => marks.All(m => Math.Abs(px - m) > 8));
                 int y = area.Top + area.Height / 2 - (int)frmDSO.Disp.DivHeight;
-                frmDSO.Disp.CurAVoltsPosDbl = (double)w.Call("CalcRawCursorValueFromScreenPos", area.Top, area.Height, y, 0);
+                w.Call("frmDSO_MouseDown", w.Form, new MouseEventArgs(MouseButtons.Left, 1, x, area.Bottom - 1, 0));
+                w.Call("frmDSO_MouseMove", w.Form, new MouseEventArgs(MouseButtons.Left, 0, x, y, 0));
+                w.Call("frmDSO_MouseUp", w.Form, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
                 Assert.Equal(500, (double)w.Call("CalcVoltageFromRawCursorValue", frmDSO.Disp.CurAVoltsPosDbl, (byte)0, 0), 20.0);
             }
         }
