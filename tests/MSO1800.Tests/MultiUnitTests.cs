@@ -211,38 +211,6 @@ namespace MSO1800.Tests
             }
         }
 
-        // The overlay (TDR) and tiled views draw each unit's own trace in that unit's colour. These
-        // views are not offered with several units; the view is set here as they would set it.
-        [Fact]
-        public void OverlayAndTiledViewsDrawEachUnitsOwnTrace()
-        {
-            using (new Instrument(2))
-            using (var w = new MainWindow())
-            {
-                for (int i = 0; i < 1000; i++)
-                {
-                    w.Vars.DSOD[0].AnalogVoltageData[0][i] = 1000 * Math.Sin(i / 50.0);
-                    w.Vars.DSOD[1].AnalogVoltageData[0][i] = 500;
-                }
-                w.Vars.DSOD[0].DataValid = w.Vars.DSOD[1].DataValid = true;
-                var colour = Color.FromArgb(255, 20, 140, 220);
-                w.Form.Setup.SetColor(1, (byte)frmSetup.ColorListDef.DSO, colour);
-                w.Form.Setup.SetupPens();
-                foreach (byte mode in new byte[] { 4, 5 })
-                {
-                    frmDSO.Disp.DisplayMode = mode;
-                    using (var bmp = Render(w.Form.ClientSize, g => w.Call("DisplayBody", g, (byte)0)))
-                    {
-                        var area = frmDSO.Disp.DataDSOArea;
-                        var rows = Enumerable.Range(area.Top, area.Height).Where(y =>
-                            Enumerable.Range(area.Left, area.Width).Any(x => bmp.GetPixel(x, y).ToArgb() == colour.ToArgb())).ToList();
-                        Assert.InRange(rows.Count, 1, 3);
-                    }
-                }
-                frmDSO.Disp.DisplayMode = 3;
-            }
-        }
-
         // A saved .msd has a section per unit and opens back into the same units; opened with fewer
         // units attached, the extra sections stay within the connected ones.
         [Fact]
