@@ -10,7 +10,7 @@ using static MSO1800.Tests.MainWindow;
 
 namespace MSO1800.Tests
 {
-    // Two stand-in units on one PC (J41): found and captured together, the unit selector, the header
+    // Two stand-in units on one PC: found and captured together, the unit selector, the header
     // table, the LA unit scroll bar, a section per unit in .msd files and Setup's unit selectors.
     public class MultiUnitTests
     {

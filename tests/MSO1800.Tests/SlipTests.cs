@@ -11,13 +11,13 @@ using static MSO1800.Tests.MainWindow;
 
 namespace MSO1800.Tests
 {
-    // Places where a job gave a wrong result (slips.md, class A), each checked through the job's own code.
+    // Places where a job gave a wrong result, each checked through the job's own code.
     public class SlipTests
     {
         // A folder of its own: the window writes its settings beside the last file opened.
         static void InFolder(Action<string> body)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "mso1800-slips");
+            string folder = Path.Combine(Path.GetTempPath(), "mso1800-saved");
             Directory.CreateDirectory(folder);
             try { body(folder); }
             finally { Directory.Delete(folder, true); }
@@ -40,14 +40,14 @@ namespace MSO1800.Tests
             }
         }
 
-        // A7-A12: an .msd file opens back the DSO memory, capture time, trigger colour, fall-time
+        // An .msd file opens back the DSO memory, capture time, trigger colour, fall-time
         // flag and Holdoff delay it was saved with, and its data counts as valid.
         [Fact]
         public void MsdFileOpensBackWhatItSaved()
         {
             InFolder(folder =>
             {
-                string file = Path.Combine(folder, "slips.msd");
+                string file = Path.Combine(folder, "saved.msd");
                 using (var w = new MainWindow())
                 {
                     w.Form.GoCap.PerformClick();
@@ -167,7 +167,7 @@ namespace MSO1800.Tests
             });
         }
 
-        // A15: the FFT cursor readout shows the bin plotted under the cursor ([CurAPos + 1]).
+        // The FFT cursor readout shows the bin plotted under the cursor ([CurAPos + 1]).
         [Fact]
         public void FftCursorReadoutShowsThePlottedBin()
         {
@@ -193,7 +193,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A16: the linear FFT auto scale fits the largest of the traces shown.
+        // The linear FFT auto scale fits the largest of the traces shown.
         [Fact]
         public void FftAutoScaleFitsTheLargestTraceShown()
         {
@@ -222,14 +222,14 @@ namespace MSO1800.Tests
             }
         }
 
-        // A20, A30: at RIS rates samples are sampleInterval / RisFactor ns apart, in the frequency
+        // At RIS rates samples are sampleInterval / RisFactor ns apart, in the frequency
         // readout and in the CSV export.
         [Fact]
         public void RisRatesUseTheFractionalSampleSpacing()
         {
             InFolder(folder =>
             {
-                string file = Path.Combine(folder, "slips.csv");
+                string file = Path.Combine(folder, "saved.csv");
                 using (var w = new MainWindow())
                 {
                     w.Get<KnobControl.KnobControl>("knobRate").Value = Array.IndexOf(frmDSO.Disp.TimeDivList, 50);
@@ -256,8 +256,8 @@ namespace MSO1800.Tests
             });
         }
 
-        // A21: auto setup centres a signal whose middle sits above 0 V (the demo A1 sine has 300 mV
-        // DC, which DC coupling passes).
+        // Auto setup centres a signal whose middle sits above 0 V (the demo mode's sine has 300 mV DC,
+        // which DC coupling passes).
         [Fact]
         public void AutoSetupCentresASignalAboveZero()
         {
@@ -273,7 +273,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A2, A6: re-selecting the DSO source keeps a falling pulse-width trigger and its
+        // Re-selecting the DSO source keeps a falling pulse-width trigger and its
         // shortest width (3 samples, list entry 0).
         [Fact]
         public void PulseWidthTriggerSurvivesReselectingTheSource()
@@ -295,7 +295,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A22-A24: entering TDR again shows the VOP list once with the chosen value, and leaving
+        // Entering TDR again shows the VOP list once with the chosen value, and leaving
         // TDR gives back the pattern generator loop mode.
         [Fact]
         public void TdrKeepsItsVopListAndRestoresTheLoopMode()
@@ -316,7 +316,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A25: inverting LA channel n flips its own character of the trigger word, which is typed
+        // Inverting LA channel n flips its own character of the trigger word, which is typed
         // MSB first (channel 0 is the last character).
         [Fact]
         public void LaInvertFlipsTheChannelsOwnTriggerCharacter()
@@ -333,7 +333,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A26: the ticks on the horizontal grid lines are sized from the division width.
+        // The ticks on the horizontal grid lines are sized from the division width.
         [Fact]
         public void HorizontalGridTicksFollowTheDivisionWidth()
         {
@@ -345,7 +345,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A5: printing the entire buffer zoomed 1:2, 1:5 or 1:10 puts page width / zoom points on
+        // Printing the entire buffer zoomed 1:2, 1:5 or 1:10 puts page width / zoom points on
         // each page and enough pages for all 1000 points (the plan is made before the print dialog).
         [Fact]
         public void PrintSplitsTheBufferIntoPagesAtEveryZoom()
@@ -369,8 +369,9 @@ namespace MSO1800.Tests
             }
         }
 
-        // A28: "Window" on the cursor time bars, scrolled to the right end, moves the cursor
-        // instead of throwing. (A27, the A/B + click, needs GetKeyState, which mono lacks.)
+        // "Window" on the cursor time bars, scrolled to the right end, moves the cursor instead of
+        // throwing. Holding A or B and clicking the plot there sets the time bar the same way; the key
+        // is read from the X server's keymap (stubs/user32), which no test here holds down.
         [Fact]
         public void CursorWindowItemWorksScrolledToTheEnd()
         {
