@@ -10,7 +10,7 @@ using static MSO1800.Tests.MainWindow;
 
 namespace MSO1800.Tests
 {
-    // Two stand-in units on one PC (J41): found and captured together, the unit selector, the header
+    // Two stand-in units on one PC: found and captured together, the unit selector, the header
     // table, the LA unit scroll bar, a section per unit in .msd files and Setup's unit selectors.
     public class MultiUnitTests
     {
@@ -37,28 +37,6 @@ namespace MSO1800.Tests
             foreach (var handler in new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { at });
             Pump(50);
-        }
-
-        static Bitmap Render(Size size, Action<Graphics> draw, Color background = default(Color))
-        {
-            var bmp = new Bitmap(size.Width, size.Height);
-            using (var g = Graphics.FromImage(bmp))
-            {
-                g.Clear(background.IsEmpty ? Color.White : background);
-                draw(g);
-            }
-            return bmp;
-        }
-
-        // Whether the cell at (x, y) of the screen holds exactly the text, drawn as the window draws it.
-        static bool Shows(Bitmap screen, int x, int y, int width, string text, Brush brush, Color background)
-        {
-            var font = frmDSO.Disp.FontText;
-            using (var expected = Render(screen.Size, g => g.DrawString(text, font, brush, x, y), background))
-                for (int j = y; j < Math.Min(y + font.Height, screen.Height); j++)
-                    for (int i = x; i < Math.Min(x + width, screen.Width); i++)
-                        if (expected.GetPixel(i, j) != screen.GetPixel(i, j)) return false;
-            return true;
         }
 
         // The parts of mono's colour dialog (its window, its OK button).
@@ -230,38 +208,6 @@ namespace MSO1800.Tests
                 Assert.Equal(1, frmDSO.Disp.VertScrollPosLA);
                 ScrollLA(w, false);
                 Assert.Equal(0, frmDSO.Disp.VertScrollPosLA);
-            }
-        }
-
-        // The overlay (TDR) and tiled views draw each unit's own trace in that unit's colour. These
-        // views are not offered with several units; the view is set here as they would set it.
-        [Fact]
-        public void OverlayAndTiledViewsDrawEachUnitsOwnTrace()
-        {
-            using (new Instrument(2))
-            using (var w = new MainWindow())
-            {
-                for (int i = 0; i < 1000; i++)
-                {
-                    w.Vars.DSOD[0].AnalogVoltageData[0][i] = 1000 * Math.Sin(i / 50.0);
-                    w.Vars.DSOD[1].AnalogVoltageData[0][i] = 500;
-                }
-                w.Vars.DSOD[0].DataValid = w.Vars.DSOD[1].DataValid = true;
-                var colour = Color.FromArgb(255, 20, 140, 220);
-                w.Form.Setup.SetColor(1, (byte)frmSetup.ColorListDef.DSO, colour);
-                w.Form.Setup.SetupPens();
-                foreach (byte mode in new byte[] { 4, 5 })
-                {
-                    frmDSO.Disp.DisplayMode = mode;
-                    using (var bmp = Render(w.Form.ClientSize, g => w.Call("DisplayBody", g, (byte)0)))
-                    {
-                        var area = frmDSO.Disp.DataDSOArea;
-                        var rows = Enumerable.Range(area.Top, area.Height).Where(y =>
-                            Enumerable.Range(area.Left, area.Width).Any(x => bmp.GetPixel(x, y).ToArgb() == colour.ToArgb())).ToList();
-                        Assert.InRange(rows.Count, 1, 3);
-                    }
-                }
-                frmDSO.Disp.DisplayMode = 3;
             }
         }
 

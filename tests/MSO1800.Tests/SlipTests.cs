@@ -11,13 +11,13 @@ using static MSO1800.Tests.MainWindow;
 
 namespace MSO1800.Tests
 {
-    // Places where a job gave a wrong result (slips.md, class A), each checked through the job's own code.
+    // Places where a job gave a wrong result, each checked through the job's own code.
     public class SlipTests
     {
         // A folder of its own: the window writes its settings beside the last file opened.
         static void InFolder(Action<string> body)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "mso1800-slips");
+            string folder = Path.Combine(Path.GetTempPath(), "mso1800-saved");
             Directory.CreateDirectory(folder);
             try { body(folder); }
             finally { Directory.Delete(folder, true); }
@@ -40,14 +40,14 @@ namespace MSO1800.Tests
             }
         }
 
-        // A7-A12: an .msd file opens back the DSO memory, capture time, trigger colour, fall-time
+        // An .msd file opens back the DSO memory, capture time, trigger colour, fall-time
         // flag and Holdoff delay it was saved with, and its data counts as valid.
         [Fact]
         public void MsdFileOpensBackWhatItSaved()
         {
             InFolder(folder =>
             {
-                string file = Path.Combine(folder, "slips.msd");
+                string file = Path.Combine(folder, "saved.msd");
                 using (var w = new MainWindow())
                 {
                     w.Form.GoCap.PerformClick();
@@ -84,30 +84,60 @@ namespace MSO1800.Tests
             });
         }
 
-        // A17-A19: the measurements look only at the samples of the range and take the offset out.
+        // The measurement readouts, set to the range between the time cursors, measure only those
+        // samples (the mean and AC RMS both ends) and take the channel's offset out. The trace is a
+        // trapezoid raised by the offset: 0 to 1000 mV, period 100 samples, rising over samples 0 to
+        // 10 and falling over 30 to 40, with one wild sample before cursor A. Times are shown in
+        // samples; edges are timed from 20 % to 80 %. Each value sits below its label, after the two
+        // trigger rows.
         [Fact]
-        public void MeasurementsUseTheirRangeAndTheOffset()
+        public void MeasurementReadoutsShowTheCursorRangeLessTheOffset()
         {
-            var m = new frmMeasureSetup();
-            const double offset = 1000;
-            var buf = new double[1024];
-            for (int i = 10; i < 20; i++) buf[i] = offset + (i % 2 == 0 ? -100 : 100);
-            buf[0] = offset - 5000;
-            Assert.Equal(-100, m.GetMin(buf, 10, 20, offset));
-            buf[0] = offset + 5000;
-            Assert.Equal(100, m.GetMax(buf, 10, 20, offset));
-            // Samples 10 to 19 average to the offset.
-            Assert.Equal(0, m.GetMeanV(buf, 10, 19, offset), 6);
-            Assert.Equal(100, m.GetACRMS(buf, 10, 19, offset, -100, 100), 6);
+            using (var w = new MainWindow())
+            {
+                var knob = w.Get<KnobControl.KnobControl>("knobOffset");
+                knob.Value = knob.Value + 4;
+                double offset = w.Unit.OffsetDbl[0];
+                Assert.NotEqual(0, offset);
+                var trace = w.Unit.AnalogVoltageData[0];
+                for (int i = 0; i < trace.Length; i++)
+                {
+                    int p = i % 100;
+                    trace[i] = offset + (p < 10 ? p * 100 : p < 30 ? 1000 : p < 40 ? 1000 - (p - 30) * 100 : 0);
+                }
+                var shown = new[] { frmDSO.MeasurementDefines.DispPeriod, frmDSO.MeasurementDefines.DispRisetime, frmDSO.MeasurementDefines.DispFalltime,
+                    frmDSO.MeasurementDefines.DispACRMS, frmDSO.MeasurementDefines.DispMin, frmDSO.MeasurementDefines.DispMax, frmDSO.MeasurementDefines.DispMean };
+                // AC RMS about the 500 mV middle: the square root of 217000 mV².
+                string[] values = { "100", "6", "6", "465.833mv", "0.000mv", "1000.000mv", "300.000mv" };
+                for (int i = 0; i < frmDSO.Disp.Measurements.Length; i++)
+                    frmDSO.Disp.Measurements[i] = shown.Contains((frmDSO.MeasurementDefines)i);
+                frmDSO.Disp.MeasurementDispRange = 1;
+                frmDSO.Disp.CurAPos = 100;
+                frmDSO.Disp.CurBPos = 399;
+                frmDSO.Disp.TimeOrSamples = 'S';
+                frmDSO.Disp.DispDSOMem = false;
+
+                var area = frmDSO.Disp.DataDSOArea;
+                var pen = w.Form.Setup.GetPen(0, 0, (byte)frmSetup.ColorListDef.hGrid);
+                var brush = w.Form.Setup.GetBrush(0, 0, 9);
+                int h = frmDSO.Disp.FontText.Height, left = area.Left - frmDSO.Disp.MarginLeft;
+                foreach (double wild in new[] { -5000, 5000 })
+                {
+                    trace[0] = offset + wild;
+                    using (var screen = Render(w.Form.ClientSize, g => w.Form.DisplayDSOGrid(g, area.Left, area.Top, area.Width, area.Height, frmDSO.Disp.HorzZoomFactor, 0, frmDSO.Disp.DivWidth, frmDSO.Disp.DivHeight, pen, pen, pen, Brushes.Black)))
+                        for (int row = 0; row < values.Length; row++)
+                            Assert.True(Shows(screen, left, area.Top + (2 * row + 3) * h, frmDSO.Disp.MarginLeft, values[row], brush, Color.White), shown[row] + ": " + values[row]);
+                }
+            }
         }
 
-        // A13, A14: the .fft export labels each value column, and row i holds bin i (kept at [i + 1]).
+        // The .fft export labels each value column, and row i holds bin i (kept at [i + 1]).
         [Fact]
         public void FftExportLabelsEachColumnAndPairsEachFrequencyWithItsBin()
         {
             InFolder(folder =>
             {
-                string file = Path.Combine(folder, "slips.fft");
+                string file = Path.Combine(folder, "saved.fft");
                 using (var w = new MainWindow())
                 {
                     var u = w.Unit;
@@ -137,7 +167,7 @@ namespace MSO1800.Tests
             });
         }
 
-        // A15: the FFT cursor readout shows the bin plotted under the cursor ([CurAPos + 1]).
+        // The FFT cursor readout shows the bin plotted under the cursor ([CurAPos + 1]).
         [Fact]
         public void FftCursorReadoutShowsThePlottedBin()
         {
@@ -163,7 +193,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A16: the linear FFT auto scale fits the largest of the traces shown.
+        // The linear FFT auto scale fits the largest of the traces shown.
         [Fact]
         public void FftAutoScaleFitsTheLargestTraceShown()
         {
@@ -192,14 +222,14 @@ namespace MSO1800.Tests
             }
         }
 
-        // A20, A30: at RIS rates samples are sampleInterval / RisFactor ns apart, in the frequency
+        // At RIS rates samples are sampleInterval / RisFactor ns apart, in the frequency
         // readout and in the CSV export.
         [Fact]
         public void RisRatesUseTheFractionalSampleSpacing()
         {
             InFolder(folder =>
             {
-                string file = Path.Combine(folder, "slips.csv");
+                string file = Path.Combine(folder, "saved.csv");
                 using (var w = new MainWindow())
                 {
                     w.Get<KnobControl.KnobControl>("knobRate").Value = Array.IndexOf(frmDSO.Disp.TimeDivList, 50);
@@ -226,8 +256,8 @@ namespace MSO1800.Tests
             });
         }
 
-        // A21: auto setup centres a signal whose middle sits above 0 V (the demo A1 sine has 300 mV
-        // DC, which DC coupling passes).
+        // Auto setup centres a signal whose middle sits above 0 V (the demo mode's sine has 300 mV DC,
+        // which DC coupling passes).
         [Fact]
         public void AutoSetupCentresASignalAboveZero()
         {
@@ -243,7 +273,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A2, A6: re-selecting the DSO source keeps a falling pulse-width trigger and its
+        // Re-selecting the DSO source keeps a falling pulse-width trigger and its
         // shortest width (3 samples, list entry 0).
         [Fact]
         public void PulseWidthTriggerSurvivesReselectingTheSource()
@@ -265,7 +295,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A22-A24: entering TDR again shows the VOP list once with the chosen value, and leaving
+        // Entering TDR again shows the VOP list once with the chosen value, and leaving
         // TDR gives back the pattern generator loop mode.
         [Fact]
         public void TdrKeepsItsVopListAndRestoresTheLoopMode()
@@ -286,7 +316,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A25: inverting LA channel n flips its own character of the trigger word, which is typed
+        // Inverting LA channel n flips its own character of the trigger word, which is typed
         // MSB first (channel 0 is the last character).
         [Fact]
         public void LaInvertFlipsTheChannelsOwnTriggerCharacter()
@@ -303,7 +333,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A26: the ticks on the horizontal grid lines are sized from the division width.
+        // The ticks on the horizontal grid lines are sized from the division width.
         [Fact]
         public void HorizontalGridTicksFollowTheDivisionWidth()
         {
@@ -315,7 +345,7 @@ namespace MSO1800.Tests
             }
         }
 
-        // A5: printing the entire buffer zoomed 1:2, 1:5 or 1:10 puts page width / zoom points on
+        // Printing the entire buffer zoomed 1:2, 1:5 or 1:10 puts page width / zoom points on
         // each page and enough pages for all 1000 points (the plan is made before the print dialog).
         [Fact]
         public void PrintSplitsTheBufferIntoPagesAtEveryZoom()
@@ -339,8 +369,9 @@ namespace MSO1800.Tests
             }
         }
 
-        // A28: "Window" on the cursor time bars, scrolled to the right end, moves the cursor
-        // instead of throwing. (A27, the A/B + click, needs GetKeyState, which mono lacks.)
+        // "Window" on the cursor time bars, scrolled to the right end, moves the cursor instead of
+        // throwing. Holding A or B and clicking the plot there sets the time bar the same way; the key
+        // is read from the X server's keymap (stubs/user32), which no test here holds down.
         [Fact]
         public void CursorWindowItemWorksScrolledToTheEnd()
         {
