@@ -343,6 +343,9 @@ namespace MSO1800
 			{
 				//first grid
 				DisplayDSOGrid(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, Disp.DivWidth, Disp.DivHeight, p, EmphGridPen, OutlinePen, TextBrush);
+				// In overlay and tiled modes each scope draws the active scope's channel 0 data,
+				// and only the pen changes with the scope index a, which also goes to the drawing
+				// routine.
 				for (a = 0; a < Hardware.vars.TotalMSO; a++)  //loop through all DSO MSOs
 				{
 					TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSO);
@@ -353,13 +356,13 @@ namespace MSO1800
 					}
 					//Write the data. data starts at none zero voltage and decrements for rising data.
 					DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-						Hardware.vars.DSOD[a].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
+						Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
 					//now display memory data
 					if (Disp.DispDSOMem)
 					{
 						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOMem);
 						DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-							Hardware.vars.DSOD[a].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
+							Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
 					}
 				}
 				//and the cursors
@@ -382,13 +385,13 @@ namespace MSO1800
 					}
 					//Write the data. data starts at none zero voltage and decrements for rising data.
 					DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-						Hardware.vars.DSOD[a].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
+						Hardware.vars.DSOD[ActiveMSO].AnalogVoltageData[0], 0, TracePen, TextBrush, a);
 					//now display memory data
 					if (Disp.DispDSOMem)
 					{
 						TracePen = Setup.GetPen(0, a, (byte)frmSetup.ColorListDef.DSOMem);
 						DisplayTimingFloatBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true,
-							Hardware.vars.DSOD[a].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
+							Hardware.vars.DSOD[ActiveMSO].AnalogVoltageDataMem[0], 0, TracePen, TextBrush, a);
 					}
 				}
 			}
