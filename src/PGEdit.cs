@@ -99,8 +99,6 @@ namespace MSO1800
             pnlPattern.Invalidate();
         }
 
-        // ---- view geometry -------------------------------------------------------------------
-
         private float PixelsPerSample()
         {
             switch ((frmDSO.ZoomStyleTypes)frmDSO.Disp.HorzZoomStylePG)
@@ -173,8 +171,6 @@ namespace MSO1800
             if (frm1 != null)
                 UpdateScrollBar();
         }
-
-        // ---- drawing ---------------------------------------------------------------------------
 
         private string ChannelName(int ch)
         {
@@ -255,8 +251,6 @@ namespace MSO1800
             g.DrawLine(Pens.DimGray, NameWidth, 0, NameWidth, height);
         }
 
-        // ---- selection -------------------------------------------------------------------------
-
         /// <summary>
         /// Stores the selection from two corner samples and channels (inclusive, any order).
         /// PGSelectionEndAddr is exclusive (frmDSO initialises it to 1024 for the whole buffer).
@@ -305,8 +299,6 @@ namespace MSO1800
         {
             dragging = false;
         }
-
-        // ---- editing ---------------------------------------------------------------------------
 
         private void ApplyToSelection(BitOp op)
         {
@@ -434,8 +426,6 @@ namespace MSO1800
         {
             return high ? (byte)(data | (1 << ch)) : (byte)(data & ~(1 << ch));
         }
-
-        // ---- settings --------------------------------------------------------------------------
 
         private void cbStartMode_SelectedIndexChanged(object sender, EventArgs e)
         {

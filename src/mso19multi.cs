@@ -56,6 +56,7 @@ namespace MSO1800
         private const double Div10AboveMvPerDiv = 250;  // larger ADC-side ranges use the /10 input attenuator
         private const double DefaultVbit = 4.26881;     // hwvarType's uncalibrated vbit
         private const int FastSampleInterval = 5;       // ns; the 200 MSa/s (and RIS) converter path
+        private const double DemoMv = 800;              // amplitude of the demo sine
         private const int BufLen = (int)hwvarType.Defines.MaxBufLenHardware;
 
         private const int MaxUnits = (int)hwvarType.Defines.MaxMSOs;
@@ -258,11 +259,10 @@ namespace MSO1800
         #region Demo capture
 
         /// <summary>
-        /// One demo capture from the current settings. A1 carries a 1 kHz sine whose amplitude
-        /// drifts slowly, A2 (two-channel units) a 500 Hz triangle; both have a DC level that
-        /// only DC coupling passes. Samples are taken every sampleInterval / RisFactor ns, the
-        /// chosen edge of the trigger channel crosses the trigger level at sample TrigPosition
-        /// (free run when the level is outside the signal or the trigger is a logic one), the
+        /// One demo capture from the current settings. A1 carries a 1 kHz sine of DemoMv amplitude
+        /// with a DC level that only DC coupling passes. Samples are taken every sampleInterval /
+        /// RisFactor ns, the chosen edge of A1 crosses the trigger level at sample TrigPosition
+        /// (free run when the level is outside the signal or the trigger is not A1), the
         /// probe attenuation, offset and ADC quantisation are applied. LogicData carries SPI,
         /// I2C and a counter (see DemoLogic). Always returns true.
         /// </summary>
@@ -271,16 +271,14 @@ namespace MSO1800
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             DateTime now = DateTime.Now;
             double dt = vars.sampleInterval / (double)Math.Max(1, vars.RisFactor) * 1e-9;
-            double amp = 800 * (1 + 0.2 * Math.Sin(2 * Math.PI * now.TimeOfDay.TotalSeconds / 8));
 
             // Time of sample 0: the trigger edge lands on sample TrigPosition, otherwise the
             // phase is wherever the running clock is (a rolling, untriggered trace).
             double t0 = double.NaN;
-            int trigCh = d.TrigChan;
-            if (trigCh == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO || trigCh == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO1)
+            if (d.TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO)
             {
-                bool falling = d.TrigSlope[trigCh] == (byte)hwvarType.byteDefines.SLOPE_FALLING;
-                t0 = FindEdge(trigCh, d.TrigLevel[trigCh], falling, amp, IsDC(d.ACDCMode, trigCh)) - vars.TrigPosition * dt;
+                bool falling = d.TrigSlope[0] == (byte)hwvarType.byteDefines.SLOPE_FALLING;
+                t0 = FindEdge(d.TrigLevel[0], falling, IsDC(d.ACDCMode, 0)) - vars.TrigPosition * dt;
             }
             bool triggered = !double.IsNaN(t0);
             if (!triggered)
@@ -292,7 +290,7 @@ namespace MSO1800
                 bool dc = IsDC(d.ACDCMode, ch);
                 for (int i = 0; i < BufLen; i++)
                 {
-                    double mv = DemoSignal(ch, t0 + i * dt, amp, dc) + d.OffsetDbl[ch] + (noise.NextDouble() - 0.5) * 2 * mvPerCode;
+                    double mv = DemoSignal(t0 + i * dt, dc) + d.OffsetDbl[ch] + (noise.NextDouble() - 0.5) * 2 * mvPerCode;
                     d.AnalogData[ch][i] = RawFromMillivolts(mv, mvPerCode);
                 }
             }
@@ -307,8 +305,7 @@ namespace MSO1800
             d.CaptureTimeDT = now;
             d.CaptureTime = now.ToString();
             d.DataValid = true;
-            message = "Simulated: A1 1 kHz sine" + (d.NumDSOCh > 1 ? ", A2 500 Hz triangle" : "")
-                + "; LA0-3 SPI, LA4-5 I2C, LA6-7 counter" + (triggered ? "" : "; free run");
+            message = "Simulated: A1 1 kHz sine; LA0-3 SPI, LA4-5 I2C, LA6-7 counter" + (triggered ? "" : "; free run");
             return true;
         }
 
@@ -320,26 +317,23 @@ namespace MSO1800
         /// <summary>
         /// The demo input at the probe tip in mV at time tt (s), without noise.
         /// </summary>
-        private static double DemoSignal(int ch, double tt, double amp, bool dc)
+        private static double DemoSignal(double tt, bool dc)
         {
-            if (ch == 0)
-                return (dc ? 300 : 0) + amp * Math.Sin(2 * Math.PI * 1000 * tt);
-            double phase = tt * 500 - Math.Floor(tt * 500);
-            return (dc ? -200 : 0) + 0.6 * amp * (4 * Math.Abs(phase - 0.5) - 1);
+            return (dc ? 300 : 0) + DemoMv * Math.Sin(2 * Math.PI * 1000 * tt);
         }
 
         /// <summary>
-        /// The first time (s) within 2 ms, one period of the slowest demo signal, at which the
-        /// channel crosses level on the given edge; NaN when it never does.
+        /// The first time (s) within 2 ms, two periods of the demo sine, at which it crosses
+        /// level on the given edge; NaN when it never does.
         /// </summary>
-        private static double FindEdge(int ch, double level, bool falling, double amp, bool dc)
+        private static double FindEdge(double level, bool falling, bool dc)
         {
             const int steps = 2000;
             const double step = 2e-3 / steps;
-            double prev = DemoSignal(ch, 0, amp, dc);
+            double prev = DemoSignal(0, dc);
             for (int k = 1; k <= steps; k++)
             {
-                double v = DemoSignal(ch, k * step, amp, dc);
+                double v = DemoSignal(k * step, dc);
                 if (falling ? (prev > level && v <= level) : (prev < level && v >= level))
                     return (k - 1 + (level - prev) / (v - prev)) * step;
                 prev = v;

@@ -18,12 +18,13 @@
 //   FORCE              complete the armed capture now
 //   ST                 -> ST <s>   0 idle, 1 armed/waiting, 2 complete
 //   RD                 -> RD <n> then n analog codes (uint16 LE, 512 = 0 V, higher code = lower voltage),
-//                      then n logic bytes; n = 1024; the unit goes idle. (Stand-in: "RD 0" if nothing is ready.)
+//                      then n logic bytes; n = 1024; the unit goes idle.
 //   PGD <s> <e> <hex>  pattern window s..e (inclusive) + 1024 bytes as 2048 hex digits (bit b = output b)
 //   PGC <loopmode> <loopcnt> <startmode> <interval ns> <enable mask>   loopmode 0 play loopcnt times then hold
 //                      the last step, 1 continuous; startmode 0 off, 1 run while armed, 2 start at the trigger,
 //                      3 manual (PGGO)
 //   PGGO               start the pattern now;   TH <code> logic threshold DAC 0..255;   LED <0/1>
+//                      (the stand-in logs TH and LED and does nothing else with them)
 //
 // Unit model: A1 = 1 kHz sine of 1000 mV amplitude (x1 probe), or the level of PG bit 7 (0/3300 mV) while
 // output 7 is enabled and the pattern runs; AC coupling (CP 0) removes the DC level. Front end, with the unit's
@@ -69,7 +70,6 @@ namespace MSO19Instrument
             { "SI", "1000" }, { "RIS", "1" }, { "TP", "512" }, { "TC", "0" }, { "TM", "0" }, { "SL", "0" },
             { "TL", "512" }, { "TW", "0" }, { "LAW", "XXXXXXXX" }, { "VD0", "500" }, { "OF0", "536" },
             { "CP0", "128" }, { "TO", "0" } };
-        static int th = 0, led = 1;
 
         // Pattern generator
         static readonly byte[] pattern = new byte[N];
@@ -184,7 +184,7 @@ namespace MSO19Instrument
                     case "ST": Poll(); Reply("ST " + state); break;
                     case "RD":
                         Poll();
-                        if (state == 2) { Reply("RD " + N, record); state = 0; } else Reply("RD 0");
+                        if (state == 2) { Reply("RD " + N, record); state = 0; }
                         break;
                     case "PGD":
                         pgStart = Clamp(int.Parse(f[1]), 0, N - 1); pgEnd = Clamp(int.Parse(f[2]), pgStart, N - 1);
@@ -198,8 +198,6 @@ namespace MSO19Instrument
                         pgEnable = int.Parse(f[5]) & 0xFF; pgGo = false;
                         break;
                     case "PGGO": pgGo = true; break;
-                    case "TH": th = int.Parse(f[1]); break;
-                    case "LED": led = int.Parse(f[1]); break;
                 }
             } catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is OverflowException
                                         || e is ArgumentException) {
