@@ -565,8 +565,9 @@ namespace MSO1800
             Key(sb, "SL", d.TrigSlope[tc]);
             Key(sb, "TL", CalcOffsetRawValueFromVoltage(t, d.TrigLevel[levelCh] + d.OffsetDbl[levelCh], levelCh, unit));
             Key(sb, "TW", (int)Math.Max(1, Math.Min(BufLen - 1, Math.Round(d.TrigWidth / spacing))));
-            // The LA word is typed most significant channel first; LAW sends char i = bit i.
-            char[] law = TrigWord(d.TrigLAWord).ToCharArray();
+            // The LA word is typed most significant channel first; a short one is padded with X on
+            // the left, as the program pads it. LAW sends char i = bit i.
+            char[] law = TrigWord(d.TrigLAWord?.PadLeft(8, 'X')).ToCharArray();
             Array.Reverse(law);
             sb.Append(" LAW=").Append(law);
             sb.Append(" SPIW=").Append(TrigWords(d.TrigSpiTrigWords));

@@ -84,6 +84,22 @@ namespace MSO1800.Tests
         }
 
         [Fact]
+        public void ShortLaTriggerWordSetsTheLowChannels()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                w.Click("TrigSourceLA");
+                w.Get<TextBox>("tbTrigWord").Text = "1";    // "lsb" is at the right: channel 0 high
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                int tp = w.Vars.TrigPosition;
+                Assert.Equal(1, w.Unit.LogicData[tp] & 1);
+                Assert.Equal(0, w.Unit.LogicData[tp - 1] & 1);
+            }
+        }
+
+        [Fact]
         public void PatternFromTheEditorComesBackOnTheLogicAnalyser()
         {
             using (new Instrument())
