@@ -61,9 +61,6 @@ namespace MSO1800
 
         private const int MaxUnits = (int)hwvarType.Defines.MaxMSOs;
         private const string FtdiKey = @"SYSTEM\CurrentControlSet\Enum\FTDIBUS";
-        private const int IdTimeoutMs = 300;        // ID exchange at detection, so a dead entry does not stall the start
-        private const int ReplyTimeoutMs = 200;     // ST / RD reply line
-        private const int RecordTimeoutMs = 300;    // whole RD record
         private const int AutoForceMs = 100;        // auto mode: force when not triggered this long after ARM
 
         // TH code per LAThreshold index (1.2, 1.5, 1.8, 2.5, 3.0, 3.3/5 V logic): the threshold is half
@@ -151,12 +148,11 @@ namespace MSO1800
         private bool Identify(int unit, string portName)
         {
             SerialPort port = vars.serialPort1[unit];
-            int readTimeout = port.ReadTimeout, writeTimeout = port.WriteTimeout;
             try
             {
                 port.PortName = portName;
                 port.Encoding = Latin1;
-                port.ReadTimeout = port.WriteTimeout = IdTimeoutMs;
+                SetTimeouts(port);
                 port.Open();
                 port.DiscardInBuffer();
                 WriteLine(port, "ID");
@@ -193,11 +189,6 @@ namespace MSO1800
             {
                 try { if (port.IsOpen) port.Close(); } catch (Exception) { }
                 return false;
-            }
-            finally
-            {
-                port.ReadTimeout = readTimeout;
-                port.WriteTimeout = writeTimeout;
             }
         }
 
@@ -396,8 +387,9 @@ namespace MSO1800
 
         /// <summary>
         /// Per-tick poll. With an instrument: ST, and on "ST 2" RD into AnalogData / LogicData,
-        /// converted, with TriggerCnt, DataValid, CaptureTime(DT) and CaptureDone set; in auto mode a
-        /// capture still waiting AutoForceMs after ARM is forced. Waits at most a few hundred ms; a
+        /// converted, with TriggerCnt, DataValid,
+        /// CaptureTime(DT) and CaptureDone set; in auto mode a capture still waiting AutoForceMs
+        /// after ARM is forced. Each read waits at most the serial time-out (SetTimeouts); a
         /// failure sets USBError and stops polling the unit. With no instrument it delivers a demo
         /// capture as the instrument would: the settings count as applied, TriggerCnt is counted
         /// and CaptureDone is set, so auto setup also runs in demo mode.
@@ -424,8 +416,9 @@ namespace MSO1800
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             try
             {
+                SetTimeouts(port);
                 WriteLine(port, "ST");
-                string[] st = ReadReply(port, ReplyTimeoutMs);
+                string[] st = ReadReply(port);
                 int status;
                 if (st.Length < 2 || st[0] != "ST" || !int.TryParse(st[1], NumberStyles.Integer, Inv, out status))
                     throw new FormatException("ST reply");
@@ -441,12 +434,12 @@ namespace MSO1800
                 if (status != 2) return;
 
                 WriteLine(port, "RD");
-                string[] rd = ReadReply(port, ReplyTimeoutMs);
+                string[] rd = ReadReply(port);
                 int n;
                 if (rd.Length < 2 || rd[0] != "RD" || !int.TryParse(rd[1], NumberStyles.Integer, Inv, out n) || n < 1 || n > BufLen)
                     throw new FormatException("RD reply");
                 byte[] rec = new byte[n * (2 * d.NumDSOCh + 1)];
-                ReadExactly(port, rec, RecordTimeoutMs);
+                ReadExactly(port, rec);
 
                 int k = 0;
                 for (int ch = 0; ch < d.NumDSOCh; ch++)
@@ -726,40 +719,24 @@ namespace MSO1800
             linkDown[unit] = true;
         }
 
-        // One reply line, split at spaces, waiting at most timeoutMs per byte.
-        private static string[] ReadReply(SerialPort port, int timeoutMs)
+        // The port's read and write time-out: DSOD[0].ReadRawWait ms (the W options, default 21),
+        // the longest one read or write waits for the unit.
+        private void SetTimeouts(SerialPort port)
         {
-            int saved = port.ReadTimeout;
-            port.ReadTimeout = timeoutMs;
-            try
-            {
-                return port.ReadLine().Trim().Split(' ');
-            }
-            finally
-            {
-                port.ReadTimeout = saved;
-            }
+            port.ReadTimeout = port.WriteTimeout = vars.DSOD[0].ReadRawWait;
         }
 
-        // Fills buf from the port within timeoutMs in all, or throws TimeoutException.
-        private static void ReadExactly(SerialPort port, byte[] buf, int timeoutMs)
+        // One reply line, split at spaces.
+        private static string[] ReadReply(SerialPort port)
         {
-            int saved = port.ReadTimeout;
-            DateTime deadline = DateTime.Now.AddMilliseconds(timeoutMs);
-            try
-            {
-                for (int got = 0; got < buf.Length;)
-                {
-                    int left = (int)(deadline - DateTime.Now).TotalMilliseconds;
-                    if (left <= 0) throw new TimeoutException("RD record");
-                    port.ReadTimeout = left;
-                    got += port.Read(buf, got, buf.Length - got);
-                }
-            }
-            finally
-            {
-                port.ReadTimeout = saved;
-            }
+            return port.ReadLine().Trim().Split(' ');
+        }
+
+        // Fills buf from the port, or throws TimeoutException when the unit pauses longer than the time-out.
+        private static void ReadExactly(SerialPort port, byte[] buf)
+        {
+            for (int got = 0; got < buf.Length;)
+                got += port.Read(buf, got, buf.Length - got);
         }
 
         #endregion

@@ -84,6 +84,22 @@ namespace MSO1800.Tests
         }
 
         [Fact]
+        public void SerialTimeOutFollowsTheWOption()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                var port = w.Vars.serialPort1[0];
+                Assert.Equal(21, port.ReadTimeout);
+                w.Vars.DSOD[0].ReadRawWait = 50;    // as W50 leaves it
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                Assert.Equal(50, port.ReadTimeout);
+                Assert.Equal(50, port.WriteTimeout);
+            }
+        }
+
+        [Fact]
         public void ShortLaTriggerWordSetsTheLowChannels()
         {
             using (new Instrument())
