@@ -77,6 +77,8 @@ namespace MSO1800
         private readonly bool[] linkDown = new bool[MaxUnits];       // a read or write failed: unit no longer polled
         private readonly DateTime[] armedAt = new DateTime[MaxUnits];
         private readonly bool[] forced = new bool[MaxUnits];         // FORCE sent for the current ARM
+        private readonly int[,] avgCount = new int[MaxUnits, MaxCh];           // captures in the channel's average
+        private readonly double[,][] avgMean = new double[MaxUnits, MaxCh][];  // the average, in codes
 
         public mso19multi()
         {
@@ -387,7 +389,7 @@ namespace MSO1800
 
         /// <summary>
         /// Per-tick poll. With an instrument: ST, and on "ST 2" RD into AnalogData / LogicData,
-        /// converted, with TriggerCnt, DataValid,
+        /// filtered and averaged (FilterAndAverage), converted, with TriggerCnt, DataValid,
         /// CaptureTime(DT) and CaptureDone set; in auto mode a capture still waiting AutoForceMs
         /// after ARM is forced. Each read waits at most the serial time-out (SetTimeouts); a
         /// failure sets USBError and stops polling the unit. With no instrument it delivers a demo
@@ -442,9 +444,12 @@ namespace MSO1800
                 ReadExactly(port, rec);
 
                 int k = 0;
-                for (int ch = 0; ch < d.NumDSOCh; ch++)
+                for (byte ch = 0; ch < d.NumDSOCh; ch++)
+                {
                     for (int i = 0; i < n; i++, k += 2)
                         d.AnalogData[ch][i] = (ushort)Math.Min(hwvarType.ADCMAX, rec[k] | rec[k + 1] << 8);
+                    FilterAndAverage(unit, ch, n);
+                }
                 Array.Copy(rec, k, d.LogicData, 0, n);
                 VoltageConvert(t, unit);
 
@@ -461,6 +466,38 @@ namespace MSO1800
             }
         }
 
+        /// <summary>
+        /// The channel's captured codes as the program asks for them: unless FILTEROFF
+        /// (Disp.AnalogDataFilter) each sample is the mean of itself and its two neighbours;
+        /// with Average[ch] (AVG1, AVG2) the codes are the mean of the captures since GO or the
+        /// last configuration sent, starting again after AverageResetAfterNum[ch] captures
+        /// (AVG1RESET10, AVG2RESET10) when that is not 0.
+        /// </summary>
+        private void FilterAndAverage(int unit, byte ch, int n)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            ushort[] a = d.AnalogData[ch];
+            if (frmDSO.Disp.AnalogDataFilter)
+            {
+                for (int i = 1, prev = a[0]; i < n - 1; i++)
+                {
+                    int cur = a[i];
+                    a[i] = (ushort)((prev + cur + a[i + 1] + 1) / 3);
+                    prev = cur;
+                }
+            }
+            if (!d.Average[ch]) return;
+            if (d.AverageResetAfterNum[ch] > 0 && avgCount[unit, ch] >= d.AverageResetAfterNum[ch])
+                avgCount[unit, ch] = 0;
+            int m = ++avgCount[unit, ch];
+            double[] mean = avgMean[unit, ch] ?? (avgMean[unit, ch] = new double[BufLen]);
+            for (int i = 0; i < n; i++)
+            {
+                mean[i] = m == 1 ? a[i] : mean[i] + (a[i] - mean[i]) / m;
+                a[i] = ClampDac(mean[i]);
+            }
+        }
+
         // GO and STOP act on every unit. Units are found from 0 up, so unit 0 not found means none.
         public void GoHit(Timer t)
         {
@@ -471,6 +508,7 @@ namespace MSO1800
                 vars.DSOD[u].TriggerCnt = 0;
                 vars.DSOD[u].DataValid = false;
                 vars.CaptureDone[u] = 0;
+                for (int ch = 0; ch < MaxCh; ch++) avgCount[u, ch] = 0;
                 SerialPort port = vars.serialPort1[u];
                 if (!Ready(port, u)) continue;
                 try { port.DiscardInBuffer(); }
@@ -506,6 +544,7 @@ namespace MSO1800
             {
                 if (!Send(port, unit, BuildCfg(t, unit))) return;
                 d.HardwareNeedsConfiguringMSO = false;
+                for (int ch = 0; ch < MaxCh; ch++) avgCount[unit, ch] = 0;      // the codes change meaning
             }
             if (d.HardwareNeedsConfiguringPG)
             {

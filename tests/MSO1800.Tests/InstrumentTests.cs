@@ -100,6 +100,47 @@ namespace MSO1800.Tests
         }
 
         [Fact]
+        public void Avg1Reset10AveragesTenCapturesThenStartsAgain()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                // Never triggered: auto mode forces each capture, at a random phase of the sine.
+                var level = w.Get<KnobControl.KnobControl>("knobTriggerLevel");
+                level.Value = level.Maximum;
+                w.Vars.DSOD[0].Average[0] = true;    // as AVG1RESET10 leaves them
+                w.Vars.DSOD[0].AverageResetAfterNum[0] = 10;
+                w.Form.GoCap.PerformClick();
+                var pp = new double[12];
+                for (int n = 1; n <= 11; n++)
+                {
+                    Assert.True(Pump(5000, () => w.Unit.TriggerCnt == n));
+                    pp[n] = PeakToPeak(w.Unit.AnalogVoltageData[0]);
+                }
+                // Ten sines at random phases average towards their mean; the eleventh capture stands alone.
+                Assert.True(pp[10] < 0.9 * pp[1]);
+                Assert.InRange(pp[11], 0.95 * pp[1], 1.05 * pp[1]);
+            }
+        }
+
+        [Fact]
+        public void FilterOffLeavesTheSamplesUnsmoothed()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                // 10 ms/div: ten samples per cycle of the sine, which the filter (on by default) flattens.
+                w.Get<KnobControl.KnobControl>("knobRate").Value = Array.IndexOf(frmDSO.Disp.TimeDivList, 10000000);
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                double filtered = PeakToPeak(w.Unit.AnalogVoltageData[0]);
+                frmDSO.Disp.AnalogDataFilter = false;    // as FILTEROFF leaves it
+                Assert.True(w.Capture(1));
+                Assert.InRange(filtered / PeakToPeak(w.Unit.AnalogVoltageData[0]), 0.8, 0.95);
+            }
+        }
+
+        [Fact]
         public void ShortLaTriggerWordSetsTheLowChannels()
         {
             using (new Instrument())
