@@ -57,13 +57,11 @@ namespace MSO1800
         private const double Div10AboveMvPerDiv = 250;  // larger ADC-side ranges use the /10 input attenuator
         private const double DefaultVbit = 4.26881;     // hwvarType's uncalibrated vbit
         private const int FastSampleInterval = 5;       // ns; the 200 MSa/s (and RIS) converter path
+        private const double DemoMv = 800;              // amplitude of the demo sine
         private const int BufLen = (int)hwvarType.Defines.MaxBufLenHardware;
 
         private const int MaxUnits = (int)hwvarType.Defines.MaxMSOs;
         private const string FtdiKey = @"SYSTEM\CurrentControlSet\Enum\FTDIBUS";
-        private const int IdTimeoutMs = 300;        // ID exchange at detection, so a dead entry does not stall the start
-        private const int ReplyTimeoutMs = 200;     // ST / RD reply line
-        private const int RecordTimeoutMs = 300;    // whole RD record
         private const int AutoForceMs = 100;        // auto mode: force when not triggered this long after ARM
 
         // TH code per LAThreshold index (1.2, 1.5, 1.8, 2.5, 3.0, 3.3/5 V logic): the threshold is half
@@ -80,6 +78,8 @@ namespace MSO1800
         private readonly bool[] linkDown = new bool[MaxUnits];       // a read or write failed: unit no longer polled
         private readonly DateTime[] armedAt = new DateTime[MaxUnits];
         private readonly bool[] forced = new bool[MaxUnits];         // FORCE sent for the current ARM
+        private readonly int[,] avgCount = new int[MaxUnits, MaxCh];           // captures in the channel's average
+        private readonly double[,][] avgMean = new double[MaxUnits, MaxCh][];  // the average, in codes
 
         public mso19multi()
         {
@@ -151,12 +151,11 @@ namespace MSO1800
         private bool Identify(int unit, string portName)
         {
             SerialPort port = vars.serialPort1[unit];
-            int readTimeout = port.ReadTimeout, writeTimeout = port.WriteTimeout;
             try
             {
                 port.PortName = portName;
                 port.Encoding = Latin1;
-                port.ReadTimeout = port.WriteTimeout = IdTimeoutMs;
+                SetTimeouts(port);
                 port.Open();
                 port.DiscardInBuffer();
                 WriteLine(port, "ID");
@@ -193,11 +192,6 @@ namespace MSO1800
             {
                 try { if (port.IsOpen) port.Close(); } catch (Exception) { }
                 return false;
-            }
-            finally
-            {
-                port.ReadTimeout = readTimeout;
-                port.WriteTimeout = writeTimeout;
             }
         }
 
@@ -269,11 +263,10 @@ namespace MSO1800
         #region Demo capture
 
         /// <summary>
-        /// One demo capture from the current settings. A1 carries a 1 kHz sine whose amplitude
-        /// drifts slowly, A2 (two-channel units) a 500 Hz triangle; both have a DC level that
-        /// only DC coupling passes. Samples are taken every sampleInterval / RisFactor ns, the
-        /// chosen edge of the trigger channel crosses the trigger level at sample TrigPosition
-        /// (free run when the level is outside the signal or the trigger is a logic one), the
+        /// One demo capture from the current settings. A1 carries a 1 kHz sine of DemoMv amplitude
+        /// with a DC level that only DC coupling passes. Samples are taken every sampleInterval /
+        /// RisFactor ns, the chosen edge of A1 crosses the trigger level at sample TrigPosition
+        /// (free run when the level is outside the signal or the trigger is not A1), the
         /// probe attenuation, offset and ADC quantisation are applied. LogicData carries SPI,
         /// I2C and a counter (see DemoLogic). Always returns true.
         /// </summary>
@@ -282,16 +275,14 @@ namespace MSO1800
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             DateTime now = DateTime.Now;
             double dt = vars.sampleInterval / (double)Math.Max(1, vars.RisFactor) * 1e-9;
-            double amp = 800 * (1 + 0.2 * Math.Sin(2 * Math.PI * now.TimeOfDay.TotalSeconds / 8));
 
             // Time of sample 0: the trigger edge lands on sample TrigPosition, otherwise the
             // phase is wherever the running clock is (a rolling, untriggered trace).
             double t0 = double.NaN;
-            int trigCh = d.TrigChan;
-            if (trigCh == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO || trigCh == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO1)
+            if (d.TrigChan == (int)hwvarType.TrigChanDefines.TRIG_CHAN_DSO)
             {
-                bool falling = d.TrigSlope[trigCh] == (byte)hwvarType.byteDefines.SLOPE_FALLING;
-                t0 = FindEdge(trigCh, d.TrigLevel[trigCh], falling, amp, IsDC(d.ACDCMode, trigCh)) - vars.TrigPosition * dt;
+                bool falling = d.TrigSlope[0] == (byte)hwvarType.byteDefines.SLOPE_FALLING;
+                t0 = FindEdge(d.TrigLevel[0], falling, IsDC(d.ACDCMode, 0)) - vars.TrigPosition * dt;
             }
             bool triggered = !double.IsNaN(t0);
             if (!triggered)
@@ -303,7 +294,7 @@ namespace MSO1800
                 bool dc = IsDC(d.ACDCMode, ch);
                 for (int i = 0; i < BufLen; i++)
                 {
-                    double mv = DemoSignal(ch, t0 + i * dt, amp, dc) + d.OffsetDbl[ch] + (noise.NextDouble() - 0.5) * 2 * mvPerCode;
+                    double mv = DemoSignal(t0 + i * dt, dc) + d.OffsetDbl[ch] + (noise.NextDouble() - 0.5) * 2 * mvPerCode;
                     d.AnalogData[ch][i] = RawFromMillivolts(mv, mvPerCode);
                 }
             }
@@ -318,8 +309,7 @@ namespace MSO1800
             d.CaptureTimeDT = now;
             d.CaptureTime = now.ToString();
             d.DataValid = true;
-            message = "Simulated: A1 1 kHz sine" + (d.NumDSOCh > 1 ? ", A2 500 Hz triangle" : "")
-                + "; LA0-3 SPI, LA4-5 I2C, LA6-7 counter" + (triggered ? "" : "; free run");
+            message = "Simulated: A1 1 kHz sine; LA0-3 SPI, LA4-5 I2C, LA6-7 counter" + (triggered ? "" : "; free run");
             return true;
         }
 
@@ -331,26 +321,23 @@ namespace MSO1800
         /// <summary>
         /// The demo input at the probe tip in mV at time tt (s), without noise.
         /// </summary>
-        private static double DemoSignal(int ch, double tt, double amp, bool dc)
+        private static double DemoSignal(double tt, bool dc)
         {
-            if (ch == 0)
-                return (dc ? 300 : 0) + amp * Math.Sin(2 * Math.PI * 1000 * tt);
-            double phase = tt * 500 - Math.Floor(tt * 500);
-            return (dc ? -200 : 0) + 0.6 * amp * (4 * Math.Abs(phase - 0.5) - 1);
+            return (dc ? 300 : 0) + DemoMv * Math.Sin(2 * Math.PI * 1000 * tt);
         }
 
         /// <summary>
-        /// The first time (s) within 2 ms, one period of the slowest demo signal, at which the
-        /// channel crosses level on the given edge; NaN when it never does.
+        /// The first time (s) within 2 ms, two periods of the demo sine, at which it crosses
+        /// level on the given edge; NaN when it never does.
         /// </summary>
-        private static double FindEdge(int ch, double level, bool falling, double amp, bool dc)
+        private static double FindEdge(double level, bool falling, bool dc)
         {
             const int steps = 2000;
             const double step = 2e-3 / steps;
-            double prev = DemoSignal(ch, 0, amp, dc);
+            double prev = DemoSignal(0, dc);
             for (int k = 1; k <= steps; k++)
             {
-                double v = DemoSignal(ch, k * step, amp, dc);
+                double v = DemoSignal(k * step, dc);
                 if (falling ? (prev > level && v <= level) : (prev < level && v >= level))
                     return (k - 1 + (level - prev) / (v - prev)) * step;
                 prev = v;
@@ -413,8 +400,9 @@ namespace MSO1800
 
         /// <summary>
         /// Per-tick poll. With an instrument: ST, and on "ST 2" RD into AnalogData / LogicData,
-        /// converted, with TriggerCnt, DataValid, CaptureTime(DT) and CaptureDone set; in auto mode a
-        /// capture still waiting AutoForceMs after ARM is forced. Waits at most a few hundred ms; a
+        /// filtered and averaged (FilterAndAverage), converted, with TriggerCnt, DataValid,
+        /// CaptureTime(DT) and CaptureDone set; in auto mode a capture still waiting AutoForceMs
+        /// after ARM is forced. Each read waits at most the serial time-out (SetTimeouts); a
         /// failure sets USBError and stops polling the unit. With no instrument it delivers a demo
         /// capture as the instrument would: the settings count as applied, TriggerCnt is counted
         /// and CaptureDone is set, so auto setup also runs in demo mode.
@@ -441,8 +429,9 @@ namespace MSO1800
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             try
             {
+                SetTimeouts(port);
                 WriteLine(port, "ST");
-                string[] st = ReadReply(port, ReplyTimeoutMs);
+                string[] st = ReadReply(port);
                 int status;
                 if (st.Length < 2 || st[0] != "ST" || !int.TryParse(st[1], NumberStyles.Integer, Inv, out status))
                     throw new FormatException("ST reply");
@@ -458,17 +447,20 @@ namespace MSO1800
                 if (status != 2) return;
 
                 WriteLine(port, "RD");
-                string[] rd = ReadReply(port, ReplyTimeoutMs);
+                string[] rd = ReadReply(port);
                 int n;
                 if (rd.Length < 2 || rd[0] != "RD" || !int.TryParse(rd[1], NumberStyles.Integer, Inv, out n) || n < 1 || n > BufLen)
                     throw new FormatException("RD reply");
                 byte[] rec = new byte[n * (2 * d.NumDSOCh + 1)];
-                ReadExactly(port, rec, RecordTimeoutMs);
+                ReadExactly(port, rec);
 
                 int k = 0;
-                for (int ch = 0; ch < d.NumDSOCh; ch++)
+                for (byte ch = 0; ch < d.NumDSOCh; ch++)
+                {
                     for (int i = 0; i < n; i++, k += 2)
                         d.AnalogData[ch][i] = (ushort)Math.Min(hwvarType.ADCMAX, rec[k] | rec[k + 1] << 8);
+                    FilterAndAverage(unit, ch, n);
+                }
                 Array.Copy(rec, k, d.LogicData, 0, n);
                 VoltageConvert(t, unit);
 
@@ -485,6 +477,38 @@ namespace MSO1800
             }
         }
 
+        /// <summary>
+        /// The channel's captured codes as the program asks for them: unless FILTEROFF
+        /// (Disp.AnalogDataFilter) each sample is the mean of itself and its two neighbours;
+        /// with Average[ch] (AVG1, AVG2) the codes are the mean of the captures since GO or the
+        /// last configuration sent, starting again after AverageResetAfterNum[ch] captures
+        /// (AVG1RESET10, AVG2RESET10) when that is not 0.
+        /// </summary>
+        private void FilterAndAverage(int unit, byte ch, int n)
+        {
+            ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
+            ushort[] a = d.AnalogData[ch];
+            if (frmDSO.Disp.AnalogDataFilter)
+            {
+                for (int i = 1, prev = a[0]; i < n - 1; i++)
+                {
+                    int cur = a[i];
+                    a[i] = (ushort)((prev + cur + a[i + 1] + 1) / 3);
+                    prev = cur;
+                }
+            }
+            if (!d.Average[ch]) return;
+            if (d.AverageResetAfterNum[ch] > 0 && avgCount[unit, ch] >= d.AverageResetAfterNum[ch])
+                avgCount[unit, ch] = 0;
+            int m = ++avgCount[unit, ch];
+            double[] mean = avgMean[unit, ch] ?? (avgMean[unit, ch] = new double[BufLen]);
+            for (int i = 0; i < n; i++)
+            {
+                mean[i] = m == 1 ? a[i] : mean[i] + (a[i] - mean[i]) / m;
+                a[i] = ClampDac(mean[i]);
+            }
+        }
+
         // GO and STOP act on every unit. Units are found from 0 up, so unit 0 not found means none.
         public void GoHit(Timer t)
         {
@@ -495,6 +519,7 @@ namespace MSO1800
                 vars.DSOD[u].TriggerCnt = 0;
                 vars.DSOD[u].DataValid = false;
                 vars.CaptureDone[u] = 0;
+                for (int ch = 0; ch < MaxCh; ch++) avgCount[u, ch] = 0;
                 SerialPort port = vars.serialPort1[u];
                 if (!Ready(port, u)) continue;
                 try { port.DiscardInBuffer(); }
@@ -530,6 +555,7 @@ namespace MSO1800
             {
                 if (!Send(port, unit, BuildCfg(t, unit))) return;
                 d.HardwareNeedsConfiguringMSO = false;
+                for (int ch = 0; ch < MaxCh; ch++) avgCount[unit, ch] = 0;      // the codes change meaning
             }
             if (d.HardwareNeedsConfiguringPG)
             {
@@ -582,8 +608,9 @@ namespace MSO1800
             Key(sb, "SL", d.TrigSlope[tc]);
             Key(sb, "TL", CalcOffsetRawValueFromVoltage(t, d.TrigLevel[levelCh] + d.OffsetDbl[levelCh], levelCh, unit));
             Key(sb, "TW", (int)Math.Max(1, Math.Min(BufLen - 1, Math.Round(d.TrigWidth / spacing))));
-            // The LA word is typed most significant channel first; LAW sends char i = bit i.
-            char[] law = TrigWord(d.TrigLAWord).ToCharArray();
+            // The LA word is typed most significant channel first; a short one is padded with X on
+            // the left, as the program pads it. LAW sends char i = bit i.
+            char[] law = TrigWord(d.TrigLAWord?.PadLeft(8, 'X')).ToCharArray();
             Array.Reverse(law);
             sb.Append(" LAW=").Append(law);
             sb.Append(" SPIW=").Append(TrigWords(d.TrigSpiTrigWords));
@@ -743,40 +770,24 @@ namespace MSO1800
             linkDown[unit] = true;
         }
 
-        // One reply line, split at spaces, waiting at most timeoutMs per byte.
-        private static string[] ReadReply(SerialPort port, int timeoutMs)
+        // The port's read and write time-out: DSOD[0].ReadRawWait ms (the W options, default 21),
+        // the longest one read or write waits for the unit.
+        private void SetTimeouts(SerialPort port)
         {
-            int saved = port.ReadTimeout;
-            port.ReadTimeout = timeoutMs;
-            try
-            {
-                return port.ReadLine().Trim().Split(' ');
-            }
-            finally
-            {
-                port.ReadTimeout = saved;
-            }
+            port.ReadTimeout = port.WriteTimeout = vars.DSOD[0].ReadRawWait;
         }
 
-        // Fills buf from the port within timeoutMs in all, or throws TimeoutException.
-        private static void ReadExactly(SerialPort port, byte[] buf, int timeoutMs)
+        // One reply line, split at spaces.
+        private static string[] ReadReply(SerialPort port)
         {
-            int saved = port.ReadTimeout;
-            DateTime deadline = DateTime.Now.AddMilliseconds(timeoutMs);
-            try
-            {
-                for (int got = 0; got < buf.Length;)
-                {
-                    int left = (int)(deadline - DateTime.Now).TotalMilliseconds;
-                    if (left <= 0) throw new TimeoutException("RD record");
-                    port.ReadTimeout = left;
-                    got += port.Read(buf, got, buf.Length - got);
-                }
-            }
-            finally
-            {
-                port.ReadTimeout = saved;
-            }
+            return port.ReadLine().Trim().Split(' ');
+        }
+
+        // Fills buf from the port, or throws TimeoutException when the unit pauses longer than the time-out.
+        private static void ReadExactly(SerialPort port, byte[] buf)
+        {
+            for (int got = 0; got < buf.Length;)
+                got += port.Read(buf, got, buf.Length - got);
         }
 
         #endregion

@@ -84,6 +84,79 @@ namespace MSO1800.Tests
         }
 
         [Fact]
+        public void SerialTimeOutFollowsTheWOption()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                var port = w.Vars.serialPort1[0];
+                Assert.Equal(21, port.ReadTimeout);
+                w.Vars.DSOD[0].ReadRawWait = 50;    // as W50 leaves it
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                Assert.Equal(50, port.ReadTimeout);
+                Assert.Equal(50, port.WriteTimeout);
+            }
+        }
+
+        [Fact]
+        public void Avg1Reset10AveragesTenCapturesThenStartsAgain()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                // Never triggered: auto mode forces each capture, at a random phase of the sine.
+                var level = w.Get<KnobControl.KnobControl>("knobTriggerLevel");
+                level.Value = level.Maximum;
+                w.Vars.DSOD[0].Average[0] = true;    // as AVG1RESET10 leaves them
+                w.Vars.DSOD[0].AverageResetAfterNum[0] = 10;
+                w.Form.GoCap.PerformClick();
+                var pp = new double[12];
+                for (int n = 1; n <= 11; n++)
+                {
+                    Assert.True(Pump(5000, () => w.Unit.TriggerCnt == n));
+                    pp[n] = PeakToPeak(w.Unit.AnalogVoltageData[0]);
+                }
+                // Ten sines at random phases average towards their mean; the eleventh capture stands alone.
+                Assert.True(pp[10] < 0.9 * pp[1]);
+                Assert.InRange(pp[11], 0.95 * pp[1], 1.05 * pp[1]);
+            }
+        }
+
+        [Fact]
+        public void FilterOffLeavesTheSamplesUnsmoothed()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                // 10 ms/div: ten samples per cycle of the sine, which the filter (on by default) flattens.
+                w.Get<KnobControl.KnobControl>("knobRate").Value = Array.IndexOf(frmDSO.Disp.TimeDivList, 10000000);
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                double filtered = PeakToPeak(w.Unit.AnalogVoltageData[0]);
+                frmDSO.Disp.AnalogDataFilter = false;    // as FILTEROFF leaves it
+                Assert.True(w.Capture(1));
+                Assert.InRange(filtered / PeakToPeak(w.Unit.AnalogVoltageData[0]), 0.8, 0.95);
+            }
+        }
+
+        [Fact]
+        public void ShortLaTriggerWordSetsTheLowChannels()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                w.Click("TrigSourceLA");
+                w.Get<TextBox>("tbTrigWord").Text = "1";    // "lsb" is at the right: channel 0 high
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                int tp = w.Vars.TrigPosition;
+                Assert.Equal(1, w.Unit.LogicData[tp] & 1);
+                Assert.Equal(0, w.Unit.LogicData[tp - 1] & 1);
+            }
+        }
+
+        [Fact]
         public void PatternFromTheEditorComesBackOnTheLogicAnalyser()
         {
             using (new Instrument())
