@@ -450,6 +450,7 @@ namespace MSO1800
             tmpDSODSettings.PGStartMode = Hardware.vars.DSOD[ActiveMSO].PGStartMode;
             tmpDSODSettings.PGLoopMode = Hardware.vars.DSOD[ActiveMSO].PGLoopMode;
             tmpDSODSettings.RisFactor = Hardware.vars.RisFactor;
+            tmpDSODSettings.KnobRate = knobRate.Value;
 
 
             // Runs after the snapshot and after DisplayMode is set to 4, so the reflectometry
@@ -507,7 +508,7 @@ namespace MSO1800
                 Hardware.vars.DSOD[ActiveMSO].PGEnd = tmpDSODSettings.PGEnd;
                 Hardware.vars.DSOD[ActiveMSO].PGLoopCnt = tmpDSODSettings.PGLoopCnt;
                 Hardware.vars.DSOD[ActiveMSO].ACDCMode[(int)Hardware.vars.DSOD[ActiveMSO].ActiveCh] = tmpDSODSettings.ACDCMode;
-                Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = tmpDSODSettings.OffsetDbl;
+                Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(tmpDSODSettings.OffsetDbl, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
                 Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan] = tmpDSODSettings.TrigLevel;
                 Hardware.vars.DSOD[ActiveMSO].TrigOutSrc = tmpDSODSettings.TrigOutSrc;
                 Hardware.vars.sampleInterval = tmpDSODSettings.sampleInterval;
@@ -520,6 +521,14 @@ namespace MSO1800
                 for (cnt = 0; cnt < 1024; cnt++)
                 {
                     Hardware.vars.DSOD[ActiveMSO].PGData[cnt] = tmpDSODSettings.PGData[cnt];
+                }
+                // The knobs, their labels and the coupling caption are set back to the restored
+                // values too; the offset knob was set above, when the offset was snapped.
+                knobRate.Value = tmpDSODSettings.KnobRate;
+                SetupknobTriggerLevel();
+                if (Hardware.vars.DSOD[ActiveMSO].ACDCMode[0] == 0)
+                {
+                    toolStripCoupleAC.PerformClick();
                 }
 
                 // The restored values are written to the settings, and these flags ask for the

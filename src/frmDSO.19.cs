@@ -149,6 +149,7 @@ namespace MSO1800
 			public int PGsampleInterval;
 			public int NumDataPointsPerDivision;
 			public int RisFactor;
+			public int KnobRate;
 			public byte[] PGData;
 		}
 		public enum Defines : int
