@@ -855,9 +855,10 @@ namespace MSO1800
                         Hardware.vars.GoStat = 0;
                         GoCapButtonSetup();
                     }
-                    // The timer is restarted even in N-captures mode, where GoStat has just been
-                    // cleared.
-                    timer1.Start();
+                    // The timer is restarted only while capture runs: not once auto setup has
+                    // finished with GoCap, nor in N-captures mode, where GoStat has just been cleared.
+                    if (Hardware.vars.GoStat == 1)
+                        timer1.Start();
                 }
 
                 // Reconfiguring waits until no serial read is in progress, so a pending capture is
@@ -883,7 +884,8 @@ namespace MSO1800
                         }
 
                         Hardware.DSOGoLoop(Hardware.vars.serialPort1[ActiveMSO], timer1, ActiveMSO);
-                        timer1.Start();
+                        if (Hardware.vars.GoStat == 1)
+                            timer1.Start();
                     }
 
                     if (Hardware.vars.OutputPGDataNow == true)

@@ -252,7 +252,9 @@ namespace MSO1800
             AutoSetupMode = true;
             btnAuto.PerformClick();
             Hardware.vars.DSOD[ActiveMSO].HardwareNeedsConfiguringMSO = true;
-            // A capture is started only when GoStat is zero.
+            // The trigger count limits the auto setup steps, so it starts from zero even when
+            // capture is already running. A capture is started only when GoStat is zero.
+            Hardware.vars.DSOD[ActiveMSO].TriggerCnt = 0;
             if (Hardware.vars.GoStat == 0)    // Enabled so trig it - Autotrig
             {
                 GoCap.PerformClick();

@@ -25,5 +25,25 @@ namespace MSO1800.Tests
                 Assert.Equal("AC", w.Get<ToolStripItem>("toolStripCouple").Text);
             }
         }
+
+        [Fact]
+        public void AutoSetupDuringCaptureFitsTheSineAndThenStops()
+        {
+            using (var w = new MainWindow())
+            {
+                // Capture has run past the trigger count that ends auto setup.
+                w.Form.GoCap.PerformClick();
+                Assert.True(Pump(10000, () => w.Unit.TriggerCnt > 50));
+                w.Click("btnAutoSetup");
+                Assert.True(Pump(10000, () => !w.Get<bool>("AutoSetupMode")));
+                // At least three cycles of the demo's 1 kHz sine over the ten divisions.
+                Assert.True(frmDSO.Disp.TimeDivList[w.Get<KnobControl.KnobControl>("knobRate").Value] * 10 >= 3000000);
+                // It ends stopped, as the button shows.
+                Assert.Equal(0, w.Vars.GoStat);
+                int count = w.Unit.TriggerCnt;
+                Pump(300);
+                Assert.Equal(count, w.Unit.TriggerCnt);
+            }
+        }
     }
 }
