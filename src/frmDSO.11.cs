@@ -9,6 +9,8 @@ namespace MSO1800
         private void frmDSO_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			char c = e.KeyChar;
+			// Characters typed into a text box (trigger words, calibration values) are its own.
+			if (ActiveControl is TextBox) return;
 
 			switch (c)
 			{
@@ -103,10 +105,6 @@ namespace MSO1800
 				default:
 					break;
 			}
-
-			// Loose focus on the keyboard
-			// Needed as keyboard does not do anything while keyboard has an active control.
-			this.ActiveControl = null;
 		}
 
 		private void frmDSO_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
@@ -123,10 +121,6 @@ namespace MSO1800
                     GoCap.PerformClick();
                     break;
             }
-
-            // Loose focus on the keyboard
-			// Needed as keyboard does not do anything while keyboard has an active control.
-			this.ActiveControl = null;
 		}
 
 		/// <summary>

@@ -3515,8 +3515,9 @@ namespace MSO1800
 			this.Name = "frmDSO";
 			this.helpProvider1.SetShowHelp (this, true);
 			this.Text = "MSO-19 Mixed Signal Oscilloscope";
-			// Many form events are wired. KeyDown and KeyPress on the form see keys only when a
-			// child does not consume them, unless KeyPreview is set elsewhere.
+			// Many form events are wired. KeyPreview gives KeyDown and KeyPress on the form every
+			// key before the focused child sees it.
+			this.KeyPreview = true;
 			this.Activated += new System.EventHandler (this.frmDSO_Activated);
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler (this.frmDSO_FormClosing);
 			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler (this.frmDSO_FormClosed);

@@ -45,5 +45,37 @@ namespace MSO1800.Tests
                 Assert.Equal(count, w.Unit.TriggerCnt);
             }
         }
+
+        // A key press as mono's X11 driver hands it on: WM_KEYDOWN to the control holding the focus; the message
+        // loop makes the character (WM_CHAR) from it.
+        static void Press(Form form, Keys key)
+        {
+            Func<Control, Control> focused = null;
+            focused = k => k.Focused ? k : k.Controls.Cast<Control>().Select(focused).FirstOrDefault(f => f != null);
+            typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethods(BindingFlags.Static | BindingFlags.NonPublic)
+                .First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4)
+                .Invoke(null, new object[] { focused(form).Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero });
+            Pump(100);
+        }
+
+        [Fact]
+        public void KeypadKeysReachTheWindowButNotFromTheTriggerWordBox()
+        {
+            using (var w = new MainWindow())
+            {
+                Press(w.Form, Keys.G);
+                Assert.Equal(1, w.Vars.GoStat);
+                Press(w.Form, Keys.F5);
+                Assert.Equal(0, w.Vars.GoStat);
+
+                // '0' typed into the LA trigger word is a bit of the word, not GO.
+                w.Get<ToolStripItem>("TrigSourceLA").PerformClick();
+                var word = w.Get<TextBox>("tbTrigWord");
+                word.Focus();
+                Press(w.Form, Keys.D0);
+                Assert.Equal(0, w.Vars.GoStat);
+                Assert.StartsWith("0", word.Text);
+            }
+        }
     }
 }
