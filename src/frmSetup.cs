@@ -1962,8 +1962,8 @@ namespace MSO1800
         /// <summary>
         /// Builds waveform 0 (sine), 1 (sawtooth) or 2 (triangle) as a 1-bit density stream in the
         /// active unit's PG buffer. Any other selector leaves the lookup all zero, which gives an
-        /// all-zero pattern. Only the active unit's buffers change, and this method does not send
-        /// anything.
+        /// all-zero pattern. Only the active unit's buffers change; the pattern is flagged to be
+        /// sent with the next configuration of the unit.
         /// </summary>
         private void BuildSerialData( int WaveSelector)
         {
@@ -2170,6 +2170,7 @@ namespace MSO1800
             MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].PGsampleInterval = 10;
             MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].PGStart = 0;
             MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].PGEnd = 1023;
+            MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].HardwareNeedsConfiguringPG = true;
         }
 
         private void btnResetLANames_Click(object sender, EventArgs e)

@@ -77,5 +77,36 @@ namespace MSO1800.Tests
                 Assert.StartsWith("0", word.Text);
             }
         }
+
+        static void Setup(MainWindow w, Action<frmSetup> work)
+        {
+            Modal(() => w.Click("menuDropDownSetup"), () =>
+            {
+                var setup = Top<frmSetup>();
+                if (setup == null) return false;
+                Control<TabControl>(setup, "tabSetup").SelectedTab = Control<TabPage>(setup, "tabMisc");
+                work(setup);
+                Control<Button>(setup, "button1").PerformClick();
+                return true;
+            });
+        }
+
+        [Fact]
+        public void FunctionGeneratorWaveformChosenLaterGoesOut()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                // Out connector "Function generator" with the saw, captured; then the triangle, which must go out.
+                Setup(w, s => { Control<ComboBox>(s, "cgOutConnectorMode").SelectedIndex = 1; Control<Button>(s, "btnFuncSaw").PerformClick(); });
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                w.Form.GoCap.PerformClick();
+                Setup(w, s => Control<Button>(s, "btnFuncTriangle").PerformClick());
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                Assert.True(Instrument.Logged(0, "PGD 0 1023 " + string.Concat(w.Unit.PGData.Take(8).Select(b => b.ToString("X2")))));
+            }
+        }
     }
 }
