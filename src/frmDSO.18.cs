@@ -101,13 +101,14 @@ namespace MSO1800
             if (Hardware.vars.DSOD[ActiveMSO].TDRMode == 0)
             {
                 int j;
-                // PGData is laid out as 16 rows of 64 entries; in each row entries 32 to 63 get
-                // bit 7 set (128), making the second half of every row high.
+                // PGData is laid out as 16 rows of 64 entries; in each row entries 0 to 31 are
+                // cleared and entries 32 to 63 get bit 7 set (128), making every row a step from
+                // low to high.
                 for (j = 0; j < 16; j++)
                 {
-                    for (i = 32; i < (32 + 32); i++)
+                    for (i = 0; i < 64; i++)
                     {
-                        Hardware.vars.DSOD[ActiveMSO].PGData[j * 64 + i] = 128;
+                        Hardware.vars.DSOD[ActiveMSO].PGData[j * 64 + i] = (byte)(i < 32 ? 0 : 128);
                     }
                 }
                 Hardware.vars.TrigPosition = 100;

@@ -108,5 +108,20 @@ namespace MSO1800.Tests
                 Assert.True(Instrument.Logged(0, "PGD 0 1023 " + string.Concat(w.Unit.PGData.Take(8).Select(b => b.ToString("X2")))));
             }
         }
+
+        [Fact]
+        public void TdrStepRisesFromLowToHigh()
+        {
+            using (new Instrument())
+            using (var w = new MainWindow())
+            {
+                w.Click("btnTDR");
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(2));
+                // A1 follows the pattern generator's bit 7: 0 V, then its 3.3 V level.
+                var mv = w.Unit.AnalogVoltageData[0].Take(1000).ToList();
+                Assert.InRange(mv.Max() - mv.Min(), 2500, 4000);
+            }
+        }
     }
 }
