@@ -105,6 +105,10 @@ namespace MSO1800
 				default:
 					break;
 			}
+
+			// Loose focus on the keyboard
+			// Needed as keyboard does not do anything while keyboard has an active control.
+			this.ActiveControl = null;
 		}
 
 		private void frmDSO_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
