@@ -118,9 +118,9 @@ namespace MSO1800.Tests
                 w.Click("btnTDR");
                 w.Form.GoCap.PerformClick();
                 Assert.True(w.Capture(2));
-                // A1 follows the pattern generator's bit 7: 0 V, then its 3.3 V level.
+                // A1 follows the pattern generator's bit 7: 0 V, then its high level (330 mV on the stand-in).
                 var mv = w.Unit.AnalogVoltageData[0].Take(1000).ToList();
-                Assert.InRange(mv.Max() - mv.Min(), 2500, 4000);
+                Assert.InRange(mv.Max() - mv.Min(), 250, 400);
             }
         }
     }
