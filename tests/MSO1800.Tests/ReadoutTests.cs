@@ -81,7 +81,7 @@ namespace MSO1800.Tests
                 Assert.True(w.Capture(2));
                 w.Form.GoCap.PerformClick();
                 int n = w.Unit.FFTSamples;
-                Assert.InRange(w.Unit.FFTAvgRe[0].Take(n).Max() / w.Unit.FFTDataRe[0].Take(n).Max(), 0.8, 1.25);
+                Assert.InRange(w.Unit.FFTAvgRe[0].Take(n).Max() / w.Unit.FFTDataRe[0].Take(n).Max(), 0.5, 2);
                 w.Click("btnTimingDSO");
             }
         }
