@@ -522,13 +522,14 @@ namespace MSO1800
                 {
                     Hardware.vars.DSOD[ActiveMSO].PGData[cnt] = tmpDSODSettings.PGData[cnt];
                 }
-                // The knobs, their labels and the coupling caption are set back to the restored
-                // values too; the offset knob was set above, when the offset was snapped.
+                // The rate knob and the coupling caption are set back too; the offset knob was set
+                // above, when the offset was snapped; a move of that knob rebuilds the trigger-level knob.
                 knobRate.Value = tmpDSODSettings.KnobRate;
-                SetupknobTriggerLevel();
                 if (Hardware.vars.DSOD[ActiveMSO].ACDCMode[0] == 0)
                 {
-                    toolStripCoupleAC.PerformClick();
+                    toolStripCouple.Text = "AC";
+                    toolStripCoupleAC.Checked = true;
+                    toolStripCoupleDC.Checked = false;
                 }
 
                 // The restored values are written to the settings, and these flags ask for the

@@ -6,6 +6,13 @@ namespace MSO1800
 {
 	public partial class frmDSO : Form
 	{
+        // The toolbar's mnemonics (&Open, &Save, &Print, He&lp) answer only with Alt held, as on
+        // Windows; a plain letter goes on to the shortcuts in frmDSO_KeyPress.
+        protected override bool ProcessMnemonic(char charCode)
+        {
+            return (ModifierKeys & Keys.Alt) == Keys.Alt && base.ProcessMnemonic(charCode);
+        }
+
         private void frmDSO_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			char c = e.KeyChar;

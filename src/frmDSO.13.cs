@@ -729,11 +729,11 @@ namespace MSO1800
 													break;
 
 												case "fftavgstat":
-													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)hwvarType.Channels.DSO0] = ConvertStringToBoolean(stringToParse);
+													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)hwvarType.Channels.DSO0] = FFToolStripAvgOn.Checked = ConvertStringToBoolean(stringToParse);
 													break;
 
 												case "fftavgstat2":
-													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)hwvarType.Channels.DSO1] = ConvertStringToBoolean(stringToParse);
+													Hardware.vars.DSOD[indexOffset].FFTAvgStat[(int)hwvarType.Channels.DSO1] = FFToolStripAvgOn2.Checked = ConvertStringToBoolean(stringToParse);
 													break;
 
 												case "fftavgresetcount":

@@ -375,7 +375,7 @@ namespace MSO1800
             s = now.Date.ToString("d");
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;
-            // Minutes are zero-padded, so 9:05 prints as 9:05.
+            // The minutes are zero-padded to two digits.
             s = now.Hour.ToString() + ":" + now.Minute.ToString("00");
             e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
             y += Disp.FontText.Height;

@@ -203,7 +203,7 @@ namespace MSO1800
             public byte NumDSOCh;
             public byte NumLACh;
             public byte NumPGCh;
-            public Int32 ReadRawWait;   // Serial IO time out for USB read/write functions.
+            public Int32 ReadRawWait;   // Wait in ms before the raw record is read after RD (the W options).
             public Int32 TDRSpeed;
             public byte ActiveCh;       //0 for DSO1, 1 for DSO2
             public byte CalCh;

@@ -155,7 +155,6 @@ namespace MSO1800
             {
                 port.PortName = portName;
                 port.Encoding = Latin1;
-                SetTimeouts(port);
                 port.Open();
                 port.DiscardInBuffer();
                 WriteLine(port, "ID");
@@ -402,7 +401,8 @@ namespace MSO1800
         /// Per-tick poll. With an instrument: ST, and on "ST 2" RD into AnalogData / LogicData,
         /// filtered and averaged (FilterAndAverage), converted, with TriggerCnt, DataValid,
         /// CaptureTime(DT) and CaptureDone set; in auto mode a capture still waiting AutoForceMs
-        /// after ARM is forced. Each read waits at most the serial time-out (SetTimeouts); a
+        /// after ARM is forced. After RD it waits DSOD[0].ReadRawWait ms (the W options, default
+        /// 21) before reading the raw record; each read waits at most the port's time-out; a
         /// failure sets USBError and stops polling the unit. With no instrument it delivers a demo
         /// capture as the instrument would: the settings count as applied, TriggerCnt is counted
         /// and CaptureDone is set, so auto setup also runs in demo mode.
@@ -429,7 +429,6 @@ namespace MSO1800
             ref hwvarType.MSO_1800_TYPE d = ref vars.DSOD[unit];
             try
             {
-                SetTimeouts(port);
                 WriteLine(port, "ST");
                 string[] st = ReadReply(port);
                 int status;
@@ -447,6 +446,7 @@ namespace MSO1800
                 if (status != 2) return;
 
                 WriteLine(port, "RD");
+                if (vars.DSOD[0].ReadRawWait > 0) System.Threading.Thread.Sleep(vars.DSOD[0].ReadRawWait);
                 string[] rd = ReadReply(port);
                 int n;
                 if (rd.Length < 2 || rd[0] != "RD" || !int.TryParse(rd[1], NumberStyles.Integer, Inv, out n) || n < 1 || n > BufLen)
@@ -648,11 +648,12 @@ namespace MSO1800
             return new string(c);
         }
 
+        // The four SPI or I2C words; a short one is padded with X on the left, as the program pads it.
         private static string TrigWords(string[] words)
         {
             var w = new string[4];
             for (int i = 0; i < 4; i++)
-                w[i] = TrigWord(words != null && i < words.Length ? words[i] : null);
+                w[i] = TrigWord(words != null && i < words.Length ? words[i]?.PadLeft(8, 'X') : null);
             return string.Join(",", w);
         }
 
@@ -768,13 +769,6 @@ namespace MSO1800
         {
             vars.USBError = true;
             linkDown[unit] = true;
-        }
-
-        // The port's read and write time-out: DSOD[0].ReadRawWait ms (the W options, default 21),
-        // the longest one read or write waits for the unit.
-        private void SetTimeouts(SerialPort port)
-        {
-            port.ReadTimeout = port.WriteTimeout = vars.DSOD[0].ReadRawWait;
         }
 
         // One reply line, split at spaces.

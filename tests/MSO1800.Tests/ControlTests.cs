@@ -13,16 +13,24 @@ namespace MSO1800.Tests
         [Fact]
         public void LeavingTdrPutsTheKnobsAndCouplingBack()
         {
+            // On the unit: starting capture in TDR sets TDR up again.
+            using (new Instrument())
             using (var w = new MainWindow())
             {
                 var knobs = new[] { "knobRate", "knobOffset", "knobTriggerLevel" }.Select(n => w.Get<KnobControl.KnobControl>(n)).ToArray();
                 var before = knobs.Select(k => k.Value).ToArray();
                 double level = w.Unit.TrigLevel[0];
-                w.Click("btnTDR");
-                w.Click("btnTimingMSO");
-                Assert.Equal(before, knobs.Select(k => k.Value).ToArray());
-                Assert.Equal(level, w.Unit.TrigLevel[0]);
-                Assert.Equal("AC", w.Get<ToolStripItem>("toolStripCouple").Text);
+                // Left once stopped and once while capture runs.
+                foreach (bool capturing in new[] { false, true })
+                {
+                    w.Click("btnTDR");
+                    if (capturing) w.Form.GoCap.PerformClick();
+                    w.Click("btnTimingMSO");
+                    Assert.Equal(before, knobs.Select(k => k.Value).ToArray());
+                    Assert.Equal(level, w.Unit.TrigLevel[0]);
+                    Assert.Equal("AC", w.Get<ToolStripItem>("toolStripCouple").Text);
+                    Assert.Equal(0, w.Unit.ACDCMode[0]);
+                }
             }
         }
 
@@ -46,8 +54,9 @@ namespace MSO1800.Tests
             }
         }
 
-        // A key press as mono's X11 driver hands it on: WM_KEYDOWN to the control holding the focus; the message
-        // loop makes the character (WM_CHAR) from it.
+        // A key press as mono's X11 driver hands it on: WM_KEYDOWN to the control holding the focus. The program's
+        // message loop (Application.Run) makes the character (WM_CHAR) from it and offers both to the window's
+        // mnemonics before the control gets them.
         static void Press(Form form, Keys key)
         {
             Func<Control, Control> focused = null;
@@ -55,7 +64,19 @@ namespace MSO1800.Tests
             typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethods(BindingFlags.Static | BindingFlags.NonPublic)
                 .First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4)
                 .Invoke(null, new object[] { focused(form).Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero });
-            Pump(100);
+            var loop = new ApplicationContext();
+            var stop = new Timer { Interval = 100 };
+            stop.Tick += (s, e) =>
+            {
+                // A dialog the key opened would hold the loop: it is closed first.
+                var dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+                dialogs.ForEach(f => f.Close());
+                if (dialogs.Count > 0) return;
+                stop.Stop();
+                loop.ExitThread();
+            };
+            stop.Start();
+            Application.Run(loop);
         }
 
         [Fact]
@@ -67,6 +88,13 @@ namespace MSO1800.Tests
                 Assert.Equal(1, w.Vars.GoStat);
                 Press(w.Form, Keys.F5);
                 Assert.Equal(0, w.Vars.GoStat);
+                // o and l are the offset and trigger level shortcuts, not the toolbar's Open and Help.
+                var offset = w.Get<KnobControl.KnobControl>("knobOffset").Value;
+                var level = w.Get<KnobControl.KnobControl>("knobTriggerLevel").Value;
+                Press(w.Form, Keys.O);
+                Press(w.Form, Keys.L);
+                Assert.NotEqual(offset, w.Get<KnobControl.KnobControl>("knobOffset").Value);
+                Assert.NotEqual(level, w.Get<KnobControl.KnobControl>("knobTriggerLevel").Value);
 
                 // '0' typed into the LA trigger word is a bit of the word, not GO.
                 w.Get<ToolStripItem>("TrigSourceLA").PerformClick();

@@ -84,18 +84,27 @@ namespace MSO1800.Tests
         }
 
         [Fact]
-        public void SerialTimeOutFollowsTheWOption()
+        public void TheWOptionIsWaitedBeforeTheRecordAndW0StillCaptures()
         {
             using (new Instrument())
             using (var w = new MainWindow())
             {
-                var port = w.Vars.serialPort1[0];
-                Assert.Equal(21, port.ReadTimeout);
                 w.Vars.DSOD[0].ReadRawWait = 50;    // as W50 leaves it
                 w.Form.GoCap.PerformClick();
-                Assert.True(w.Capture(1));
-                Assert.Equal(50, port.ReadTimeout);
-                Assert.Equal(50, port.WriteTimeout);
+                // The longest pass of the message loop holds the timer tick that read a record.
+                var watch = Stopwatch.StartNew();
+                long last = 0, longest = 0;
+                Assert.True(Pump(5000, () =>
+                {
+                    longest = Math.Max(longest, watch.ElapsedMilliseconds - last);
+                    last = watch.ElapsedMilliseconds;
+                    return w.Unit.TriggerCnt >= 3;
+                }));
+                Assert.True(longest >= 50, longest + " ms");
+
+                w.Vars.DSOD[0].ReadRawWait = 0;     // as W0 leaves it
+                Assert.True(w.Capture(10));
+                Assert.Equal(w.Vars.HARDWARE_FOUND, w.Unit.HardwareStatus);
             }
         }
 
@@ -141,7 +150,7 @@ namespace MSO1800.Tests
         }
 
         [Fact]
-        public void ShortLaTriggerWordSetsTheLowChannels()
+        public void ShortTriggerWordsArePaddedOnTheLeft()
         {
             using (new Instrument())
             using (var w = new MainWindow())
@@ -153,6 +162,14 @@ namespace MSO1800.Tests
                 int tp = w.Vars.TrigPosition;
                 Assert.Equal(1, w.Unit.LogicData[tp] & 1);
                 Assert.Equal(0, w.Unit.LogicData[tp - 1] & 1);
+
+                // A short SPI word goes out as the program reads it back from a file: X on the left.
+                w.Form.GoCap.PerformClick();
+                w.Click("TrigSourceSPI");
+                w.Get<TextBox>("tbSerialWd1").Text = "10";
+                w.Form.GoCap.PerformClick();
+                Assert.True(w.Capture(1));
+                Assert.True(Instrument.Logged(0, "SPIW=XXXXXX10,"));
             }
         }
 

@@ -41,7 +41,7 @@ namespace MSO1800.Tests
         }
 
         // An .msd file opens back the DSO memory, capture time, trigger colour, fall-time
-        // flag and Holdoff delay it was saved with, and its data counts as valid.
+        // flag, Holdoff delay and FFT average (with its tick) it was saved with, and its data counts as valid.
         [Fact]
         public void MsdFileOpensBackWhatItSaved()
         {
@@ -63,12 +63,14 @@ namespace MSO1800.Tests
                     var delay = w.Get<ComboBox>("cbTrigDelay");
                     delay.SelectedIndex = 2;
                     int trigPosition = w.Vars.TrigPosition;
+                    w.Click("FFToolStripAvgOn");
                     w.Call("FileSaveBody", file, ".msd", false);
 
                     Array.Clear(w.Unit.AnalogVoltageDataMem[0], 0, 1000);
                     w.Form.Setup.SetColor(0, (byte)frmSetup.ColorListDef.Trig, Color.Red);
                     frmDSO.Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFalltime] = false;
                     delay.SelectedIndex = 5;
+                    w.Click("FFToolStripAvgOn");
                     w.Form.FileOpenBody(file);
 
                     for (int i = 0; i < 1000; i++)
@@ -80,6 +82,8 @@ namespace MSO1800.Tests
                     Assert.Equal(2, delay.SelectedIndex);
                     Assert.Equal(trigPosition, w.Vars.TrigPosition);
                     Assert.True(w.Unit.DataValid);
+                    Assert.True(w.Unit.FFTAvgStat[0]);
+                    Assert.True(w.Get<ToolStripMenuItem>("FFToolStripAvgOn").Checked);
                 }
             });
         }
