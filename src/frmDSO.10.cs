@@ -522,8 +522,8 @@ namespace MSO1800
                 {
                     Hardware.vars.DSOD[ActiveMSO].PGData[cnt] = tmpDSODSettings.PGData[cnt];
                 }
-                // The rate knob and the coupling caption are set back too; the offset knob was set
-                // above, when the offset was snapped; a move of that knob rebuilds the trigger-level knob.
+                // The rate knob and the coupling caption are set back too. The offset knob was set
+                // above, when the offset was snapped, and its move rebuilds the trigger-level knob.
                 knobRate.Value = tmpDSODSettings.KnobRate;
                 if (Hardware.vars.DSOD[ActiveMSO].ACDCMode[0] == 0)
                 {
