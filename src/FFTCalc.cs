@@ -229,9 +229,9 @@ namespace MSO1800
 							FFTDataRe[i + 1] = 20D * Math.Log10(Temp1 / 0.316D);
 						}
 					}
-					// The DC bin is halved to undo the one-sided doubling applied above.
-					if (FFTDataRe[1] > 0D)
-						FFTDataRe[1] = FFTDataRe[1] / 2D;
+					// The DC bin is lowered by a factor of two (in dB) to undo the one-sided doubling applied above.
+					if (FFTDCComp != 0D || FFTDataIm[1] != 0D)
+						FFTDataRe[1] -= 20D * Math.Log10(2D);
 					break;
 				}
 				case 1:
@@ -254,8 +254,8 @@ namespace MSO1800
 							FFTDataRe[i + 1] = 20D * Math.Log10(FFTDataRe[i + 1] / 0.316D) - pwrCorrect;
 						}
 					}
-					if (FFTDataRe[1] > 0D)
-						FFTDataRe[1] = FFTDataRe[1] / 2D;
+					if (FFTDCComp != 0D || FFTDataIm[1] != 0D)
+						FFTDataRe[1] -= 20D * Math.Log10(2D);
 					break;
 				}
 				case 2:

@@ -49,6 +49,16 @@ namespace MSO1800.Tests
                 }
         }
 
+        // In dB the DC bin is the linear DC bin in dB: the one-sided doubling is taken off as 6 dB.
+        [Fact]
+        public void FftDcBinInDbIsTheLinearDcBinInDb()
+        {
+            var data = Sine(64, 200);
+            for (int i = 0; i < N; i++) data[i] += 100;
+            double linear = Spectrum((ushort[])data.Clone(), 0, 4)[1];
+            Assert.Equal(20 * Math.Log10(linear / 0.316), Spectrum(data, 0, 0)[1], 3);
+        }
+
         [Fact]
         public void FftAverageIsTheRunningMeanOfTheCaptures()
         {
