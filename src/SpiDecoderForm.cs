@@ -523,17 +523,17 @@ namespace MSO1800
                     tT = MainForm.GetKeyStateTds(System.Windows.Forms.Keys.T);
                     // Holding A, B or T places that cursor on the clicked byte at once. A wins
                     // over B, and B wins over T.
-                    if (ckA == true)
+                    if (ckA == true && addr >= 0)
                     {
                         DsoForm.Disp.CurAPos = addr;
                         MainForm.RefreshScreen();
                     }
-                    else if (ckB == true)
+                    else if (ckB == true && addr >= 0)
                     {
                         DsoForm.Disp.CurBPos = addr;
                         MainForm.RefreshScreen();
                     }
-                    else if (tT == true)
+                    else if (tT == true && addr >= 0)
                     {
                         MainForm.Hardware.vars.TrigPosition = addr;
                         // The trigger position is shared, so moving it asks for every unit to be
@@ -586,6 +586,11 @@ namespace MSO1800
                     else if (CurSelected == 3)
                     {
                         MainForm.Hardware.vars.TrigPosition = addr;
+                        for (int u = 0; u < MainForm.Hardware.vars.TotalMSO; u++)
+                        {
+                            MainForm.Hardware.vars.DSOD[u].HardwareNeedsConfiguringMSO = true;
+                            MainForm.Hardware.vars.DSOD[u].DataValid = false;
+                        }
                     }
                 }
                 MainForm.RefreshScreen();
