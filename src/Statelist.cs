@@ -178,7 +178,14 @@ namespace MSO1800
                     else if (CurSelected == 2)
                         DsoForm.Disp.CurBPos = line;
                     else if (CurSelected == 3)
+                    {
                         DsoForm.Hardware.vars.TrigPosition = line;
+                        for (int u = 0; u < DsoForm.Hardware.vars.TotalMSO; u++)
+                        {
+                            DsoForm.Hardware.vars.DSOD[u].HardwareNeedsConfiguringMSO = true;
+                            DsoForm.Hardware.vars.DSOD[u].DataValid = false;
+                        }
+                    }
                 }
                 DsoForm.RefreshScreen();
             }
