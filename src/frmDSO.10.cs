@@ -418,6 +418,10 @@ namespace MSO1800
         private void btnTDR_Click(object sender, EventArgs e)
         {
             helpProvider1.SetHelpKeyword(tbTrigWord, "1032");
+            if (Disp.DisplayMode == (int)DispModes.DISP_TDR)
+            {
+                RestoreSettingsFromBeforeTDR();
+            }
             Disp.DisplayMode = 4;
             int cnt = 0;
             for (cnt = 0; cnt < 1024; cnt++)

@@ -31,6 +31,11 @@ namespace MSO1800.Tests
                     Assert.Equal("AC", w.Get<ToolStripItem>("toolStripCouple").Text);
                     Assert.Equal(0, w.Unit.ACDCMode[0]);
                 }
+                // TDR chosen again while in TDR still leaves to the settings from before.
+                w.Click("btnTDR");
+                w.Click("btnTDR");
+                w.Click("btnTimingMSO");
+                Assert.Equal(before, knobs.Select(k => k.Value).ToArray());
             }
         }
 
