@@ -9,6 +9,9 @@ namespace MSO1800
 {
     public partial class frmDSO : System.Windows.Forms.Form
     {
+        // Rate index in use before the latest change; -1 until the knob has first been turned.
+        private int rateIndexLeft = -1;
+
         private void knobRate_ValueChanged(object Sender)
         {
             int T;
@@ -16,9 +19,11 @@ namespace MSO1800
 
             T = Hardware.vars.sampleInterval;
             f = 5.0;
-            // Saves the current trigger position for the rate being left, so returning to it can
-            // restore the delay.
-            Disp.TrigDelayMemory[knobRate.Value] = Hardware.vars.TrigPosition;
+            // Saves the current delay (a negative trigger position) for the rate being left, so
+            // returning to it can restore the delay.
+            if (rateIndexLeft >= 0 && Hardware.vars.TrigPosition < 0)
+                Disp.TrigDelayMemory[rateIndexLeft] = Hardware.vars.TrigPosition;
+            rateIndexLeft = knobRate.Value;
 
             //normally f = time per div / points per div
             f = (double)Disp.TimeDivList[knobRate.Value] / (double)Hardware.vars.NumDataPointsPerDivision;

@@ -39,6 +39,37 @@ namespace MSO1800.Tests
             }
         }
 
+        // A trigger delay keeps its time when the rate knob turns, comes back as it was on the rate
+        // it was set at, and one past the list's end stays on the last entry.
+        [Fact]
+        public void TriggerDelayFollowsTheRateKnob()
+        {
+            using (var w = new MainWindow())
+            {
+                var rate = w.Get<KnobControl.KnobControl>("knobRate");
+                var delay = w.Get<ComboBox>("cbTrigDelay");
+                Action<int> choose = index =>
+                {
+                    delay.SelectedIndex = index;
+                    w.Call("cbTrigDelay_SelectionChangeCommitted", delay, EventArgs.Empty);
+                };
+                rate.Value = 12;
+                Assert.Equal(1000, w.Vars.sampleInterval);
+                choose(10);
+                Assert.Equal(-9 * 100 - 1024, w.Vars.TrigPosition);
+                rate.Value = 13;
+                Assert.Equal(-18 * 100 - 1024, w.Vars.TrigPosition);
+                Assert.Equal(19, delay.SelectedIndex);
+                rate.Value = 12;
+                Assert.Equal(-9 * 100 - 1024, w.Vars.TrigPosition);
+                choose(delay.Items.Count - 1);
+                rate.Value = 13;
+                Assert.Equal(-100 * 100 - 1024, w.Vars.TrigPosition);
+                rate.Value = 14;
+                Assert.Equal(delay.Items.Count - 1, delay.SelectedIndex);
+            }
+        }
+
         [Fact]
         public void AutoSetupDuringCaptureFitsTheSineAndThenStops()
         {
