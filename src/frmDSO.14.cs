@@ -11,8 +11,6 @@ namespace MSO1800
     {
         private double CheckVoltValue(double val)
         {
-            double RetValue = val;
-
             if (val > 2147483647)
             {
                 val = 2147483647;
@@ -22,7 +20,7 @@ namespace MSO1800
                 val = (-2147483647);
             }
 
-            return RetValue;
+            return val;
         }
 
         private void SetupTrigModeButtons()
