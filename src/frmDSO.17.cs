@@ -590,6 +590,9 @@ namespace MSO1800
             }
 
             Hardware.vars.DSOD[ActiveMSO].ProbeCalibrate = false;
+            Hardware.vars.DSOD[ActiveMSO].TrigOutSrc = savedTrigSrc;
+            Hardware.vars.sampleInterval = savedsampleInterval;
+            Hardware.vars.NumDataPointsPerDivision = saveNumDataPointsPerDivision;
             Hardware.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(save1, 0);
             Hardware.vars.DSOD[ActiveMSO].vDiv[1] = FindNearestVDiv(save2, 1);
 
@@ -653,9 +656,13 @@ namespace MSO1800
 
             // A coupling mode of 0 is switched to DC for calibration and switched back to AC at
             // the end; any other mode is left as it is.
-            if (channelMode == 0)
+            if (channelMode == 0 && Hardware.vars.DSOD[ActiveMSO].ActiveCh == 0)
             {
                 this.toolStripCoupleDC.PerformClick();
+            }
+            else if (channelMode == 0)
+            {
+                this.toolStripCoupleDC2.PerformClick();
             }
 
             //pgdata[] has 1024 bytes, therefore it is enough to cover the maximum
@@ -748,9 +755,13 @@ namespace MSO1800
             // above stays overridden until then.
             Calibrate.ShowDialog();
 
-            if (channelMode == 0)
+            if (channelMode == 0 && Hardware.vars.DSOD[ActiveMSO].ActiveCh == 0)
             {
                 this.toolStripCoupleAC.PerformClick();
+            }
+            else if (channelMode == 0)
+            {
+                this.toolStripCoupleAC2.PerformClick();
             }
 
             for (i = 0; i < 1024; i++)
