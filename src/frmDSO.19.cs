@@ -315,11 +315,11 @@ namespace MSO1800
 			if (key != '0' && key != '1' && key != '2' && key != '3' && key != '4' && key != '5' && key != '6' && key != '7' && key != '8' && key != '9' && key != (char)(8)) //  backspace code is 8
 				e.Handled = true;
 
-			// Selected text is removed by hand before the key is applied, so typing over a
-			// selection works even when the box already holds five characters.
-			if (ebSerialNum.SelectedText.Length > 0)
+			// Selected text is removed by hand before any key other than backspace is applied, so
+			// typing over a selection works even when the box already holds five characters.
+			if (key != (char)(8) && ebSerialNum.SelectedText.Length > 0)
 				ebSerialNum.Text = ebSerialNum.Text.Remove(ebSerialNum.SelectionStart, ebSerialNum.SelectionLength);
-			else if (ebSerialNum.SelectionStart < ebSerialNum.TextLength && ebSerialNum.TextLength == 5)
+			else if (key != (char)(8) && ebSerialNum.SelectionStart < ebSerialNum.TextLength && ebSerialNum.TextLength == 5)
 				ebSerialNum.Text = ebSerialNum.Text.Remove(ebSerialNum.SelectionStart, 1);
 
 			// The caret is put back where it was, or at the end if the text is now shorter,
