@@ -384,7 +384,7 @@ namespace MSO1800
                 if (DotNETVer != "not found")
                 {
                     rKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\NET Framework Setup\NDP\v3.5\Version";
-                    RegistryKey rk = Registry.LocalMachine.OpenSubKey(rKey);
+                    RegistryKey rk = Registry.LocalMachine.OpenSubKey(rKey.Substring(@"HKEY_LOCAL_MACHINE\".Length));
                     string Svr = "v3.";
                     foreach (string strVersion in rk.GetSubKeyNames())
                     {
