@@ -542,14 +542,13 @@ namespace MSO1800
                                     }
                                 }
 
-                                // There is a single memory header column whether the unit has one
-                                // or two channels, but two-channel rows add two memory values. In
-                                // that case, rows carry one field more than the header.
+                                // There is one memory header column per channel, matching the
+                                // memory values each row carries.
                                 if (Disp.DispDSOMem == true)
                                 {
                                     if (Hardware.vars.DSOD[i].NumDSOCh == 2)
                                     {
-                                        sw.Write("DSO2 memory(mV),");
+                                        sw.Write("DSO memory(mV),DSO2 memory(mV),");
                                     }
                                     else
                                     {
