@@ -103,9 +103,8 @@ namespace MSO1800
 
 
 
-            // index is the position of the last run, so this loop plays runs 0..index-1 and the
-            // final run is not played.
-            for (index2 = 0; index2 < index; index2++)
+            // index is the position of the last run, so this loop plays runs 0..index.
+            for (index2 = 0; index2 <= index; index2++)
             {
                 System.Console.Beep(mynote2[index2], mynote[index2]);
             }
@@ -442,7 +441,7 @@ namespace MSO1800
                 }
                 else if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 1)
                 {
-                    s = "DSO(A2) - GE(" + (Hardware.vars.DSOD[ActiveMSO].TrigWidth * Hardware.vars.sampleInterval).ToString() + "ns)";
+                    s = "DSO(A2) - GE(" + Hardware.vars.DSOD[ActiveMSO].TrigWidth.ToString() + "ns)";
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
                     y += Disp.FontText.Height;
                 }
@@ -774,7 +773,7 @@ namespace MSO1800
                     if (tempSel < 0)
                         tempSel = 0;
                     else if (tempSel >= cbTrigDelay.Items.Count)
-                        tempSel = cbTrigDelay.Items.Count;
+                        tempSel = cbTrigDelay.Items.Count - 1;
                     cbTrigDelay.SelectedIndex = tempSel;
                 }
             }
