@@ -744,20 +744,20 @@ namespace MSO1800
                     bool Tdown = frm1.GetKeyStateTds(Keys.T);
                     // Holding A, B or T while clicking puts that cursor or the trigger on the
                     // clicked index without starting a drag. APos is −1 when the click falls past
-                    // the last counted row.
-                    if (Adown == true)
+                    // the last counted row, and such a click places nothing.
+                    if (Adown == true && APos >= 0)
                     {
                         DsoForm.Disp.CurAPos = APos;
                         frm1.RefreshScreen();
                         return;
                     }
-                    else if (Bdown == true)
+                    else if (Bdown == true && APos >= 0)
                     {
                         DsoForm.Disp.CurBPos = APos;
                         frm1.RefreshScreen();
                         return;
                     }
-                    else if (Tdown == true)
+                    else if (Tdown == true && APos >= 0)
                     {
                         frm1.Hardware.vars.TrigPosition = APos;
                         for (int u = 0; u < frm1.Hardware.vars.TotalMSO; u++)
@@ -794,7 +794,15 @@ namespace MSO1800
                 {
                     if (CurSelected == 1) DsoForm.Disp.CurAPos = APos;
                     else if (CurSelected == 2) DsoForm.Disp.CurBPos = APos;
-                    else if (CurSelected == 3) frm1.Hardware.vars.TrigPosition = APos;
+                    else if (CurSelected == 3)
+                    {
+                        frm1.Hardware.vars.TrigPosition = APos;
+                        for (int u = 0; u < frm1.Hardware.vars.TotalMSO; u++)
+                        {
+                            frm1.Hardware.vars.DSOD[u].HardwareNeedsConfiguringMSO = true;
+                            frm1.Hardware.vars.DSOD[u].DataValid = false;
+                        }
+                    }
                 }
                 frm1.RefreshScreen();
             }
