@@ -1,8 +1,9 @@
 // Stand-in for the knob control library the main window uses: a round knob that selects a
 // step index (Value) between Minimum and Maximum, draws its scale and pointer, and can show the
 // label of the current step (ItemStgList[Value]). It is written from the program's calls
-// (InitializeComponent in frmDSO.2.cs, SetupKnobRate in frmDSO.4.cs, the Setup*Knob methods
-// and key handling in frmDSO.11.cs, the knob style reload in frmDSO.13.cs and frmDSO.17.cs).
+// (InitializeComponent in frmDSO.Designer.cs, SetupKnobRate in frmDSO.RatesAndPositions.cs,
+// the Setup*Knob methods and key handling in frmDSO.KeysMouseKnobs.cs, the knob style reload
+// in frmDSO.FileOpen.cs and frmDSO.CalibrationAndFFTMenus.cs).
 // The knob turns by mouse drag, mouse wheel and arrow/page keys. Every change of Value, from
 // the user or from code, is clamped to Minimum..Maximum and raises ValueChanged.
 
