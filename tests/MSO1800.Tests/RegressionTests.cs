@@ -11,8 +11,8 @@ using static MSO1800.Tests.MainWindow;
 
 namespace MSO1800.Tests
 {
-    // Places where a job gave a wrong result, each checked through the job's own code.
-    public class SlipTests
+    // Faults once found in the jobs, each checked through the job's own code.
+    public class RegressionTests
     {
         // A folder of its own: the window writes its settings beside the last file opened.
         static void InFolder(Action<string> body)
