@@ -112,24 +112,23 @@ namespace MSO1800
 
                     line += DsoForm.Disp.StatelistScrollPos;
 
-                    // The A, B and T keys, not the modifier keys the variable names suggest,
-                    // select which of marker A, marker B or the trigger is placed on the clicked
-                    // line.
-                    bool ShiftState = DsoForm.GetKeyStateTds(Keys.A);
-                    bool CtrlState = DsoForm.GetKeyStateTds(Keys.B);
-                    bool AltState = DsoForm.GetKeyStateTds(Keys.T);
+                    // The A, B and T keys select which of marker A, marker B or the trigger is
+                    // placed on the clicked line.
+                    bool ADown = DsoForm.GetKeyStateTds(Keys.A);
+                    bool BDown = DsoForm.GetKeyStateTds(Keys.B);
+                    bool TDown = DsoForm.GetKeyStateTds(Keys.T);
 
-                    if (ShiftState)
+                    if (ADown)
                     {
                         DsoForm.Disp.CurAPos = line;
                         DsoForm.RefreshScreen();
                     }
-                    else if (CtrlState)
+                    else if (BDown)
                     {
                         DsoForm.Disp.CurBPos = line;
                         DsoForm.RefreshScreen();
                     }
-                    else if (AltState)
+                    else if (TDown)
                     {
                         DsoForm.Hardware.vars.TrigPosition = line;
                         // The trigger position is shared, so a new one makes every unit need
