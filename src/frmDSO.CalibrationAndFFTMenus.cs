@@ -507,8 +507,8 @@ namespace MSO1800
             //backup various variables
             byte ch1Mode = Hardware.vars.DSOD[ActiveMSO].ACDCMode[0];
             byte ch2Mode = Hardware.vars.DSOD[ActiveMSO].ACDCMode[1];
-            int ch1Vdiv = Hardware.vars.DSOD[ActiveMSO].ProbeAttn[0];
-            int ch2Vdiv = Hardware.vars.DSOD[ActiveMSO].ProbeAttn[1];
+            int ch1ProbeAttn = Hardware.vars.DSOD[ActiveMSO].ProbeAttn[0];
+            int ch2ProbeAttn = Hardware.vars.DSOD[ActiveMSO].ProbeAttn[1];
 
             //set to generic 10X probes
             this.toolStripProb10x.PerformClick();
@@ -528,8 +528,8 @@ namespace MSO1800
             Hardware.vars.DSOD[ActiveMSO].OffsetDbl[0] = FindNearestOffset(-1500, 0);
             Hardware.vars.DSOD[ActiveMSO].OffsetDbl[1] = FindNearestOffset(-1500, 1);
 
-            double save1 = Hardware.vars.DSOD[ActiveMSO].vDiv[0];
-            double save2 = Hardware.vars.DSOD[ActiveMSO].vDiv[1];
+            double ch1VDivSave = Hardware.vars.DSOD[ActiveMSO].vDiv[0];
+            double ch2VDivSave = Hardware.vars.DSOD[ActiveMSO].vDiv[1];
             // Both channels are set to the nearest allowed V/div to 2000 for probe calibration and
             // to the nearest allowed value to the saved one afterwards.
             Hardware.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(2000, 0);
@@ -593,8 +593,8 @@ namespace MSO1800
             Hardware.vars.DSOD[ActiveMSO].TrigOutSrc = savedTrigSrc;
             Hardware.vars.sampleInterval = savedsampleInterval;
             Hardware.vars.NumDataPointsPerDivision = saveNumDataPointsPerDivision;
-            Hardware.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(save1, 0);
-            Hardware.vars.DSOD[ActiveMSO].vDiv[1] = FindNearestVDiv(save2, 1);
+            Hardware.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(ch1VDivSave, 0);
+            Hardware.vars.DSOD[ActiveMSO].vDiv[1] = FindNearestVDiv(ch2VDivSave, 1);
 
             SetupKnobVDiv();
 
@@ -610,11 +610,11 @@ namespace MSO1800
             }
             // Probe attenuation is forced to 10X above; a channel is only switched back to 1X when
             // its saved attenuation was 1.
-            if (ch1Vdiv == 1)
+            if (ch1ProbeAttn == 1)
             {
                 this.toolStripProb1x.PerformClick();
             }
-            if (ch2Vdiv == 1)
+            if (ch2ProbeAttn == 1)
             {
                 this.toolStripProb1x2.PerformClick();
             }
@@ -698,18 +698,18 @@ namespace MSO1800
             // Save and restore must stay paired: LAThreshold, PGOutputEnable, loop, start mode and
             // both sample intervals are all overridden for calibration and restored after the
             // dialog.
-            ushort save5 = Hardware.vars.DSOD[ActiveMSO].LAThreshold;
+            ushort savedLAThreshold = Hardware.vars.DSOD[ActiveMSO].LAThreshold;
             Hardware.vars.DSOD[ActiveMSO].LAThreshold = 5;
 
-            byte save4 = Hardware.vars.DSOD[ActiveMSO].PGOutputEnable;
+            byte savedPGOutputEnable = Hardware.vars.DSOD[ActiveMSO].PGOutputEnable;
             Hardware.vars.DSOD[ActiveMSO].PGOutputEnable = 255;
             Hardware.vars.DSOD[ActiveMSO].PGStart = 0;
             Hardware.vars.DSOD[ActiveMSO].PGEnd = 1023;
 
-            double save1 = Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh];
+            double savedOffset = Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh];
             SetupKnobOffset(Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             // The offset is moved to the nearest allowed value to 0 while calibrating, and set
-            // back to the nearest allowed value to save1 afterwards.
+            // back to the nearest allowed value to savedOffset afterwards.
             Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(0, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             double TrigLevel = 0;
 
@@ -779,11 +779,11 @@ namespace MSO1800
 
             Hardware.vars.NumDataPointsPerDivision = saveNumDataPointsPerDivision;
             Hardware.vars.DSOD[ActiveMSO].PGLoopMode = savedLoopMode;
-            Hardware.vars.DSOD[ActiveMSO].PGOutputEnable = save4;
-            Hardware.vars.DSOD[ActiveMSO].LAThreshold = save5;
+            Hardware.vars.DSOD[ActiveMSO].PGOutputEnable = savedPGOutputEnable;
+            Hardware.vars.DSOD[ActiveMSO].LAThreshold = savedLAThreshold;
 
             SetupKnobOffset(Hardware.vars.DSOD[ActiveMSO].ActiveCh);
-            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(save1, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
+            Hardware.vars.DSOD[ActiveMSO].OffsetDbl[Hardware.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(savedOffset, Hardware.vars.DSOD[ActiveMSO].ActiveCh);
             SetupknobTriggerLevel();
 
             if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 0 || Hardware.vars.DSOD[ActiveMSO].TrigChan == 1)
