@@ -422,7 +422,7 @@ namespace MSO1800
             {
                 RestoreSettingsFromBeforeTDR();
             }
-            Disp.DisplayMode = 4;
+            Disp.DisplayMode = (int)DispModes.DISP_TDR;
             int cnt = 0;
             for (cnt = 0; cnt < 1024; cnt++)
             {
@@ -457,7 +457,7 @@ namespace MSO1800
             tmpDSODSettings.KnobRate = knobRate.Value;
 
 
-            // Runs after the snapshot and after DisplayMode is set to 4, so the reflectometry
+            // Runs after the snapshot and after DisplayMode is set to TDR, so the reflectometry
             // toolbar is shown and the trigger, vertical and rate controls are disabled before the
             // step or impulse button is clicked.
             SetupDispButtonsAndBars();
