@@ -31,27 +31,27 @@ namespace MSO1800
 
 		private void tbSerialWd1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			TrigWordKeyPres(ref tbSerialWd1, ref e);
+			TrigWordKeyPress(ref tbSerialWd1, ref e);
 		}
 
 		private void tbSerialWd2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-            TrigWordKeyPres(ref tbSerialWd2, ref e);
+            TrigWordKeyPress(ref tbSerialWd2, ref e);
 		}
 
 		private void tbSerialWd3_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-            TrigWordKeyPres(ref tbSerialWd3, ref e);
+            TrigWordKeyPress(ref tbSerialWd3, ref e);
 		}
 
 		private void tbSerialWd4_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-            TrigWordKeyPres(ref tbSerialWd4, ref e);
+            TrigWordKeyPress(ref tbSerialWd4, ref e);
 		}
 
 		private void tbTrigWord_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			TrigWordKeyPres(ref tbTrigWord, ref e);
+			TrigWordKeyPress(ref tbTrigWord, ref e);
 		}
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace MSO1800
         /// characters, one per bit. Typing over a full box replaces the character at the caret
         /// instead of inserting.
         /// </summary>
-        private void TrigWordKeyPres(ref System.Windows.Forms.TextBox tmpTextBox, ref System.Windows.Forms.KeyPressEventArgs e) {
+        private void TrigWordKeyPress(ref System.Windows.Forms.TextBox tmpTextBox, ref System.Windows.Forms.KeyPressEventArgs e) {
             int iSelStart = tmpTextBox.SelectionStart;
             char iAscii = e.KeyChar;
 

@@ -77,27 +77,27 @@ namespace MSO1800
 
             index = 0;
             oldnote = note[0];
-            // mynote holds the length in ms of each run and mynote2 its frequency; with at most 20
-            // blocks there are at most 20 runs.
-            int[] mynote = new int[20];
-            int[] mynote2 = new int[20];
+            // runLength holds the length in ms of each run and runNote its frequency; with at most
+            // 20 blocks there are at most 20 runs.
+            int[] runLength = new int[20];
+            int[] runNote = new int[20];
             index = 0;
-            mynote[index] = duration;
-            mynote2[index] = note[index];
+            runLength[index] = duration;
+            runNote[index] = note[index];
             // Consecutive equal notes extend the current run by 50 ms instead of starting a new
             // entry, e.g. hi,hi,lo gives runs (1000 Hz,100 ms) and (600 Hz,50 ms).
             for (a = 1; a < 20; a++)
             {
                 if (note[a] == oldnote)
                 {
-                    mynote[index] += duration;
+                    runLength[index] += duration;
                 }
                 else
                 {
                     oldnote = note[a];
                     index++;
-                    mynote[index] = duration;
-                    mynote2[index] = note[a];
+                    runLength[index] = duration;
+                    runNote[index] = note[a];
                 }
             }
 
@@ -106,7 +106,7 @@ namespace MSO1800
             // index is the position of the last run, so this loop plays runs 0..index.
             for (index2 = 0; index2 <= index; index2++)
             {
-                System.Console.Beep(mynote2[index2], mynote[index2]);
+                System.Console.Beep(runNote[index2], runLength[index2]);
             }
 
         }
