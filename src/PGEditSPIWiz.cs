@@ -238,7 +238,7 @@ namespace MSO1800
             {
                 // Shrinks to what fits, with 20 held back. Same example: (1024 - 0 - 20) / 80 = 12
                 // after integer division, and 0 + 960 + 10 = 970 fits.
-                int fit = (DsoForm.Disp.SPICommandListCount > 0) ? (1024 - (int)DsoForm.Disp.PGSelectionStartAddr - 20) / (8 * (int)DsoForm.Disp.SPICommandListCount) : 2;
+                int fit = (DsoForm.Disp.SPICommandListCount > 0) ? (1024 - DsoForm.Disp.PGSelectionStartAddr - 20) / (8 * DsoForm.Disp.SPICommandListCount) : 2;
                 DsoForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].pgSPISamplesPerClock = (ushort)Math.Max(2, fit);
                 // A result of 2 or less gets the second message, which tells the user to shorten
                 // the list or move the selection.
