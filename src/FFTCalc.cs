@@ -229,7 +229,8 @@ namespace MSO1800
 							FFTDataRe[i + 1] = 20D * Math.Log10(Temp1 / 0.316D);
 						}
 					}
-					// The DC bin is lowered by a factor of two (in dB) to undo the one-sided doubling applied above.
+					// The DC bin is lowered by a factor of two (6 dB) to undo the one-sided doubling
+					// applied above.
 					if (FFTDCComp != 0D || FFTDataIm[1] != 0D)
 						FFTDataRe[1] -= 20D * Math.Log10(2D);
 					break;
