@@ -50,9 +50,10 @@ namespace MSO1800.Tests
                         return true;
                     },
                     Click(Top<PGClock>, "button1"),
+                    // The editor writes once the dialog's ShowDialog has returned: a tick later.
+                    () => Top<PGClock>() == null,
                     () =>
                     {
-                        if (Top<PGClock>() != null) return false;
                         // Low 2, high 4, repeating, from the selection start.
                         for (int i = 100; i < 112; i++)
                             Assert.Equal((i - 100) % 6 < 2 ? 0 : 32, pg[i]);
@@ -70,9 +71,9 @@ namespace MSO1800.Tests
                         return true;
                     },
                     Click(Top<PGEditSPIWiz>, "btnDone"),
+                    () => Top<PGEditSPIWiz>() == null,
                     () =>
                     {
-                        if (Top<PGEditSPIWiz>() != null) return false;
                         Assert.Equal(0xA5, ReadSpiByte(pg, 200, 400, w.Unit.PGSPiCsActiveLow));
                         return true;
                     },
