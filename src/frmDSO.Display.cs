@@ -253,10 +253,10 @@ namespace MSO1800
 					zy2c = CalcScreenPosXYFromVoltage(midY, Height, Hardware.vars.DSOD[UnitNum].AnalogVoltageData[1][xc], vdiv2, UnitNum);
 					pointsA[vc].Y = Top + (midY - zy2c);
 				}
-				else if (vc >= 0 && PlotSize > 0)
+				else if (vc > 0 && PlotSize > 0)
 				{
-					pointsA[vc].X = pointsA[PlotSize - 1].X;
-					pointsA[vc].Y = pointsA[PlotSize - 1].Y;
+					pointsA[vc].X = pointsA[vc - 1].X;
+					pointsA[vc].Y = pointsA[vc - 1].Y;
 				}
 				x += 1;
 				xc += 1;

@@ -1577,6 +1577,16 @@ namespace MSO1800
 														indexDSOMem = i;
 														break;
 
+													case "dso2(mv)":
+														DSO1LoadInfoFound = true;
+														indexDSO1 = i;
+														break;
+
+													case "dso2 memory(mv)":
+														DSO1LoadMemoryFound = true;
+														indexDSO1Mem = i;
+														break;
+
 													case "la(decimal)":
 														LALoadInfoFound = true;
 														indexLA = i;

@@ -302,10 +302,8 @@ namespace MSO1800
                                 sw.Write("\r\nFFTwindow=" + Hardware.vars.DSOD[i].FFTwindow.ToString());
                                 sw.Write("\r\nFFTMode=" + Hardware.vars.DSOD[i].FFTMode.ToString());
                                 sw.Write("\r\nFFTDCSuppression=" + Hardware.vars.DSOD[i].FFTDCSuppression.ToString());
-                                // The channel-1 FFT averaging keys have no suffix. The second
-                                // channel below writes FFTAvgStat and FFTAvgResetCount again under
-                                // the same names, so a reader keeping the last value will
-                                // overwrite channel 1's values.
+                                // The channel-1 FFT averaging keys have no suffix; the second
+                                // channel's below end in 2.
                                 sw.Write("\r\nFFTAvgStat=" + Hardware.vars.DSOD[i].FFTAvgStat[0].ToString());
                                 sw.Write("\r\nFFTAvgResetCount=" + Hardware.vars.DSOD[i].FFTAvgResetCount[0].ToString());
                                 sw.Write("\r\nFFTDispFFTBuf=" + Hardware.vars.DSOD[i].FFTDispFFTBuf[0].ToString());
@@ -320,8 +318,8 @@ namespace MSO1800
 
                                 if (Hardware.vars.DSOD[i].NumDSOCh > 1)
                                 {
-                                    sw.Write("\r\nFFTAvgStat=" + Hardware.vars.DSOD[i].FFTAvgStat[1].ToString());
-                                    sw.Write("\r\nFFTAvgResetCount=" + Hardware.vars.DSOD[i].FFTAvgResetCount[1].ToString());
+                                    sw.Write("\r\nFFTAvgStat2=" + Hardware.vars.DSOD[i].FFTAvgStat[1].ToString());
+                                    sw.Write("\r\nFFTAvgResetCount2=" + Hardware.vars.DSOD[i].FFTAvgResetCount[1].ToString());
                                     sw.Write("\r\nFFTDispFFTBuf2=" + Hardware.vars.DSOD[i].FFTDispFFTBuf[1].ToString());
                                     sw.Write("\r\nFFTDispMem2=" + Hardware.vars.DSOD[i].FFTDispMem[1].ToString());
                                     sw.Write("\r\nFFTDispAvg2=" + Hardware.vars.DSOD[i].FFTDispAvg[1].ToString());

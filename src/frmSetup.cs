@@ -268,7 +268,7 @@ namespace MSO1800
             this.tbLAName8.Text = this.MainForm.Setup.NameLA[DsoForm.ActiveMSO][7];
 
             // The boxes start unchecked, so any channel stored as inverted raises
-            // Invert*_CheckedChanged here and toggles that channel's data once more.
+            // Invert*_CheckedChanged here, which finds the flag already stored.
             this.Invert1.Checked = this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][0];
             this.Invert2.Checked = this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][1];
             this.Invert3.Checked = this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][2];
@@ -1103,9 +1103,8 @@ namespace MSO1800
             this.tbLAName8.Text = this.MainForm.Setup.NameLA[DsoForm.ActiveMSO][7];
 
             // Assigning Checked raises Invert*_CheckedChanged whenever the stored value differs
-            // from the box, and that handler toggles the bit in LogicData. After an MSO switch,
-            // ActiveMSO already names the new unit, so it is the new unit's data that gets
-            // toggled.
+            // from the box. After an MSO switch, ActiveMSO already names the new unit, whose
+            // flag the handler finds already stored, so its data is not toggled.
             this.Invert1.Checked = this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][0];
             this.Invert2.Checked = this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][1];
             this.Invert3.Checked = this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][2];
@@ -2433,55 +2432,62 @@ namespace MSO1800
         }
 
         /// <summary>
-        /// Every change of Checked toggles the data once, whatever the new value. Data and flag
-        /// therefore agree only while each change passes through here exactly once. Assigning
-        /// Checked in frmSetup_Load or RefreshButtons also lands here when the value differs, and
-        /// then toggles the active unit's data.
+        /// A change of Checked that differs from the unit's stored flag toggles the data once.
+        /// Assigning the stored flag to Checked in frmSetup_Load or RefreshButtons also lands
+        /// here, and then leaves the data as it is.
         /// </summary>
         private void Invert1_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][0] == this.Invert1.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][0] = this.Invert1.Checked;
             InvertLAData(0);
         }
 
         private void Invert2_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][1] == this.Invert2.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][1] = this.Invert2.Checked;
             InvertLAData(1);
         }
 
         private void Invert3_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][2] == this.Invert3.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][2] = this.Invert3.Checked;
             InvertLAData(2);
         }
 
         private void Invert4_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][3] == this.Invert4.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][3] = this.Invert4.Checked;
             InvertLAData(3);
         }
 
         private void Invert5_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][4] == this.Invert5.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][4] = this.Invert5.Checked;
             InvertLAData(4);
         }
 
         private void Invert6_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][5] == this.Invert6.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][5] = this.Invert6.Checked;
             InvertLAData(5);
         }
 
         private void Invert7_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][6] == this.Invert7.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][6] = this.Invert7.Checked;
             InvertLAData(6);
         }
 
         private void Invert8_CheckedChanged(object sender, EventArgs e)
         {
+            if (this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][7] == this.Invert8.Checked) return;
             this.MainForm.Setup.InvertLA[DsoForm.ActiveMSO][7] = this.Invert8.Checked;
             InvertLAData(7);
         }

@@ -88,6 +88,72 @@ namespace MSO1800.Tests
             });
         }
 
+        // A two-channel unit's .msd file opens back channel 2's trace and memory, and each
+        // channel's FFT average state under its own keys.
+        [Fact]
+        public void TwoChannelMsdFileOpensBackChannelTwo()
+        {
+            InFolder(folder =>
+            {
+                string file = Path.Combine(folder, "saved.msd");
+                using (var w = new MainWindow())
+                {
+                    w.Vars.DSOD[0].NumDSOCh = 2;
+                    frmDSO.Disp.DispDSOMem = true;
+                    var u = w.Unit;
+                    for (int i = 0; i < 1000; i++)
+                    {
+                        u.AnalogVoltageData[1][i] = u.OffsetDbl[1] + i % 200;
+                        u.AnalogVoltageDataMem[1][i] = u.OffsetDbl[1] - i % 300;
+                    }
+                    u.FFTAvgStat[0] = false;
+                    u.FFTAvgStat[1] = true;
+                    u.FFTAvgResetCount[0] = 3;
+                    u.FFTAvgResetCount[1] = 7;
+                    w.Call("FileSaveBody", file, ".msd", false);
+
+                    Array.Clear(u.AnalogVoltageData[1], 0, 1000);
+                    Array.Clear(u.AnalogVoltageDataMem[1], 0, 1000);
+                    w.Form.FileOpenBody(file);
+
+                    for (int i = 0; i < 1000; i++)
+                    {
+                        Assert.Equal(u.OffsetDbl[1] + i % 200, u.AnalogVoltageData[1][i], 3);
+                        Assert.Equal(u.OffsetDbl[1] - i % 300, u.AnalogVoltageDataMem[1][i], 3);
+                    }
+                    Assert.False(u.FFTAvgStat[0]);
+                    Assert.True(u.FFTAvgStat[1]);
+                    Assert.Equal(3, u.FFTAvgResetCount[0]);
+                    Assert.Equal(7, u.FFTAvgResetCount[1]);
+                }
+            });
+        }
+
+        // The X-Y view scrolled right ends its trace on its last sample, whatever an earlier frame drew.
+        [Fact]
+        public void XyTraceScrolledEndsOnItsOwnLastSample()
+        {
+            using (var w = new MainWindow())
+            {
+                var u = w.Unit;
+                Action<bool> fill = ramp =>
+                {
+                    for (int i = 0; i < 1024; i++)
+                    {
+                        u.AnalogVoltageData[0][i] = ramp ? i - 500 : 1000;
+                        u.AnalogVoltageData[1][i] = ramp ? 0 : 1000;
+                    }
+                };
+                Func<int, byte[]> draw = scroll => Pixels(new Size(400, 400), g => w.Form.DisplayXYBody(g, 0, 0, 400, 400, 1.0, scroll, false, Pens.Black, Brushes.Black, 0));
+                fill(false);
+                draw(0);
+                fill(true);
+                var afterOther = draw(500);
+                draw(0);
+                Assert.True(afterOther.SequenceEqual(draw(500)));
+            }
+        }
+
         // The measurement readouts, set to the range between the time cursors, measure only those
         // samples (the mean and AC RMS both ends) and take the channel's offset out. The trace is a
         // trapezoid raised by the offset: 0 to 1000 mV, period 100 samples, rising over samples 0 to
@@ -334,6 +400,27 @@ namespace MSO1800.Tests
                 Assert.Equal("1XXXXX01", w.Unit.TrigLAWord);
                 Control<CheckBox>(w.Form.Setup, "Invert8").Checked = true;
                 Assert.Equal("0XXXXX01", w.Unit.TrigLAWord);
+            }
+        }
+
+        // Opening Setup, with a channel stored as inverted (as a file opens it), leaves that
+        // channel's data as it is.
+        [Fact]
+        public void OpeningSetupKeepsTheDataOfAnInvertedChannel()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Form.Setup.InvertLA[0][0] = true;
+                var data = (byte[])w.Unit.LogicData.Clone();
+                Modal(() => w.Click("menuDropDownSetup"), () =>
+                {
+                    var setup = Top<frmSetup>();
+                    if (setup == null || !setup.Visible) return false;
+                    setup.BeginInvoke((Action)(() => setup.Close()));
+                    return true;
+                });
+                Assert.True(Control<CheckBox>(w.Form.Setup, "Invert1").Checked);
+                Assert.Equal(data, w.Unit.LogicData);
             }
         }
 
