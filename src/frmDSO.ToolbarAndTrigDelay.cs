@@ -427,7 +427,7 @@ namespace MSO1800
             }
             else if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 1)
             {
-                if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 0)
+                if (Hardware.vars.DSOD[ActiveMSO].TrigModeDSO == 0)
                 {
                     s = "DSO(A2)(" + Hardware.vars.DSOD[ActiveMSO].TrigLevel[Hardware.vars.DSOD[ActiveMSO].TrigChan].ToString() + "mv)";
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
@@ -439,15 +439,15 @@ namespace MSO1800
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
                     y += Disp.FontText.Height;
                 }
-                else if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 1)
+                else if (Hardware.vars.DSOD[ActiveMSO].TrigModeDSO == 1)
                 {
                     s = "DSO(A2) - GE(" + Hardware.vars.DSOD[ActiveMSO].TrigWidth.ToString() + "ns)";
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
                     y += Disp.FontText.Height;
                 }
-                else if (Hardware.vars.DSOD[ActiveMSO].TrigChan == 2)
+                else if (Hardware.vars.DSOD[ActiveMSO].TrigModeDSO == 2)
                 {
-                    s = "DS(A2) - LT(" + (Hardware.vars.DSOD[ActiveMSO].TrigWidth * Hardware.vars.sampleInterval).ToString() + "ns)";
+                    s = "DSO(A2) - LT(" + Hardware.vars.DSOD[ActiveMSO].TrigWidth.ToString() + "ns)";
                     e.Graphics.DrawString(s, Disp.FontText, MyBrush, x, y);
                     y += Disp.FontText.Height;
                 }

@@ -46,7 +46,7 @@ namespace MSO1800
             int i;
             // A reversed range is collapsed onto start rather than swapped.
             if (start > end) end = start;
-            for (i = start; i < end; i++)
+            for (i = start; i <= end; i++)
             {
                 if (Buf[i] < Min)
                 {   Min = Buf[i];
@@ -69,7 +69,7 @@ namespace MSO1800
             int i;
             // A reversed range is collapsed onto start rather than swapped.
             if (start > end) end = start;
-            for (i = start; i < end; i++)
+            for (i = start; i <= end; i++)
             {
                 if (Buf[i] > Max)
                 {
@@ -155,7 +155,7 @@ namespace MSO1800
             int i;
             double Sample = 0;
             double PreviousSample;
-            double PreviousSampleFall = 0;
+            double PreviousSampleFall = double.MaxValue;
             bool Midpass = false;
             int FallT = 0;
             int FallCnt = 0;
@@ -174,7 +174,8 @@ namespace MSO1800
                 if (Sample <= HighPtVal && PreviousSample >= HighPtVal)  // going past the high point
                 {
                     // A high crossing becomes the start of the fall only when its sample is no
-                    // farther from HighPtVal than the stored crossing sample, which starts at 0.
+                    // farther from HighPtVal than the stored crossing sample of the same fall.
+                    // Before each fall none is stored.
                     if (Math.Abs(Sample - HighPtVal) <= Math.Abs(PreviousSampleFall - HighPtVal))
                     {
                         FallPos = i;
@@ -191,6 +192,7 @@ namespace MSO1800
                         if (Midpass == true)
                         {
                             Midpass = false;
+                            PreviousSampleFall = double.MaxValue;
                             FallCnt++;
                             // Fall length in samples, from the stored high crossing to the first
                             // sample at or below LowPtVal, e.g. a crossing at 10 and a low at 14
@@ -217,7 +219,7 @@ namespace MSO1800
         {
             int i;
             double PreviousSample;
-            double PreviousSampleRise = 0;
+            double PreviousSampleRise = double.MaxValue;
             bool Midpass = false;
             double Sample1 = 0;
             int RiseT = 0;
@@ -237,7 +239,8 @@ namespace MSO1800
                 if (Sample1 >= LowPtVal && PreviousSample <= LowPtVal)  //  going past the low point
                 {
                     // A crossing replaces the stored start only when its sample is no farther from
-                    // LowPtVal than the stored one, which starts at 0.
+                    // LowPtVal than the stored one of the same rise. Before each rise none is
+                    // stored.
                     if (Math.Abs(Sample1 - LowPtVal) <= Math.Abs(PreviousSampleRise - LowPtVal))
                     {
                         RisePos = i;
@@ -251,6 +254,7 @@ namespace MSO1800
                         if (Midpass == true)
                         {
                             Midpass = false;
+                            PreviousSampleRise = double.MaxValue;
                             RiseCnt++;
                             RiseT = RiseT + i - RisePos;
                         }

@@ -86,6 +86,52 @@ namespace MSO1800.Tests
             }
         }
 
+        // Min and max take both ends of their range and nothing outside it; rise and fall times
+        // average every edge, whichever sample lands nearest the threshold on each.
+        [Fact]
+        public void MeasurementsTakeBothEndsOfTheRangeAndEveryEdge()
+        {
+            using (var w = new MainWindow())
+            {
+                var m = w.Form.MeasureSetup;
+                Assert.Equal(1, m.GetMin(new double[] { -100, 5, 3, 4, 1, -100 }, 1, 4, 0));
+                Assert.Equal(8, m.GetMax(new double[] { 100, 5, 3, 4, 8, 100 }, 1, 4, 0));
+                // Edges of 2 and 4 samples, crossing the 200 / 800 thresholds 10 and then 90 away.
+                var rise = new double[] { 0, 210, 500, 850, 850, 0, 290, 400, 500, 700, 850, 850 };
+                var fall = new double[] { 1000, 790, 500, 100, 100, 1000, 710, 600, 500, 300, 100, 100 };
+                Assert.Equal(3, m.GetRiseT(rise, 0, rise.Length - 1, 200, 800, 0));
+                Assert.Equal(3, m.GetFallT(fall, 0, fall.Length - 1, 200, 800, 0));
+            }
+        }
+
+        // The printed settings column names the A2 trigger by its mode: level and slope, or the
+        // pulse width.
+        [Fact]
+        public void PrintedTriggerOfA2FollowsItsMode()
+        {
+            using (var w = new MainWindow())
+            {
+                w.Vars.DSOD[0].TrigChan = 1;
+                Func<byte, int[]> page = mode =>
+                {
+                    w.Vars.DSOD[0].TrigModeDSO = mode;
+                    using (var bmp = new Bitmap(850, 1100))
+                    using (var g = Graphics.FromImage(bmp))
+                    {
+                        g.Clear(Color.FromArgb(1, 2, 3));
+                        w.Call("Doc_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null));
+                        var column = new Rectangle(0, 0, 200, 1100);
+                        var bytes = new int[column.Width * column.Height];
+                        for (int y = 0; y < column.Height; y++)
+                            for (int x = 0; x < column.Width; x++)
+                                bytes[y * column.Width + x] = bmp.GetPixel(x, y).ToArgb();
+                        return bytes;
+                    }
+                };
+                Assert.False(page(0).SequenceEqual(page(1)));
+            }
+        }
+
         // One click on the up arrow of a volt cursor bar, as mono raises it (Scroll twice, OldValue -1),
         // moves the cursor one step.
         [Fact]
