@@ -138,6 +138,12 @@ namespace MSO1800
                 frm1.Hardware.vars.DSOD[DsoForm.ActiveMSO].LogicData,
                 false,
                 DsoForm.ActiveMSO);
+            // Another page follows while entries of the range are left.
+            if (DsoForm.Disp.PrintNextAddr <= DsoForm.Disp.PrintEndAddr && DsoForm.Disp.PrintNextAddr <= DsoForm.Disp.I2CLastCommand)
+            {
+                e.HasMorePages = true;
+                DsoForm.Disp.I2CScrollPos = DsoForm.Disp.PrintNextAddr;
+            }
         }
 
         private void btnScreenCapture_Click(object sender, EventArgs e)

@@ -460,6 +460,12 @@ namespace MSO1800
             MainForm.DisplaySPI(Screen, ev.MarginBounds.Top, ev.MarginBounds.Left, ev.MarginBounds.Width, ev.MarginBounds.Height,
                                                DsoForm.Disp.SPIScrollPos, MainForm.Hardware.vars.DSOD[DsoForm.ActiveMSO].LogicData, false, true,
                                                DsoForm.ActiveMSO);
+            // Another page follows while entries of the range are left.
+            if (DsoForm.Disp.PrintNextAddr <= DsoForm.Disp.PrintEndAddr)
+            {
+                ev.HasMorePages = true;
+                DsoForm.Disp.SPIScrollPos = DsoForm.Disp.PrintNextAddr;
+            }
         }
 
         private void btnScreenCapture_Click(object sender, System.EventArgs e)

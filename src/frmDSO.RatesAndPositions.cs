@@ -125,7 +125,7 @@ namespace MSO1800
 
                     break;
 
-                // Any other count fills only indices 0 to 15, from 1 kHz / 10 ms per division up
+                // Any other count fills only indices 0 to 15, from 10 kHz / 10 ms per division up
                 // to 2 GHz / 50 ns per division.
                 default:
 
@@ -144,7 +144,7 @@ namespace MSO1800
                     Disp.RateList[3] = 100000;
                     Disp.RateList[2] = 50000;
                     Disp.RateList[1] = 20000;
-                    Disp.RateList[0] = 1000;
+                    Disp.RateList[0] = 10000;
 
                     Disp.TimeDivList[15] = 50;
                     Disp.TimeDivList[14] = 100;
@@ -519,6 +519,8 @@ namespace MSO1800
                     Offset++;
                 }
             }
+            // The first entry the area had no room for: a printed page's successor starts there.
+            Disp.PrintNextAddr = Pos;
         }
 
         /// <summary>
@@ -735,6 +737,7 @@ namespace MSO1800
                 }
 
             }
+            Disp.PrintNextAddr = Pos;
         }
 
 

@@ -17,6 +17,7 @@ namespace MSO1800
 			public int PrintPageCount;
 			public int PrintStartAddr;
 			public int PrintEndAddr;
+			public int PrintNextAddr;
 			public int LineThickness;
 			private int mCurAPos;
 			/// <summary>

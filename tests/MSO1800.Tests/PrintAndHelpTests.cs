@@ -47,8 +47,9 @@ namespace MSO1800.Tests
             }
         }
 
+        // Each list prints over as many pages as it needs: here every sample holds a decoded entry.
         [Fact]
-        public void DecodedListsPrint()
+        public void DecodedListsPrintEveryPage()
         {
             using (var w = new MainWindow())
             {
@@ -58,8 +59,16 @@ namespace MSO1800.Tests
                 foreach (var window in new[] { "btnI2C", "btnSPI", "btnStatelist" })
                 {
                     w.Click(window);
+                    for (int i = 0; i < 1000; i++)
+                    {
+                        w.Unit.I2CDecodedData[i] = 3;
+                        w.Unit.SPIDecodedSIData[i] = 0x100;
+                    }
+                    frmDSO.Disp.I2CFirstCommand = frmDSO.Disp.SPIFirstCommand = 0;
+                    frmDSO.Disp.I2CLastCommand = frmDSO.Disp.SPILastCommand = 999;
                     var list = Application.OpenForms.Cast<Form>().Last();
-                    Assert.True(Print(() => Control<ToolStripButton>(list, "printToolStripButton").PerformClick()) >= 1);
+                    int pages = Print(() => Control<ToolStripButton>(list, "printToolStripButton").PerformClick());
+                    Assert.True(pages > 1, window + ": " + pages);
                     w.Click(window);
                 }
             }
