@@ -112,23 +112,15 @@ namespace MSO1800.Tests
             using (var w = new MainWindow())
             {
                 w.Vars.DSOD[0].TrigChan = 1;
-                Func<byte, int[]> page = mode =>
+                // The settings column, on a background no text colour has.
+                Func<byte, Bitmap> page = mode =>
                 {
                     w.Vars.DSOD[0].TrigModeDSO = mode;
-                    using (var bmp = new Bitmap(850, 1100))
-                    using (var g = Graphics.FromImage(bmp))
-                    {
-                        g.Clear(Color.FromArgb(1, 2, 3));
-                        w.Call("Doc_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null));
-                        var column = new Rectangle(0, 0, 200, 1100);
-                        var bytes = new int[column.Width * column.Height];
-                        for (int y = 0; y < column.Height; y++)
-                            for (int x = 0; x < column.Width; x++)
-                                bytes[y * column.Width + x] = bmp.GetPixel(x, y).ToArgb();
-                        return bytes;
-                    }
+                    return Render(new Size(200, 1100), g => w.Call("Doc_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null)), Color.FromArgb(1, 2, 3));
                 };
-                Assert.False(page(0).SequenceEqual(page(1)));
+                using (var level = page(0))
+                using (var width = page(1))
+                    Assert.Contains(Enumerable.Range(0, 200 * 1100), i => level.GetPixel(i % 200, i / 200) != width.GetPixel(i % 200, i / 200));
             }
         }
 
